@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This has no members and only exists as a component type.
+/// </summary>
+public class BetaLoader : MonoBehaviour {
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; both methods are empty.
+/// </summary>
+public class SaveRenderTexture : MonoBehaviour
+{
+	
+	// Use this for initialization
+	void Start ()
+	{
+
+	}
+
+	void UploadPNG ()
+	{
+		
+	}
+
+}

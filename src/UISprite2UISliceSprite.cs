@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UISprite2UISliceSprite : MonoBehaviour 
+{
+		// Use this for initialization
+	void Start () 
+	{
+		
+	}
+}
