@@ -3,13 +3,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 
-[Serializable]
-public class ballSpeedSorter
-{
-    public Vector3 Velo;
-    public Vector3 VeloAngle;
-}
-
 /// <summary>
 /// Spawns one coloured ball per waypoint and one marker per BallSorterTarget, and ends the
 /// challenge when every ball is scored.

@@ -47,6 +47,15 @@ public class MatchMgr : MonoBehaviour
 
     public GameStyle _GameStyle;
 
+    // matchType codes (MatchSettings.MatchType): the AI match (0) is also the tournament, invitational and practice match.
+    public static class MatchType
+    {
+        public const int NormalMatch = 0, Tournament = 0, invitational = 0, practice = 0, timeAttack = 1, goalAttack = 2, blockAttack = 3, multiBall = 5, ballSorter = 6;
+    }
+
+    // Challenge.getChallengeMode() codes: TIME, TIME_V2 and PRIZE are the timed modes 1, 5 and 6.
+    public const int CHALLENGE_MODE_TIME = 1, CHALLENGE_MODE_SCORE = 2, CHALLENGE_MODE_OTHER = 3, CHALLENGE_MODE_VEHICLES = 4, CHALLENGE_MODE_TIME_V2 = 5, CHALLENGE_MODE_PRIZE = 6, CHALLENGE_MODE_CASH = 99;
+
     public GameStateID _state;
 
     private Transform cameraNull;

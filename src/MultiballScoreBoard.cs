@@ -160,7 +160,7 @@ public class MultiballScoreBoard : MonoBehaviour
 					BallTab tab = g.GetComponent<BallTab>();
 					// Red spawns map to tab colour 0 and everything else to 1. ballSaved(int)
 					// matches on these same values.
-					if(blocks[i]._color==BallSorterBallSpawn.Colors.red){
+					if(blocks[i]._color==BallSorterBallSpawn.ballColor.RED){
 						tab.ball.color = Color.red;
 						tab.color = 0;
 					}
