@@ -1,7 +1,7 @@
 // Stand-ins for the Unity 4 engine's components that the core refers to. Physics.Step is the hook the frame
 // loop calls on each fixed step.
 namespace UnityEngine {
-	public class Rigidbody : Component {
+	public partial class Rigidbody : Component {
 	}
 
 	public class Collider : Component {
