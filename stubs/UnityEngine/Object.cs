@@ -290,7 +290,7 @@ namespace UnityEngine {
 				}
 				return list;
 			}
-			if (!t.IsValueType && t.IsSerializable && t.Assembly != typeof(Object).Assembly && !engineType) {
+			if (!t.IsValueType && t.IsSerializable) {
 				if (map.TryGetValue(value, out mapped)) {
 					return mapped;
 				}
