@@ -1862,7 +1862,6 @@ public class MatchMgr : MonoBehaviour
         }
         if (matchType == 4)
         {
-            MatchGUIMgr.instance.CreateChallengeEnd();
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Score_value_final = MatchGUIMgr.instance.ChallengeScore;
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable.GetComponent<UILabel>().text = Language.Get("YOUR_SCORE", "MAIN_MENU") + " :";
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Best.GetComponent<UILabel>().text = Language.Get("BEST_SCORE", "MAIN_MENU") + " :";
@@ -2046,7 +2045,7 @@ public class MatchMgr : MonoBehaviour
                 print("FIRST BEST SET");
                 _challenge.BestScore = matchTime;
                 MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Best_value_final = matchTime;
-
+                MatchSettings.BestImproved = true;
             }
             float _Xtra = 2f;
 

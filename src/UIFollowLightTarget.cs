@@ -17,12 +17,13 @@ public class UIFollowLightTarget : MonoBehaviour {
 		if (target == null || mGameCamera == null || mUICamera == null) {
 			return;
 		}
-		Vector3 pos = mGameCamera.WorldToViewportPoint(target.position);
-		bool visible = pos.z > 0f && pos.x >= 0f && pos.x <= 1f && pos.y >= 0f && pos.y <= 1f;
+		Vector3 pos = mGameCamera.WorldToScreenPoint(target.position);
+		bool visible = pos.z > 0f && pos.x >= 0f && pos.x <= Screen.width && pos.y >= 0f && pos.y <= Screen.height;
 		if (thisLight) {
 			thisLight.enabled = visible || shouldNotDistCheck;
 		}
-		pos = mUICamera.ViewportToWorldPoint(pos);
+		// The orthographic UI camera's ray through that pixel starts at the UI point.
+		pos = mUICamera.ScreenPointToRay(pos).origin;
 		pos.z = transform.position.z;
 		transform.position = pos;
 	}
