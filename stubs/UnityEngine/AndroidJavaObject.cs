@@ -1,32 +1,30 @@
-// Stand-in for the Unity 4 engine's AndroidJavaObject: there is no Java here, so every call is only
-// written down in calls (what the host or a test reads), and a static Java field is a stand-in object too.
-using System.Collections.Generic;
+// Stand-in for the Unity 4 engine's AndroidJavaObject: there is no Java here, so a Java class is the
+// stand-in class of the same full name in this library (an Android plugin's), when there is one; calls to
+// any other class do nothing.
+using System;
+using System.Reflection;
 
 namespace UnityEngine {
 	public class AndroidJavaObject {
-		public static readonly List<string> calls = new List<string>();
-		readonly string className;
+		readonly Type type;
+		readonly object instance;
 
-		public AndroidJavaObject(string className, params object[] args) : this(className) {
-			calls.Add("new " + className + "(" + string.Join(", ", args) + ")");
-		}
-
-		internal AndroidJavaObject(string className) {
-			this.className = className;
+		public AndroidJavaObject(string className, params object[] args) {
+			type = typeof(AndroidJavaObject).Assembly.GetType(className);
+			if (type != null && !(this is AndroidJavaClass)) {
+				instance = Activator.CreateInstance(type, args);
+			}
 		}
 
 		public void Call(string methodName, params object[] args) {
-			calls.Add(className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			if (instance != null) {
+				type.GetMethod(methodName).Invoke(instance, args);
+			}
 		}
 
 		public T GetStatic<T>(string fieldName) {
-			calls.Add(className + "." + fieldName);
-			object value = typeof(T) == typeof(AndroidJavaObject) ? new AndroidJavaObject(className + "." + fieldName) : null;
-			return value == null ? default(T) : (T)value;
-		}
-
-		public override string ToString() {
-			return className;
+			FieldInfo field = type != null ? type.GetField(fieldName, BindingFlags.Public | BindingFlags.Static) : null;
+			return field != null ? (T)field.GetValue(null) : default(T);
 		}
 	}
 }
