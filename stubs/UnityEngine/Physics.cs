@@ -7,7 +7,9 @@ namespace UnityEngine {
 	public static class Physics {
 		public const int DefaultRaycastLayers = -5;
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		// The pairs of colliders that touched at the last step, by their ids.
 		static Dictionary<long, Touching> touching = new Dictionary<long, Touching>();
+		static int steps;
 
 		class Touching {
 			public Collider a;
@@ -61,8 +63,6 @@ namespace UnityEngine {
 		internal static float Sign(float f) {
 			return f < 0f ? -1f : 1f;
 		}
-
-		static int steps;
 
 		internal static void Step(float deltaTime) {
 			steps++;
