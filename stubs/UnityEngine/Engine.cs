@@ -53,6 +53,14 @@ namespace UnityEngine {
 			Application.Reset(dataPath ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
 			PlayerPrefs.Reset();
 			Random.seed = 0;
+			QualitySettings.antiAliasing = 0;
+			QualitySettings.vSyncCount = 1;
+			Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.DontShow);
+			Handheld.StopActivityIndicator();
+			LightmapSettings.lightmaps = new LightmapData[0];
+			LightmapSettings.lightProbes = null;
+			RenderTexture.active = null;
+			Physics.gravity = new Vector3(0f, -9.81f, 0f);
 		}
 
 		// Makes a prefab: an asset that is not in the scene, so that nothing runs on it until it is instantiated.
