@@ -444,9 +444,9 @@ public class TournamentCard : MonoBehaviour {
 		PreviewCamera.enabled = true;
 		
 		if(TournamentMgr.instance.SelectedTournament.isWC){
-			string textureString = "Flags/"+MatchSettings.team2NameLongFlag;
-			Texture2D newTexture = Resources.Load(textureString ) as Texture2D;
-			PreviewFlag.renderer.material.mainTexture = newTexture;
+			string newTextureString = "Flags/"+MatchSettings.team2NameLongFlag;
+			Texture2D newFlagTexture = Resources.Load(newTextureString ) as Texture2D;
+			PreviewFlag.renderer.material.mainTexture = newFlagTexture;
 			PreviewFlag.SetActive(true);
 		}
 		
@@ -784,7 +784,7 @@ public class TournamentCard : MonoBehaviour {
 	
 	public void updateInfo(){
 		
-		
+		currentTournament = TournamentMgr.instance.SelectedTournament;
 		if(TournamentMgr.instance.SelectedTournament){
 			Debug.LogError("CHANGE Tournament_Groups_1234");
 			if(TournamentMgr.instance.SelectedTournament.isWC){

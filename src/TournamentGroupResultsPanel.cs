@@ -534,12 +534,11 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 			}
 			
 			// Child names sort the UITable rows: points, then goal difference, then goals for,
-			// each as 99 minus the value so higher totals give smaller strings. Example: 7 points,
-			// +3 difference, 5 for gives "92_96_94_Name". Values over 99, or a single-digit
-			// result, change string order, so sorting stays right only while each part has two
-			// digits.
+			// each as 99 minus the value so higher totals give smaller strings. The difference,
+			// which can be negative, takes three digits. Example: 7 points, +3 difference, 5 for
+			// gives "92_096_94_Name".
 			groupTab.name = string.Format("{0:F0}",  (99 - groupTab.GoalPts_ScoreValue)) + "_"
-			+ string.Format("{0:F0}",  (99 - groupTab.GoalDif_ScoreValue)) + "_"
+			+ string.Format("{0:000}",  (99 - groupTab.GoalDif_ScoreValue)) + "_"
 			+ string.Format("{0:F0}",  (99 - groupTab.GoalFor_ScoreValue)) + "_"			
 			+ team.name_long;
 			
@@ -588,7 +587,7 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 			// table move the rows into their updated standings. The name ends with the shown team
 			// name here, not with name_long as in the first sort.
 			groupTab.name = string.Format("{0:F0}",  (99 - groupTab.GoalPts_ScoreValueNew)) + "_"
-			+ string.Format("{0:F0}",  (99 - groupTab.GoalDif_ScoreValueNew)) + "_"
+			+ string.Format("{0:000}",  (99 - groupTab.GoalDif_ScoreValueNew)) + "_"
 			+ string.Format("{0:F0}",  (99 - groupTab.GoalFor_ScoreValueNew)) + "_"			
 			+ groupTab.teamName.text;
 			

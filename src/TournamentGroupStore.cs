@@ -42,10 +42,14 @@ public class TournamentGroupStore : MonoBehaviour {
 
     /// <summary>
     /// Every child transform must have a TournamentMatch, or bb is null and the call throws.
-    /// Matches that are not yet played are skipped.
+    /// Matches that are not yet played are skipped. The totals are counted again from zero, so a
+    /// team may play more than one match here and a repeated call counts nothing twice.
     /// </summary>
     public void UpdateStoreage() {
         print("UpdateStoreage " + gameObject.name);
+        foreach (TournamentGroupStoreTeam ta in teams) {
+            ta.Points = ta.GoalsScored = ta.GoalsAgainst = ta.GoalDif = 0;
+        }
         foreach (Transform tm in transform) {
             TournamentMatch bb = tm.GetComponent<TournamentMatch>();
             if (bb.played) {
@@ -66,25 +70,25 @@ public class TournamentGroupStore : MonoBehaviour {
                 if (t1 != null && t2 != null) {
                     // Scoring: a win gives 3 points and a draw gives 1 to each side.
                     if (bb.team1Goals > bb.team2Goals) {
-                        t1.Points = 3;
+                        t1.Points += 3;
                     }
 
                     if (bb.team2Goals > bb.team1Goals) {
-                        t2.Points = 3;
+                        t2.Points += 3;
                     }
 
                     if (bb.team2Goals == bb.team1Goals) {
-                        t1.Points = 1;
-                        t2.Points = 1;
+                        t1.Points += 1;
+                        t2.Points += 1;
                     }
 
                     // Score
-                    t1.GoalsScored = bb.team1Goals;
-                    t2.GoalsScored = bb.team2Goals;
+                    t1.GoalsScored += bb.team1Goals;
+                    t2.GoalsScored += bb.team2Goals;
 
                     // Against
-                    t2.GoalsAgainst = bb.team1Goals;
-                    t1.GoalsAgainst = bb.team2Goals;
+                    t2.GoalsAgainst += bb.team1Goals;
+                    t1.GoalsAgainst += bb.team2Goals;
 
                     // Dif
                     t1.GoalDif = t1.GoalsScored - t1.GoalsAgainst;

@@ -139,9 +139,8 @@ public class TournamentSetInfo : MonoBehaviour
 		
 		string textureString = string.Empty;
 		
-		// The venue picture comes from SelectedTournament at the current stage, not from Data
-		// above.
-		TournamentMatchDetails nextMatch = TournamentMgr.instance.SelectedTournament._MatchSchedule[TournamentMgr.instance.TournamentStage].GetComponent<TournamentMatchDetails>();
+		// The venue picture is the previewed tournament's first round.
+		TournamentMatchDetails nextMatch = Data._MatchSchedule[0].GetComponent<TournamentMatchDetails>();
 		switch(nextMatch.stadium)
 		{
 			case Tournament.StadiumsAll.City_Day: 
