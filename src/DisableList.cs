@@ -20,4 +20,14 @@ public class DisableList : MonoBehaviour {
 			}
 		}
 	}
+
+	public void enableNow () {
+
+		foreach(GameObject _obj in list)
+		{
+			if(_obj!=null){
+				_obj.SetActive(true);
+			}
+		}
+	}
 }
