@@ -134,13 +134,13 @@ public class CareerMgr : MonoBehaviour {
 			case 1://Race Done, launch next challenge explain medal count
                 CashButton.instance.showCoins = true;
                 CashButton.instance.SAVE();
-				// Stage 1 grants 12000 cash each time the garage loads at this stage, because
-				// careerStage is neither advanced nor saved here.
-				CashMgr.addCash(12000);
-				TournamentGarageMgr.instance._MultiMessage.Show(TutorialCompleteMessage, (int)go_MultiMessage.MESSAGES.Play_CHALLENGE);
+				// Stage 1 grants 12000 cash on each garage load until this message closes: its
+				// step (2) moves careerStage on to 3 and opens the first-car shop.
+				CashMgr.addCash(12000, false);
+				TournamentGarageMgr.instance._MultiMessage.Show(TutorialCompleteMessage, (int)MultiMessage.MESSAGES.Play_CHALLENGE);
 			break;
 			case 3://After airplane animation
-				TournamentGarageMgr.instance._MultiMessage.Show(NEED_2BUY_CAR_RETURN,(int)go_MultiMessage.MESSAGES.MEDAL_EXPLAIN_MORE);
+				TournamentGarageMgr.instance._MultiMessage.Show(NEED_2BUY_CAR_RETURN,(int)MultiMessage.MESSAGES.MEDAL_EXPLAIN_MORE);
 			break;
 			case 4://Goto Availible page
 				StartCoroutine(startDelay(0));
@@ -185,13 +185,12 @@ public class CareerMgr : MonoBehaviour {
 					careerStage = 5;
 					SAVE();
 					// A medal count of zero shows the lost message and pays 300, and any medal
-					// pays 200. The tracker labels in these two branches have won and lost the
-					// other way round from the messages they go with.
+					// pays 200.
 					if(ChallengeMgr.instance.totalMedalCount == 0)
 					{
-						TournamentGarageMgr.instance._MultiMessage.Show(FIRST_CHALLENGE_LOST, (int)go_MultiMessage.MESSAGES.NONE);
-						Tracker.TimedEvent("Career 5 - First Challenge Won");
-						CashMgr.addCash(300);
+						TournamentGarageMgr.instance._MultiMessage.Show(FIRST_CHALLENGE_LOST, (int)MultiMessage.MESSAGES.NONE);
+						Tracker.TimedEvent("Career 5 - First Challenge Lost");
+						CashMgr.addCash(300, false);
 						TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
 						TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
 						TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.HighLight();
@@ -199,9 +198,9 @@ public class CareerMgr : MonoBehaviour {
 					}
 					else
 					{
-						TournamentGarageMgr.instance._MultiMessage.Show(FIRST_CHALLENGE_WON, (int)go_MultiMessage.MESSAGES.NONE);
-						Tracker.TimedEvent("Career 5 - First Challenge Lost");
-						CashMgr.addCash(200);
+						TournamentGarageMgr.instance._MultiMessage.Show(FIRST_CHALLENGE_WON, (int)MultiMessage.MESSAGES.NONE);
+						Tracker.TimedEvent("Career 5 - First Challenge Won");
+						CashMgr.addCash(200, false);
 						TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
 						TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
 						TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.HighLight();
@@ -210,7 +209,7 @@ public class CareerMgr : MonoBehaviour {
 				}
 				else
 				{
-					TournamentGarageMgr.instance._MultiMessage.Show(GOTO_ACHADEMY_FIRST, (int)go_MultiMessage.MESSAGES.NONE);
+					TournamentGarageMgr.instance._MultiMessage.Show(GOTO_ACHADEMY_FIRST, (int)MultiMessage.MESSAGES.NONE);
 					TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
 					TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
 					TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.HighLight();
@@ -226,13 +225,13 @@ public class CareerMgr : MonoBehaviour {
                     if (ChallengeMgr.instance.BronzeMedalCount > 1)
                     {
                         //show another new button bring up medal/gold ball conv
-                        TournamentGarageMgr.instance._MultiMessage.Show(SECOND_CHALLENGE_WON, (int)go_MultiMessage.MESSAGES.GIVE_GOLD_BALL);
+                        TournamentGarageMgr.instance._MultiMessage.Show(SECOND_CHALLENGE_WON, (int)MultiMessage.MESSAGES.GIVE_GOLD_BALL);
                         CashButton.instance.showBalls = true;
                         CashButton.instance.SAVE();
-                        CashButton.instance.ChangeTotalCash(false,false,true,true);
+                        CashButton.instance.ChangeTotalCash(false,false,true,true,0f);
                         // Showing the balls counter and saving it before adding 5 balls makes the
                         // new total visible when the gold-ball message opens.
-                        CashMgr.addBall(5);
+                        CashMgr.addBall(5, false);
                         TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
                         TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
                         TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.HighLight();
@@ -244,7 +243,7 @@ public class CareerMgr : MonoBehaviour {
 				}
 				else
 				{
-					TournamentGarageMgr.instance._MultiMessage.Show(GOTO_ACHADEMY_SECOND, (int)go_MultiMessage.MESSAGES.NONE);
+					TournamentGarageMgr.instance._MultiMessage.Show(GOTO_ACHADEMY_SECOND, (int)MultiMessage.MESSAGES.NONE);
 					TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
 					TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
 					TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.HighLight();
@@ -258,15 +257,15 @@ public class CareerMgr : MonoBehaviour {
 				// and move to stage 7.
 				if( ChallengeMgr.instance._totalPassed == 4 && ChallengeMgr.instance.StageGolded != 1)//All 4 golds
 				{
-					CashMgr.addCash(3000);
-					TournamentGarageMgr.instance._MultiMessage.Show(FIRST_4GOLD_MEDALS, (int)go_MultiMessage.MESSAGES.NONE);
+					CashMgr.addCash(3000, false);
+					TournamentGarageMgr.instance._MultiMessage.Show(FIRST_4GOLD_MEDALS, (int)MultiMessage.MESSAGES.NONE);
                     passed = true;
 				}
 				else if( ChallengeMgr.instance._totalPassed == 4 )//All medals
 				{
-					CashMgr.addCash(3000);
+					CashMgr.addCash(3000, false);
 					passed = true;
-					TournamentGarageMgr.instance._MultiMessage.Show(FIRST_MEDALS, (int)go_MultiMessage.MESSAGES.NONE);
+					TournamentGarageMgr.instance._MultiMessage.Show(FIRST_MEDALS, (int)MultiMessage.MESSAGES.NONE);
 				}
 				
 				if(passed)
@@ -506,7 +505,7 @@ public class CareerMgr : MonoBehaviour {
 	//wait for mainmenu
 	private IEnumerator waitForMainMenu()
 	{
-		while(TournamentGarageMgr.instance._MenuState != TournamentGarageMgr.MENU_STATES.MAIN_MENU)
+		while(TournamentGarageMgr.instance._MenuState != TournamentGarageMgr.MenuState.Main)
 		{
 			yield return null;
 		}
@@ -580,7 +579,7 @@ public class CareerMgr : MonoBehaviour {
 		yield return new WaitForSeconds(.5f);
 		// The three back presses, 0.8 s apart, only start after the message is DONE; pressing
 		// earlier would go back while the message is still open.
-		while(TournamentGarageMgr.instance._MultiMessage._state != go_MultiMessage.TUT_STATES.DONE)
+		while(TournamentGarageMgr.instance._MultiMessage._state != MultiMessage.state.Closed)
 		{
 			yield return null;
 		}
@@ -595,7 +594,7 @@ public class CareerMgr : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(.5f);
 		DDebugger.LogError("waitForMessage 1");
-		while(TournamentGarageMgr.instance._Message._state != go_MultiMessage.TUT_STATES.DONE)
+		while(TournamentGarageMgr.instance._Message._state != GarageMessage.state.Closed)
 		{
 			yield return null;
 		}
@@ -641,7 +640,7 @@ public class CareerMgr : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		print("CAR UPGRADED ");
 		TournamentGarageMgr.instance.BackButtonCallBack();
-		TournamentGarageMgr.instance._MultiMessage.Show(CAR_NOW_APPROVED, (int)go_MultiMessage.MESSAGES.GO_COMPETITIVE);
+		TournamentGarageMgr.instance._MultiMessage.Show(CAR_NOW_APPROVED, (int)MultiMessage.MESSAGES.GO_COMPETITIVE);
 		TournamentGarageMgr.instance._MenuButtons.CarMenu.Disable();
 		TournamentGarageMgr.instance._MenuButtons.StatsMenu.Disable();
 		TournamentGarageMgr.instance._MenuButtons.ChallengesMenu.Disable();

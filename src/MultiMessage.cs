@@ -30,6 +30,8 @@ public class MultiMessage: MonoBehaviour
         Open
     }
     public state _state;
+	// Follow-up steps named by CareerMgr; each value is the ProcessSpecial case it runs.
+	public enum MESSAGES { NONE = 0, Play_CHALLENGE = 2, MEDAL_EXPLAIN_MORE = 3, GO_COMPETITIVE = 8, GIVE_GOLD_BALL = 21 }
 
     public UIDraggablePanel _panel;
     public UISprite _cover;
@@ -282,7 +284,7 @@ public class MultiMessage: MonoBehaviour
 		// table sorts its cells by that name.
 		foreach(MessageEntry entry in _messageSet.Messages[messageCount].Messages)
 		{
-			if (entry._messageType == MessageEntry.messageType.Message)
+			if (entry._messageType == MessageEntry.messageType.Text)
 			{
 				entryCount ++;
 				GameObject Go 		= (GameObject)Instantiate(MessageType_Message);
