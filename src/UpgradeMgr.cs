@@ -13,6 +13,8 @@ public class UpgradeMgr : MonoBehaviour
 	/// </summary>
 	public static UpgradeMgr instance;
 
+	public enum SPEC_MODES { STOCK, UPGRADED }
+
 	public UpgradeCarNode[] Cars;
 
 	public UpgradeCarNode[] OfferCars;
@@ -255,9 +257,7 @@ public class UpgradeMgr : MonoBehaviour
 		}
 		// Cleared before the scan so a category with no matching node leaves it null.
 		tempFirstNode = null;
-		// This resets tempSpec to 0, so only spec-0 nodes of the category are listed, whatever
-		// spec the categories were built for.
-		upgradeCount = (tempSpec = 0);
+		upgradeCount = 0;
 		foreach (Transform transform in upgradeCarNode.transform)
 		{
 			UpgradeCatagory component = transform.GetComponent<UpgradeCatagory>();
