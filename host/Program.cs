@@ -17,7 +17,7 @@ static class Program {
 		Application.LoadLevel("Boot");
 		Engine.Scenes["Boot"] = BuildBootScene;
 		string level = null;
-		float cover = -1f;
+		float cover = 0f;
 		for (float t = 0f; t < seconds; t += 1f / 30f) {
 			Engine.Frame(1f / 30f);
 			if (Application.loadedLevelName != level) {

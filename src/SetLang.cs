@@ -20,7 +20,7 @@ public class SetLang : MonoBehaviour
     {
         DDebugger.LogError("Application.systemLanguage.ToString(); " + Application.systemLanguage.ToString());
         DDebugger.LogError("PlayerPrefs.GetString(“language”) " + PlayerPrefs.GetString("language"));
-        string lang = PlayerPrefs.GetString("language");
+        string lang = PlayerPrefs.GetString("LANG");
 
         // Saved choices use short codes like "en" and "zh-Hans", handled by SetIOS; system
         // language names like "English" are handled below.
