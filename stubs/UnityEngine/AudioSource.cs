@@ -14,12 +14,21 @@ namespace UnityEngine {
 			startedAt = Time.realtimeSinceStartup;
 		}
 
+		// The clip starts after the delay: until then it is not playing.
+		public void PlayDelayed(float delay) {
+			playing = true;
+			startedAt = Time.realtimeSinceStartup + delay;
+		}
+
 		public void Stop() {
 			playing = false;
 		}
 
 		public bool isPlaying {
-			get { return playing && (loop || clip == null || Time.realtimeSinceStartup - startedAt < clip.length); }
+			get {
+				float t = Time.realtimeSinceStartup - startedAt;
+				return playing && t >= 0f && (loop || clip == null || t < clip.length);
+			}
 		}
 
 		// Seconds into the clip.
