@@ -42,4 +42,35 @@ public class UpgradesTests : GameTest {
 		Assert.Equal((int)UpgradeCarNode.Spec.D_Spec, car.getSpec());
 		Assert.True(car.HitMaxSpec);
 	}
+
+	// RenderCar stages the layer's decal prefab for the paint camera, tinted with the layer's colour, and
+	// the following frames render it into the car's TEAM1_TEXTURE and clear the stage.
+	[Fact]
+	public void PaintLayerIsStagedInItsColourAndRenderedToTeam1() {
+		GameObject decal = Engine.Prefab("S1");
+		decal.AddComponent<PaintColorGroup>();
+		decal.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		Resources.Register("PaintDesignes/Rally/Stripes/S1", decal);
+		GameObject go = Inactive("TextureCreator");
+		TextureMakerNew maker = go.AddComponent<TextureMakerNew>();
+		maker._camera = go.AddComponent<Camera>();
+		maker.layer_0 = new GameObject("layer_0").transform;
+		maker.baseTransform = new GameObject("base").transform;
+		Transform layer1 = new GameObject("layer_1").transform;
+		maker.carLayers = new TextureLayer[] { new TextureLayer { layerTranform = layer1 } };
+		maker.car1Layers = new TextureLayer[] { new TextureLayer { active = true, layerLocation = "Stripes", layerName = "S1", layerColor = Color.red } };
+		go.SetActive(true);
+
+		maker.RenderCar(1);
+		Renderer staged = layer1.GetChild(0).renderer;
+		Assert.Equal(31, staged.gameObject.layer);
+		Assert.Equal(Color.red, staged.material.color);
+		Engine.Frames(3);
+		Assert.Same(maker.target_Team1_1X, maker._camera.targetTexture);
+		Assert.Equal("TEAM1_TEXTURE", maker.target_Team1_1X.name);
+		Engine.Frame();
+		Assert.True(staged == null);
+		Assert.False(maker.busy);
+		Assert.Empty(Engine.Errors);
+	}
 }
