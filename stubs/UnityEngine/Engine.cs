@@ -281,7 +281,7 @@ namespace UnityEngine {
 				g.destroyed = true;
 			}
 			if (go.transform.parentField != null) {
-				go.transform.parentField.children.Remove(go.transform);
+				go.transform.parentField.children.RemoveAll(t => ReferenceEquals(t, go.transform));
 			}
 			ForgetDestroyed();
 		}
@@ -300,7 +300,7 @@ namespace UnityEngine {
 				Messages.Call(mb, "OnDestroy", null, false);
 			}
 			c.destroyed = true;
-			c.gameObject.components.Remove(c);
+			c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 			ForgetDestroyed();
 		}
 
