@@ -168,8 +168,8 @@ public class MenuTests : GameTest {
 		return new GameObject(name);
 	}
 
-	// J05: the option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size and the car
-	// shader follow them.
+	// J05: the option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size, the car
+	// shader and the shadows follow them.
 	[Fact]
 	public void GraphicsOptionsSaveAndApplyAntiAliasingTexturesAndShaders() {
 		GameObject picker = new GameObject("AA_Picker");
@@ -191,8 +191,8 @@ public class MenuTests : GameTest {
 		root.SendMessage("TextureResSet", Named("0"));
 		Assert.Equal(0, PlayerPrefs.GetInt("GO_TR"));
 		Assert.Equal(256, TextureMakerNew.instance.target_Team1_1X.width);
-		root.SendMessage("ShadowsSet", Named("1"));
-		Assert.Equal(0, PlayerPrefs.GetInt("GO_SO"));
+		root.SendMessage("ShadowsSet", Named("0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("GO_SO"));
 		root.SendMessage("ShaderSet", Named("1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GO_SQ"));
 
@@ -201,8 +201,11 @@ public class MenuTests : GameTest {
 		GameObject car = Inactive("Car");
 		car.AddComponent<MeshRenderer>();
 		car.AddComponent<CarShaderLoader>().carName = "Rally";
+		ShadowSpawner shadow = car.AddComponent<ShadowSpawner>();
 		car.SetActive(true);
+		Engine.Frames(3);
 		Assert.Same(low.shader, car.renderer.material.shader);
+		Assert.Null(shadow.spawnedObject);
 		Assert.Empty(Engine.Errors);
 	}
 
