@@ -469,6 +469,7 @@ public class MainMenuMgr : MonoBehaviour {
             if ( CreditsPanel.instance.Open )
             {
                 CreditsPanel.instance.Hide();
+                CreditsPanel.instance.Open = false;
                 HideCover(0.9f);
                 HideBackButton();
                 OpenMainBar(0.95f);

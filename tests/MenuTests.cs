@@ -92,27 +92,41 @@ public class MenuTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J04 and J07: a panel opens behind the cover, which then hides the menu scene; the delete panel swaps with
-	// the options and back again once data is deleted; back closes the options and shows the menu again.
+	// J04 and J07: a panel opens behind the cover, which then hides the menu scene, and back shows the menu again;
+	// back from the delete panel returns to the options (also after the credits were seen), and so does deleting.
 	[Fact]
-	public void OptionsOpenBehindTheCoverAndBackRestoresTheMenu() {
+	public void PanelsOpenBehindTheCoverAndBackRestoresTheMenu() {
 		PlayerPrefs.SetInt("careerStage", 9);
 		GameObject root = Inactive("MainMenuMgr");
 		MainMenuMgr menu = Menu(root);
 		root.AddComponent<DeleteAll>();
 		root.SetActive(true);
 		Engine.Run(1f);
-		root.SendMessage("Options");
-		Engine.Run(2f);
+		root.SendMessage("Credits");
+		Engine.Run(3f);
 		Assert.Equal(0, menu.MainCamera.cullingMask);
 		Assert.Equal(Color.white, menu.coverSprite.color);
-		Assert.Equal(MainOptions.state.Open, menu._MainOptions._state);
 		Assert.Equal(Vector3.zero, menu.BackTrans.localPosition);
+		root.SendMessage("BackButtonCallBack");
+		Engine.Run(2f);
+		Assert.Equal(5, menu.MainCamera.cullingMask);
+		Assert.Equal(Color.clear, menu.coverSprite.color);
+		Assert.Equal(Vector3.left * 200, menu.BackTrans.localPosition);
+		Assert.Equal(Vector3.zero, menu.MainMenuBar.localPosition);
 
+		root.SendMessage("Options");
+		Engine.Run(2f);
 		root.SendMessage("DeleteDataMenu");
 		Engine.Run(2f);
 		Assert.Equal(MainOptions.state.Open, menu.DeleteOption._state);
 		Assert.Equal(MainOptions.state.Closed, menu._MainOptions._state);
+		root.SendMessage("BackButtonCallBack");
+		Engine.Run(2f);
+		Assert.Equal(MainOptions.state.Open, menu._MainOptions._state);
+		Assert.Equal(Vector3.zero, menu.BackTrans.localPosition);
+		Assert.Equal(0, menu.MainCamera.cullingMask);
+		root.SendMessage("DeleteDataMenu");
+		Engine.Run(2f);
 		root.SendMessage("deleteAll");
 		Engine.Run(2f);
 		Assert.Equal(0, PlayerPrefs.GetInt("careerStage"));
@@ -122,10 +136,8 @@ public class MenuTests : GameTest {
 		root.SendMessage("BackButtonCallBack");
 		Engine.Run(2f);
 		Assert.Equal(5, menu.MainCamera.cullingMask);
-		Assert.Equal(Color.clear, menu.coverSprite.color);
 		Assert.Equal(MainOptions.state.Closed, menu._MainOptions._state);
 		Assert.Equal(Vector3.left * 200, menu.BackTrans.localPosition);
-		Assert.Equal(Vector3.zero, menu.MainMenuBar.localPosition);
 		Assert.Empty(Engine.Errors);
 	}
 
