@@ -208,6 +208,7 @@ public class LangSelector : MonoBehaviour
 					English.UnHighLight();
 					French.UnHighLight();
 					German.UnHighLight();
+					Italian.UnHighLight();
 					Japanese.HighLight();
 					Korean.UnHighLight();
 					Russian.UnHighLight();

@@ -247,11 +247,13 @@ public class MenuTests : GameTest {
 		Buttons(selector, "SelectLang");
 		root.SetActive(true);
 		Engine.Frame();
-		selector.Russian.gameObject.SendMessage("OnClick");
+		selector.Italian.gameObject.SendMessage("OnClick");
+		selector.Japanese.gameObject.SendMessage("OnClick");
 
-		Assert.Equal("ru", PlayerPrefs.GetString("LANG"));
+		Assert.Equal("ja", PlayerPrefs.GetString("LANG"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LANG_SET"));
-		Assert.True(selector.Russian.Hightlighted);
+		Assert.True(selector.Japanese.Hightlighted);
+		Assert.False(selector.Italian.Hightlighted);
 		Assert.Same(dynamicFont, font.replacement);
 		Assert.Equal(Language.Get("TITLE", "MAIN_MENU"), label.text);
 
