@@ -155,7 +155,7 @@ namespace UnityEngine {
 					found.Add(c);
 				}
 			}
-			return found.ToArray();
+			return (Component[])TypedArray(found, type);
 		}
 
 		public T GetComponentInChildren<T>() where T : Component {
@@ -188,7 +188,7 @@ namespace UnityEngine {
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) {
 			List<Component> found = new List<Component>();
 			Collect(transformField, type, includeInactive, found);
-			return found.ToArray();
+			return (Component[])TypedArray(found, type);
 		}
 
 		static void Collect(Transform t, Type type, bool includeInactive, List<Component> found) {

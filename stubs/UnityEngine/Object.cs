@@ -161,7 +161,16 @@ namespace UnityEngine {
 					}
 				}
 			}
-			return found.ToArray();
+			return TypedArray(found, type);
+		}
+
+		// As in the engine, the array's own type is the one asked for, so `as T[]` works on it.
+		internal static Object[] TypedArray<T>(List<T> found, Type type) where T : Object {
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) {
+				typed[i] = found[i];
+			}
+			return typed;
 		}
 	}
 

@@ -83,7 +83,7 @@ namespace UnityEngine {
 					}
 				}
 			}
-			return found.ToArray();
+			return Object.TypedArray(found, type);
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() {
