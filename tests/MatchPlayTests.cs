@@ -1,0 +1,239 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The match scene's jobs: setup and car spawn, the AI match to its rewards, goals, power-ups, pause and
+// resume, retry, rematch, ball and shot assist.
+public class MatchPlayTests : GameTest {
+	// A part of a prefab (an asset, as its root) or of a scene object.
+	static GameObject Part(Transform parent, string name, bool asset) {
+		GameObject go = asset ? Engine.Prefab(name) : new GameObject(name);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	// Gives each empty field of a script that holds an object, a transform, an engine or NGUI part (or one of
+	// the plain game parts named) its own child, and an empty array of objects or transforms ten of them.
+	static T Parts<T>(T c, bool asset, params Type[] gameParts) where T : Component {
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			object v = f.GetValue(c);
+			Type t = f.FieldType;
+			if (t.IsArray && (v == null || ((Array)v).Length == 0) && (t == typeof(GameObject[]) || t == typeof(Transform[]))) {
+				Array a = Array.CreateInstance(t.GetElementType(), 10);
+				for (int i = 0; i < 10; i++) {
+					GameObject go = Part(c.transform, f.Name + i, asset);
+					a.SetValue(t == typeof(GameObject[]) ? (object)go : go.transform, i);
+				}
+				f.SetValue(c, a);
+			} else if (v == null || (v is UnityEngine.Object && (UnityEngine.Object)v == null)) {
+				if (t == typeof(GameObject)) {
+					f.SetValue(c, Part(c.transform, f.Name, asset));
+				} else if (t == typeof(Transform)) {
+					f.SetValue(c, Part(c.transform, f.Name, asset).transform);
+				} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Assembly != typeof(MatchMgr).Assembly || Array.IndexOf(gameParts, t) >= 0)) {
+					f.SetValue(c, Part(c.transform, f.Name, asset).AddComponent(t));
+				}
+			}
+		}
+		return c;
+	}
+
+	static GameObject Prefab<T>(string name, params Type[] gameParts) where T : Component {
+		GameObject go = Engine.Prefab(name);
+		Parts(go.AddComponent<T>(), true, gameParts);
+		return go;
+	}
+
+	static GameObject Tagged(string name, string tag) {
+		GameObject go = Inactive(name);
+		go.tag = tag;
+		return go;
+	}
+
+	// A car prefab as the spawner loads it: body, physics, input with its lasers, the vehicle-physics parts.
+	static void CarPrefab(string name) {
+		GameObject car = Engine.Prefab(name);
+		car.layer = 10;
+		car.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
+		car.AddComponent<Rigidbody>().useGravity = false;
+		Part(car.transform, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		CarInput input = Parts(car.AddComponent<CarInput>(), true);
+		// Each laser looks toward its one child point.
+		foreach (FieldInfo f in typeof(CarInput).GetFields()) {
+			if (f.Name.StartsWith("laser")) {
+				Part((Transform)f.GetValue(input), "point", true).transform.localPosition = Vector3.forward;
+			}
+		}
+		input.axels = car.AddComponent<Axles>();
+		input._CarDynamics = car.AddComponent<CarDynamics>();
+		input._Drivetrain = car.AddComponent<Drivetrain>();
+		car.AddComponent<AxisCarController>();
+		car.AddComponent<ShotAccuracyBias>();
+		Resources.Register(name, car);
+	}
+
+	static UpgradeCarNode UpgradeCar(string name, float mass) {
+		GameObject go = Inactive(name);
+		UpgradeCarNode node = go.AddComponent<UpgradeCarNode>();
+		CarUpgradeSetup setup = go.AddComponent<CarUpgradeSetup>();
+		setup.BaseSpec = new CarUpgradeSpec { RigidBody_Mass_Current = mass, RigidBody_Mass_Target = mass };
+		setup.PurcasedSpec = new CarUpgradeSpec();
+		setup.AveragedSpec = new CarUpgradeSpec();
+		setup.FSpec = new CarUpgradeSpec { specUsed = true, RigidBody_Mass_Target = mass * 2f };
+		setup.ESpec = new CarUpgradeSpec();
+		setup.DSpec = new CarUpgradeSpec();
+		setup.CSpec = new CarUpgradeSpec();
+		setup.BSpec = new CarUpgradeSpec();
+		setup.ASpec = new CarUpgradeSpec();
+		go.SetActive(true);
+		return node;
+	}
+
+	// The match scene of an AI match (type 0): HUD, match manager with its power-ups, cars spawned by the
+	// car spawner from the car settings, goals, cameras and the podium set.
+	class Scene {
+		public MatchMgr match;
+		public MatchGUIMgr gui;
+		public Transform spawn1, spawn2;
+	}
+
+	static Scene MatchScene() {
+		Scene s = new Scene();
+		MatchSettings.ResetSetting();
+		MatchSettings.matchLength = 60f;
+		MatchSettings.overTime = true;
+		MatchSettings.team1NameLong = "Rally Club";
+		MatchSettings.team2NameLong = "Limp United";
+		CarSetupSettings.car1_Type = 0;
+		CarSetupSettings.car2_Type = 1;
+		CarSetupSettings.car2_AI = true;
+		MatchSettings.AIPerformance = 0.5f;
+		MatchSettings.AISkill = 7;
+		BootTests.LoadingScreenInScene();
+		// The spawner's Start runs first: the match manager's Start places the cars that it spawns.
+		GameObject spawner = Inactive("CarSpawner");
+		spawner.AddComponent<CarSpawner>();
+
+		GameObject ball = Engine.Prefab("Ball");
+		ball.tag = "ball";
+		ball.layer = 9;
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		Parts(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
+		Resources.Register("Balls/Ball", ball);
+		CarPrefab("Car_Rally_SR2");
+		CarPrefab("Car_Limp_SR2");
+
+		GameObject upgrades = Inactive("UpgradeMgr");
+		upgrades.AddComponent<UpgradeMgr>().Cars = new UpgradeCarNode[] { UpgradeCar("Rally", 1200f), UpgradeCar("Limp", 900f) };
+		upgrades.SetActive(true);
+
+		GameObject painter = Inactive("TextureCreator");
+		painter.AddComponent<TextureMakerNew>()._camera = painter.AddComponent<Camera>();
+		painter.SetActive(true);
+		new GameObject("Car2_AI_Target");
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		GameObject input = Tagged("InputMgr", "InputMgr");
+		input.AddComponent<InputMgr>().KeyBoardInput = Prefab<InputKeyBoard>("KeyBoardInput");
+		input.SetActive(true);
+
+		// The HUD and its prefabs.
+		GameObject guiGO = Inactive("GameGUI");
+		MatchGUIMgr gui = s.gui = Parts(guiGO.AddComponent<MatchGUIMgr>(), false);
+		gui.Anchor_Bottem.tag = "Anchor_Bottem";
+		gui.TopBarPrefab = Prefab<TopBar>("TopBar");
+		gui.GoTextPrefab = Prefab<GOText>("GoText");
+		gui.PauseButtonPrefab = Prefab<PauseButton>("PauseButton");
+		gui.H2HScoreBoardPrefab = Prefab<H2HScoreBoard>("H2HScoreBoard");
+		gui.GoalTextPrefab = Prefab<GoalText>("GoalText");
+		gui.GoldTextPrefab = Prefab<GoldText>("GoldText");
+		gui.FullTimePrefab = Prefab<FullTimeText>("FullTime");
+		gui.BoostGaugePrefab = Prefab<BoostGauge>("BoostGauge");
+		gui.BoostGaugePrefab.GetComponent<BoostGauge>().nodes = new BoostNode[0];
+		gui.BallTimerPrefab = Prefab<BallTimer>("BallTimer");
+		gui.extraTimePrefab = Prefab<ExtraTimeText>("ExtraTime");
+		gui.ScoreBoardTextPrefab = Prefab<ScoreBoardText>("ScoreBoardText");
+		gui.PauseMenuiOS_Prefab = Prefab<PauseMenu>("PauseMenu");
+		GameObject card = Prefab<MatchResultsCard>("MatchResultsCard", typeof(CashMessage));
+		MatchResultsCard cardScript = card.GetComponent<MatchResultsCard>();
+		Parts(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
+		gui.MatchResultsCardPrefab = card;
+		guiGO.SetActive(true);
+
+		// The match manager, its intro camera, results and power-ups.
+		GameObject m = Tagged("MatchMgr", "MatchMgr");
+		MatchMgr match = s.match = m.AddComponent<MatchMgr>();
+		match.balls = new string[] { "Ball" };
+		match.matchLayouts = new MatchLayout[0];
+		match.AiBoostZone = new GameObject("AiBoostZone").AddComponent<Zone>();
+		match.cameraTransform = camera.transform;
+		match.mainCamera = camera.camera;
+		s.spawn1 = match.team1Spawn = new GameObject("Team1Spawn").transform;
+		s.spawn1.position = new Vector3(-10f, 0f, 0f);
+		s.spawn1.rotation = Quaternion.Euler(0f, 90f, 0f);
+		s.spawn2 = match.team2Spawn = new GameObject("Team2Spawn").transform;
+		s.spawn2.position = new Vector3(10f, 0f, 0f);
+		s.spawn2.rotation = Quaternion.Euler(0f, -90f, 0f);
+		match.ballSpawn_team1Side = new GameObject("BallSpawn1").transform;
+		match.ballSpawn_team1Side.position = new Vector3(-4f, 0f, 0f);
+		match.ballSpawn_team2Side = new GameObject("BallSpawn2").transform;
+		match.ballSpawn_team2Side.position = new Vector3(4f, 0f, 0f);
+		match.cameraPositionsSingle = new GameObject("CameraSingle").transform;
+		IntroCameraController intro = m.AddComponent<IntroCameraController>();
+		intro.cameraTransform = camera.transform;
+		intro.cover = new GameObject("IntroCover").AddComponent<UISprite>();
+		m.AddComponent<TournamentResults>();
+		GameObject powerUps = Inactive("PowerUps");
+		match._GoldenBallMgr = Parts(powerUps.AddComponent<GoldenBallMgr>(), false, typeof(Zone));
+		match._TwoXBallMgr = Parts(powerUps.AddComponent<TwoXBallMgr>(), false, typeof(Zone));
+		match._PickUpMgr = Parts(powerUps.AddComponent<PickUpMgr>(), false);
+		match._PickUpMgr._GoldenBallMgr = match._GoldenBallMgr;
+		m.SetActive(true);
+		powerUps.SetActive(true);
+
+		// The cars' spawner, AI drivers and follow cameras, and the podium set.
+		foreach (string team in new string[] { "AI_Team1", "AI_Team2" }) {
+			GameObject ai = Tagged(team, team);
+			Parts(ai.AddComponent<Match_AI>(), false, typeof(Zone));
+			ai.SetActive(true);
+		}
+		foreach (string follower in new string[] { "Follower", "FollowerMulti" }) {
+			GameObject go = Tagged(follower, follower);
+			go.AddComponent<FollowInZone>().targetTranforms = new Transform[follower == "Follower" ? 0 : 3];
+			go.SetActive(true);
+		}
+		GameObject set = Tagged("EndSet", "End_MatchSet");
+		Parts(set.AddComponent<EndMatchSet>(), false);
+		set.SetActive(true);
+		spawner.SetActive(true);
+		return s;
+	}
+
+	// J43: the match scene loads the match ball, spawns and paints both cars at their team's spawn with
+	// their upgrades, and hands the cars to the players after the intro and the GO light.
+	[Fact]
+	public void MatchSetupSpawnsBothCarsAndStartsPlayAfterTheGoLight() {
+		Scene s = MatchScene();
+		Engine.Frame();
+		MatchMgr match = s.match;
+		Assert.Equal("_Car_Team1", match.car1Transform.name);
+		Assert.Equal("_Car_Team2", match.car2Transform.name);
+		Assert.Equal(-10f, match.car1Transform.position.x);
+		Assert.Equal(10f, match.car2Transform.position.x);
+		Assert.Equal("TEAM2_TEXTURE", match.car2Transform.Find("body").renderer.material.mainTexture.name);
+		// Car 1 has its bought upgrades (none: the base car), the AI car 2 the AI level between base and F-spec.
+		Assert.Equal(1200f, match.car1Transform.rigidbody.mass);
+		Assert.Equal(1350f, match.car2Transform.rigidbody.mass);
+		Assert.True(match.car2Input.AI);
+		Assert.Equal(7f, match.car2Transform.GetComponent<ShotAccuracyBias>().skill);
+		Assert.True(match.ball.GetComponent<ballScript>().matchBall);
+		Assert.True(match.car1Input.Disabled);
+		Engine.Run(5f);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.False(match.car1Input.Disabled);
+		Assert.Empty(Engine.Errors);
+	}
+}
