@@ -95,6 +95,8 @@ namespace UnityEngine {
 			CallAll("Update");
 			RunInvokes();
 			Resume(null);
+			// A script made during the frame starts before LateUpdate, as the engine's delayed start does.
+			RunStarts();
 			CallAll("LateUpdate");
 			foreach (Camera cam in LiveComponents<Camera>()) {
 				if (cam.enabled) {
