@@ -1168,10 +1168,10 @@ public class MatchMgr : MonoBehaviour
         mainCamera.cullingMask = (int)_EndMatchSet.masks;
         car1Transform.GetComponent<CarDynamics>().stopWheels();
         car2Transform.GetComponent<CarDynamics>().stopWheels();
-        car2Transform.GetComponent<Drivetrain>().canStall = true;
+        car1Transform.GetComponent<Drivetrain>().canStall = true;
         car2Transform.GetComponent<Drivetrain>().canStall = true;
 
-        car2Transform.GetComponent<Drivetrain>().rpm = 0;
+        car1Transform.GetComponent<Drivetrain>().rpm = 0;
 
         car2Transform.GetComponent<Drivetrain>().rpm = 0;
 
@@ -1183,10 +1183,10 @@ public class MatchMgr : MonoBehaviour
         car2Transform.gameObject.rigidbody.angularVelocity = Vector3.zero;
         car1Transform.GetComponent<CarDynamics>().stopWheels();
         car2Transform.GetComponent<CarDynamics>().stopWheels();
-        car2Transform.GetComponent<Drivetrain>().canStall = true;
+        car1Transform.GetComponent<Drivetrain>().canStall = true;
         car2Transform.GetComponent<Drivetrain>().canStall = true;
 
-        car2Transform.GetComponent<Drivetrain>().maxPower = 0;
+        car1Transform.GetComponent<Drivetrain>().maxPower = 0;
         car2Transform.GetComponent<Drivetrain>().maxPower = 0;
 
 

@@ -31,8 +31,10 @@ public class MatchPlayTests : GameTest {
 					f.SetValue(c, Part(c.transform, f.Name, asset));
 				} else if (t == typeof(Transform)) {
 					f.SetValue(c, Part(c.transform, f.Name, asset).transform);
-				} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Assembly != typeof(MatchMgr).Assembly || Array.IndexOf(gameParts, t) >= 0)) {
+				} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(MatchMgr).Assembly) {
 					f.SetValue(c, Part(c.transform, f.Name, asset).AddComponent(t));
+				} else if (Array.IndexOf(gameParts, t) >= 0) {
+					f.SetValue(c, Parts(Part(c.transform, f.Name, asset).AddComponent(t), asset, gameParts));
 				}
 			}
 		}
@@ -160,6 +162,9 @@ public class MatchPlayTests : GameTest {
 		GameObject card = Prefab<MatchResultsCard>("MatchResultsCard", typeof(CashMessage));
 		MatchResultsCard cardScript = card.GetComponent<MatchResultsCard>();
 		Parts(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
+		foreach (CashMessage message in new CashMessage[] { cardScript.totalCashMessage, cardScript.totalBallMessage }) {
+			Part(message.sprite.transform, "pfx", true).AddComponent<ParticleSystem>();
+		}
 		gui.MatchResultsCardPrefab = card;
 		guiGO.SetActive(true);
 
@@ -234,6 +239,33 @@ public class MatchPlayTests : GameTest {
 		Engine.Run(5f);
 		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
 		Assert.False(match.car1Input.Disabled);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J44: at full time a 2:0 win pays 200 for the win, 25 a goal and 150 for the clean sheet, records the
+	// win and the tournament result, clears the resume save and shows the podium with the score.
+	[Fact]
+	public void FullTimeWinPaysTheResultsCardAndShowsThePodium() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.matchScoreTeam1 = 2;
+		match.matchTime = 0.01f;
+		PlayerPrefs.SetInt("matchCon", 1);
+		Engine.Frame();
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(0, PlayerPrefs.GetInt("matchCon"));
+		Assert.Equal(1, StatsTracker.Wins);
+		Assert.Equal(2, PlayerPrefs.GetInt("Results_team1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Results_NeedsProcessing"));
+		Engine.Run(1f);
+		Assert.Equal(400, CashMgr.getTotalCash());
+		Engine.Run(14f);
+		// Both cars stand on the podium with their engines off.
+		Assert.Equal(new Vector3(0f, 0.1f, 0f), match.car1Transform.position);
+		Assert.Equal(0f, match.car1Transform.GetComponent<Drivetrain>().maxPower);
+		Assert.Equal(0f, match.car2Transform.GetComponent<Drivetrain>().maxPower);
+		Assert.Equal(" x400", s.gui._MatchResultsCard.totalLabel.text);
 		Assert.Empty(Engine.Errors);
 	}
 }
