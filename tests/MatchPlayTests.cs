@@ -47,6 +47,16 @@ public class MatchPlayTests : GameTest {
 		return go;
 	}
 
+	// A goal's trigger: goal 1 is team 1's own goal.
+	static void Goal(string tag, float x) {
+		GameObject go = Tagged(tag, tag);
+		go.transform.position = new Vector3(x, 0f, 0f);
+		go.transform.localScale = new Vector3(2f, 4f, 8f);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		go.AddComponent<goalTrigger>();
+		go.SetActive(true);
+	}
+
 	static GameObject Tagged(string name, string tag) {
 		GameObject go = Inactive(name);
 		go.tag = tag;
@@ -159,6 +169,8 @@ public class MatchPlayTests : GameTest {
 		gui.extraTimePrefab = Prefab<ExtraTimeText>("ExtraTime");
 		gui.ScoreBoardTextPrefab = Prefab<ScoreBoardText>("ScoreBoardText");
 		gui.PauseMenuiOS_Prefab = Prefab<PauseMenu>("PauseMenu");
+		gui.goldenGoalPrefab = Prefab<GoldenGoalText>("GoldenGoal");
+		gui.TwoXGoalPrefab = Prefab<TwoxGoalText>("TwoXGoal");
 		GameObject card = Prefab<MatchResultsCard>("MatchResultsCard", typeof(CashMessage));
 		MatchResultsCard cardScript = card.GetComponent<MatchResultsCard>();
 		Parts(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
@@ -214,6 +226,8 @@ public class MatchPlayTests : GameTest {
 		Parts(set.AddComponent<EndMatchSet>(), false);
 		set.SetActive(true);
 		spawner.SetActive(true);
+		Goal("goal1", -20f);
+		Goal("goal2", 20f);
 		return s;
 	}
 
@@ -266,6 +280,86 @@ public class MatchPlayTests : GameTest {
 		Assert.Equal(0f, match.car1Transform.GetComponent<Drivetrain>().maxPower);
 		Assert.Equal(0f, match.car2Transform.GetComponent<Drivetrain>().maxPower);
 		Assert.Equal(" x400", s.gui._MatchResultsCard.totalLabel.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A draw at full time goes to extra time: the field is reset with the ball at the centre, play restarts
+	// after the GO light, and the next goal ends the match at once.
+	[Fact]
+	public void DrawGoesToExtraTimeWhereTheNextGoalEndsTheMatch() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.matchTime = 0.01f;
+		Engine.Frame();
+		Assert.Equal(MatchMgr.GameStateID.OverTimeTriggered, match._state);
+		Assert.NotNull(s.gui._ExtraTimeText);
+		Engine.Run(14f);
+		Assert.Equal(MatchMgr.GameStateID.OverTime, match._state);
+		Assert.Equal(new Vector3(0f, 1.4f, 0f), match.ball.position);
+		Assert.False(match.car1Input.Disabled);
+
+		match.ball.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, StatsTracker.GoalsScoredExtraTime);
+		Assert.Equal(1, StatsTracker.Wins);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J45: a goal counts for the scorer and freezes scoring; behind the screen cover the cars go back to their
+	// spawns and the ball to the conceding side, and play restarts after the GO light.
+	[Fact]
+	public void GoalResetsCarsAndBallAndRestartsAfterTheGoLight() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.car1Transform.position = new Vector3(3f, 0f, 5f);
+		match.ball.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.Equal(MatchMgr.GameStateID.goalScored, match._state);
+		Assert.Equal(1, match.cameraLoose);
+		// A ball crossing a line during the reset does not count.
+		match.ball.position = Vector3.zero;
+		match.ball.rigidbody.velocity = new Vector3(-60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(0, match.matchScoreTeam2);
+
+		Engine.Run(14f);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.Equal(s.spawn1.position, match.car1Transform.position);
+		Assert.Equal(s.spawn2.position, match.car2Transform.position);
+		Assert.InRange(match.ball.position.x, 2f, 6f);
+		Assert.Equal(Vector3.zero, match.ball.rigidbody.velocity);
+		Assert.False(match.car1Input.Disabled);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// While a golden ball is in play, team 1's goal also wins GBGoalMin to GBGoalMax-1 golden balls; a 2X
+	// ball doubles team 1's goal but not team 2's. The reset ends either power-up.
+	[Fact]
+	public void PowerUpBallsPayGoldenBallsOrDoubleTheGoal() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match._GoldenBallMgr.goldenBallActive = true;
+		match.GoalScored(1);
+		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.InRange(match.goldenBallTotal, RemoteSettings.GBGoalMin, RemoteSettings.GBGoalMax - 1);
+		Assert.NotNull(s.gui._GoldenGoalText);
+		Assert.Equal(1, StatsTracker.GoldenGoalsScored);
+		Engine.Run(7f);
+		Assert.False(match._GoldenBallMgr.goldenBallActive);
+
+		match._state = MatchMgr.GameStateID.inPlay;
+		match._TwoXBallMgr.twoXBallActive = true;
+		match.GoalScored(1);
+		Assert.Equal(3, match.matchScoreTeam1);
+		match._state = MatchMgr.GameStateID.inPlay;
+		match.GoalScored(2);
+		Assert.Equal(1, match.matchScoreTeam2);
+		Assert.Equal(1, StatsTracker.TwoXGoalsScored);
 		Assert.Empty(Engine.Errors);
 	}
 }
