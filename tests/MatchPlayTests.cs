@@ -67,8 +67,10 @@ public class MatchPlayTests : GameTest {
 	static void CarPrefab(string name) {
 		GameObject car = Engine.Prefab(name);
 		car.layer = 10;
-		car.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
 		car.AddComponent<Rigidbody>().useGravity = false;
+		GameObject bumper = Part(car.transform, "Bumper", true);
+		bumper.layer = 10;
+		bumper.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
 		Part(car.transform, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
 		CarInput input = Parts(car.AddComponent<CarInput>(), true);
 		// Each laser looks toward its one child point.
@@ -170,6 +172,7 @@ public class MatchPlayTests : GameTest {
 		gui.ScoreBoardTextPrefab = Prefab<ScoreBoardText>("ScoreBoardText");
 		gui.PauseMenuiOS_Prefab = Prefab<PauseMenu>("PauseMenu");
 		gui.goldenGoalPrefab = Prefab<GoldenGoalText>("GoldenGoal");
+		gui.TutorialDisplayPrefab = Prefab<TutorialDisplay>("TutorialDisplay");
 		gui.TwoXGoalPrefab = Prefab<TwoxGoalText>("TwoXGoal");
 		GameObject card = Prefab<MatchResultsCard>("MatchResultsCard", typeof(CashMessage));
 		MatchResultsCard cardScript = card.GetComponent<MatchResultsCard>();
@@ -205,9 +208,15 @@ public class MatchPlayTests : GameTest {
 		m.AddComponent<TournamentResults>();
 		GameObject powerUps = Inactive("PowerUps");
 		match._GoldenBallMgr = Parts(powerUps.AddComponent<GoldenBallMgr>(), false, typeof(Zone));
+		match._GoldenBallMgr.PictureNamesList = new PictureNames();
+		match._GoldenBallMgr.PictureNamesList._list.Add(new stringName { text = "GoldenBall" });
 		match._TwoXBallMgr = Parts(powerUps.AddComponent<TwoXBallMgr>(), false, typeof(Zone));
 		match._PickUpMgr = Parts(powerUps.AddComponent<PickUpMgr>(), false);
 		match._PickUpMgr._GoldenBallMgr = match._GoldenBallMgr;
+		GameObject cash = match._PickUpMgr.cashBall;
+		cash.AddComponent<Rigidbody>();
+		cash.AddComponent<SphereCollider>().isTrigger = true;
+		match._PickUpMgr.cashPickUp = Parts(cash.AddComponent<PickUp>(), false);
 		m.SetActive(true);
 		powerUps.SetActive(true);
 
@@ -360,6 +369,68 @@ public class MatchPlayTests : GameTest {
 		match.GoalScored(2);
 		Assert.Equal(1, match.matchScoreTeam2);
 		Assert.Equal(1, StatsTracker.TwoXGoalsScored);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J46: from career stage 11 a golden ball comes in a set window of the match while the ball is in the
+	// zone: the ball's look, the timer and, the first time, a tutorial that pauses play until it is tapped
+	// away. The power-up ends after its time and leaves the camera free again.
+	[Fact]
+	public void GoldenBallComesWithItsTutorialAndEndsAfterItsTime() {
+		PlayerPrefs.SetInt("careerStage", 11);
+		PlayerPrefs.SetInt("2X_TUT", 1);
+		// A draw of the random numbers where this match has both power-ups (80% and 60%).
+		UnityEngine.Random.seed = 1;
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		GoldenBallMgr golden = match._GoldenBallMgr;
+		Assert.True(golden.willTrigger);
+		match.matchTime = 11f;
+		Engine.Frame();
+		Assert.True(golden.goldenBallActive);
+		Assert.Same(match.ball.GetComponent<ballScript>().GoldMat, match.ball.renderer.material);
+		Assert.Equal(1, PlayerPrefs.GetInt("GB_TUTORIAL"));
+		Assert.True(match.isPaused);
+
+		Engine.Run(3f);
+		Input.SetKey("space", true);
+		Engine.Frame();
+		Input.SetKey("space", false);
+		Engine.Run(5f);
+		Assert.False(match.isPaused);
+		match.matchTime = 50f;
+		Engine.Run(RemoteSettings.GoldenGoldTime);
+		Assert.False(golden.goldenBallActive);
+		Assert.Same(match.ball.GetComponent<ballScript>().NormalMat, match.ball.renderer.material);
+
+		// A 2X ball later in the match (team 1 trailing) keeps its look and its timer.
+		Assert.True(match._TwoXBallMgr.willTrigger);
+		match.matchScoreTeam2 = 2;
+		match.matchTime = 11f;
+		Engine.Frames(2);
+		Assert.True(match._TwoXBallMgr.twoXBallActive);
+		Assert.Same(match.ball.GetComponent<ballScript>().TwoXMat, match.ball.renderer.material);
+		Assert.Equal(4, match.cameraLoose);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J46: in an AI match a cash pickup drops at a drop point after a while; the player's car driving
+	// through it collects 50, 100 or 150 for the results card.
+	[Fact]
+	public void CashPickupPaysThePlayersCarThatDrivesThroughIt() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		PickUpMgr pickups = match._PickUpMgr;
+		Assert.False(pickups.cashBall.activeSelf);
+		match.car1Transform.position = pickups.dropPoints[0].position;
+		pickups.timer = 0f;
+		Engine.Frames(2);
+		Assert.Contains(match.cashPickupTotal, new int[] { 50, 100, 150 });
+		Assert.Equal("$" + match.cashPickupTotal, s.gui.cashMessageLabel.text);
+		Engine.Run(1f);
+		Assert.False(pickups.cashBall.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 }
