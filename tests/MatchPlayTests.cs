@@ -124,7 +124,13 @@ public class MatchPlayTests : GameTest {
 		CarSetupSettings.car2_AI = true;
 		MatchSettings.AIPerformance = 0.5f;
 		MatchSettings.AISkill = 7;
-		BootTests.LoadingScreenInScene();
+		// The loading screen and the car painter come from the menus and stay across scene loads.
+		if (LoadingScreen.instance == null) {
+			BootTests.LoadingScreenInScene();
+			GameObject painter = Inactive("TextureCreator");
+			painter.AddComponent<TextureMakerNew>()._camera = painter.AddComponent<Camera>();
+			painter.SetActive(true);
+		}
 		// The spawner's Start runs first: the match manager's Start places the cars that it spawns.
 		GameObject spawner = Inactive("CarSpawner");
 		spawner.AddComponent<CarSpawner>();
@@ -144,9 +150,6 @@ public class MatchPlayTests : GameTest {
 		upgrades.AddComponent<UpgradeMgr>().Cars = new UpgradeCarNode[] { UpgradeCar("Rally", 1200f), UpgradeCar("Limp", 900f) };
 		upgrades.SetActive(true);
 
-		GameObject painter = Inactive("TextureCreator");
-		painter.AddComponent<TextureMakerNew>()._camera = painter.AddComponent<Camera>();
-		painter.SetActive(true);
 		new GameObject("Car2_AI_Target");
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
@@ -431,6 +434,45 @@ public class MatchPlayTests : GameTest {
 		Assert.Equal("$" + match.cashPickupTotal, s.gui.cashMessageLabel.text);
 		Engine.Run(1f);
 		Assert.False(pickups.cashBall.activeSelf);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J47: the pause button freezes the bodies and keeps their motion for the resume, which comes after the
+	// GO light; quitting from the pause menu saves the AI match, and the next AI match resumes from it.
+	[Fact]
+	public void PauseKeepsTheMotionAndAQuitMatchResumesNextTime() {
+		Scene s = MatchScene();
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.ball.rigidbody.velocity = new Vector3(0f, 0f, 3f);
+		s.gui.PauseButtonCallBack();
+		Assert.True(match.isPaused);
+		Vector3 at = match.ball.position;
+		Engine.Run(1f);
+		Assert.Equal(at, match.ball.position);
+		s.gui._PauseMenu.SendMessage("Resume");
+		Engine.Run(5f);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.Equal(new Vector3(0f, 0f, 3f), match.ball.rigidbody.velocity);
+
+		s.gui.PauseButtonCallBack();
+		Engine.Run(1f);
+		match.matchScoreTeam1 = 1;
+		Vector3 car1 = match.car1Transform.position;
+		float time = match.matchTime;
+		s.gui._PauseMenu.SendMessage("Quit");
+		Assert.Equal(1, PlayerPrefs.GetInt("matchCon"));
+		Assert.Equal(car1.z, PlayerPrefs.GetFloat("car1Transform.positionz"));
+		Engine.Run(3f);
+		Assert.Equal("Menu_TournamentView", Application.loadedLevelName);
+
+		PlayerPrefs.SetInt("careerStage", 11);
+		match = MatchScene().match;
+		Engine.Frame();
+		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.Equal(time, match.matchTime);
+		Assert.Equal(car1, match.car1Transform.position);
+		Assert.False(match._GoldenBallMgr.enabled);
 		Assert.Empty(Engine.Errors);
 	}
 }
