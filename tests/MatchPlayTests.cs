@@ -14,18 +14,22 @@ public class MatchPlayTests : GameTest {
 	}
 
 	// Gives each empty field of a script that holds an object, a transform, an engine or NGUI part (or one of
-	// the plain game parts named) its own child, and an empty array of objects or transforms ten of them.
+	// the plain game parts named) its own child, and an empty array of objects or transforms ten of them. Other
+	// arrays and data classes are empty, as the engine's serializer leaves them.
 	static T Parts<T>(T c, bool asset, params Type[] gameParts) where T : Component {
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 			object v = f.GetValue(c);
 			Type t = f.FieldType;
-			if (t.IsArray && (v == null || ((Array)v).Length == 0) && (t == typeof(GameObject[]) || t == typeof(Transform[]))) {
-				Array a = Array.CreateInstance(t.GetElementType(), 10);
-				for (int i = 0; i < 10; i++) {
+			if (t.IsArray && (v == null || ((Array)v).Length == 0)) {
+				bool parts = t == typeof(GameObject[]) || t == typeof(Transform[]);
+				Array a = Array.CreateInstance(t.GetElementType(), parts ? 10 : 0);
+				for (int i = 0; i < a.Length; i++) {
 					GameObject go = Part(c.transform, f.Name + i, asset);
 					a.SetValue(t == typeof(GameObject[]) ? (object)go : go.transform, i);
 				}
 				f.SetValue(c, a);
+			} else if (v == null && t.IsSerializable && t.IsClass && t != typeof(string) && !typeof(Delegate).IsAssignableFrom(t)) {
+				f.SetValue(c, Activator.CreateInstance(t));
 			} else if (v == null || (v is UnityEngine.Object && (UnityEngine.Object)v == null)) {
 				if (t == typeof(GameObject)) {
 					f.SetValue(c, Part(c.transform, f.Name, asset));
@@ -112,9 +116,10 @@ public class MatchPlayTests : GameTest {
 		public Transform spawn1, spawn2;
 	}
 
-	static Scene MatchScene() {
+	static Scene MatchScene(int matchType = 0) {
 		Scene s = new Scene();
 		MatchSettings.ResetSetting();
+		MatchSettings.MatchType = matchType;
 		MatchSettings.matchLength = 60f;
 		MatchSettings.overTime = true;
 		MatchSettings.team1NameLong = "Rally Club";
@@ -122,6 +127,17 @@ public class MatchPlayTests : GameTest {
 		CarSetupSettings.car1_Type = 0;
 		CarSetupSettings.car2_Type = 1;
 		CarSetupSettings.car2_AI = true;
+		if (matchType == 1) {
+			// A time-attack challenge: car 1 alone, no match ball, the challenge and its setup from the menus.
+			MatchSettings.requiresMatchBall = false;
+			CarSetupSettings.car2_Type = -1;
+			GameObject challenge = Engine.Prefab("TimeAttack1");
+			Challenge c = challenge.AddComponent<Challenge>();
+			c._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
+			c._PrizeTargets = new PrizeTargets();
+			MatchSettings._ChallengeSetup = challenge;
+			Resources.Register("ChallengeNodes/TimeAttack1_SetupBaked", Engine.Prefab("Setup"));
+		}
 		MatchSettings.AIPerformance = 0.5f;
 		MatchSettings.AISkill = 7;
 		// The loading screen and the car painter come from the menus and stay across scene loads.
@@ -169,7 +185,6 @@ public class MatchPlayTests : GameTest {
 		gui.GoldTextPrefab = Prefab<GoldText>("GoldText");
 		gui.FullTimePrefab = Prefab<FullTimeText>("FullTime");
 		gui.BoostGaugePrefab = Prefab<BoostGauge>("BoostGauge");
-		gui.BoostGaugePrefab.GetComponent<BoostGauge>().nodes = new BoostNode[0];
 		gui.BallTimerPrefab = Prefab<BallTimer>("BallTimer");
 		gui.extraTimePrefab = Prefab<ExtraTimeText>("ExtraTime");
 		gui.ScoreBoardTextPrefab = Prefab<ScoreBoardText>("ScoreBoardText");
@@ -184,6 +199,24 @@ public class MatchPlayTests : GameTest {
 			Part(message.sprite.transform, "pfx", true).AddComponent<ParticleSystem>();
 		}
 		gui.MatchResultsCardPrefab = card;
+		gui.SilverTextPrefab = Prefab<SilverText>("SilverText");
+		gui.BronzeTextPrefab = Prefab<BronzeText>("BronzeText");
+		gui.QuickRetryButtonPrefab = Prefab<QuickRetryButton>("QuickRetry");
+		GameObject board = Prefab<TimeAttackScoreBoard>("TimeAttackScoreBoard", typeof(UIColorAnimator));
+		TimeAttackScoreBoard b = board.GetComponent<TimeAttackScoreBoard>();
+		foreach (GameObject ring in new GameObject[] { b.TimeRing_Gold, b.TimeRing_Silver, b.TimeRing_Bronze }) {
+			ring.AddComponent<UIFilledSprite>();
+			ring.AddComponent<UIColorAnimator>();
+		}
+		b.TimeRingsMedal.AddComponent<UISprite>();
+		b.ProgressSlider.AddComponent<UISlider>();
+		b.TimeLable.AddComponent<UILabel>();
+		b.TimeLable.AddComponent<UIColorAnimator>();
+		foreach (Transform t in new Transform[] { b.LogoTrans, b.MainBarTrans, b.Box }) {
+			t.gameObject.AddComponent<UIColorAnimator>();
+		}
+		b.tabsHook.gameObject.AddComponent<UITable>();
+		gui.TimeAttackScoreBoardPrefab = board;
 		guiGO.SetActive(true);
 
 		// The match manager, its intro camera, results and power-ups.
@@ -211,7 +244,6 @@ public class MatchPlayTests : GameTest {
 		m.AddComponent<TournamentResults>();
 		GameObject powerUps = Inactive("PowerUps");
 		match._GoldenBallMgr = Parts(powerUps.AddComponent<GoldenBallMgr>(), false, typeof(Zone));
-		match._GoldenBallMgr.PictureNamesList = new PictureNames();
 		match._GoldenBallMgr.PictureNamesList._list.Add(new stringName { text = "GoldenBall" });
 		match._TwoXBallMgr = Parts(powerUps.AddComponent<TwoXBallMgr>(), false, typeof(Zone));
 		match._PickUpMgr = Parts(powerUps.AddComponent<PickUpMgr>(), false);
@@ -473,6 +505,39 @@ public class MatchPlayTests : GameTest {
 		Assert.Equal(time, match.matchTime);
 		Assert.Equal(car1, match.car1Transform.position);
 		Assert.False(match._GoldenBallMgr.enabled);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J48: in a time-attack challenge the quick retry button (open once the play has started) rebuilds the
+	// challenge, its setup and the score board under the cover, and the match manager starts the run again.
+	[Fact]
+	public void QuickRetryRestartsTheChallengeUnderTheCover() {
+		Scene s = MatchScene(1);
+		MatchMgr match = s.match;
+		// A press before the play has started does nothing.
+		Engine.Run(1f);
+		Challenge first = match._challenge;
+		s.gui._QuickRetryButton.SendMessage("QuickRetry");
+		Engine.Run(4f);
+		Assert.Same(first, match._challenge);
+		TimeAttackScoreBoard board = s.gui._TimeAttackScoreBoard;
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.NotNull(GameObject.Find("TimeAttack1_Setup"));
+		match.car1Transform.position = new Vector3(5f, 0f, 5f);
+		Engine.Run(1f);
+		Assert.True(match.matchTime > 0.5f);
+
+		s.gui._QuickRetryButton.SendMessage("QuickRetry");
+		Engine.Run(0.5f);
+		Assert.True(first == null);
+		Assert.True(board == null);
+		Assert.NotNull(s.gui._TimeAttackScoreBoard);
+		Assert.NotSame(first, match._challenge);
+		Assert.NotNull(GameObject.Find("TimeAttack1_Setup"));
+		Assert.Equal(s.spawn1.position, match.car1Transform.position);
+		Engine.Run(5f);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.InRange(match.matchTime, 0.0001f, 4f);
 		Assert.Empty(Engine.Errors);
 	}
 }
