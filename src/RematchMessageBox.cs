@@ -287,9 +287,8 @@ public class RematchMessageBox : MonoBehaviour {
         if (_state != state.Open)
             return;
 
-        // The cost here is a fixed 10 balls, not RemoteSettings.RematchCost. Below it, the store
-        // opens instead.
-        if(CashMgr.getTotalBalls() < 10)
+        // The cost is RemoteSettings.RematchCost balls. Below it, the store opens instead.
+        if(CashMgr.getTotalBalls() < RemoteSettings.RematchCost)
         {
             Store.instance.ShowStore(1);
             Hide();
@@ -301,7 +300,7 @@ public class RematchMessageBox : MonoBehaviour {
         
 
 
-        CashMgr.spendBalls(10);
+        CashMgr.spendBalls(RemoteSettings.RematchCost);
         CashButton.instance.ChangeTotalCash(false, false, true, false, 0);
         // The half-second delay gives the dialog time to start sliding out before the rematch.
         StartCoroutine(WaitAndUseGoldenBalls());

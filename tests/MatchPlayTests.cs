@@ -146,6 +146,12 @@ public class MatchPlayTests : GameTest {
 			GameObject painter = Inactive("TextureCreator");
 			painter.AddComponent<TextureMakerNew>()._camera = painter.AddComponent<Camera>();
 			painter.SetActive(true);
+			GameObject ads = Inactive("AdColony");
+			ads.AddComponent<AdColonyBasic>().zoneId1 = "zone1";
+			ads.SetActive(true);
+			GameObject music = Inactive("MusicMgr");
+			music.AddComponent<MusicMgr>().tracks = new MusicTrack[0];
+			music.SetActive(true);
 		}
 		// The spawner's Start runs first: the match manager's Start places the cars that it spawns.
 		GameObject spawner = Inactive("CarSpawner");
@@ -177,7 +183,8 @@ public class MatchPlayTests : GameTest {
 		GameObject guiGO = Inactive("GameGUI");
 		MatchGUIMgr gui = s.gui = Parts(guiGO.AddComponent<MatchGUIMgr>(), false);
 		gui.Anchor_Bottem.tag = "Anchor_Bottem";
-		gui.TopBarPrefab = Prefab<TopBar>("TopBar");
+		gui.TopBarPrefab = Prefab<TopBar>("TopBar", typeof(CashButton));
+		gui.RematchMessageBoxPrefab = Prefab<RematchMessageBox>("RematchMessageBox", typeof(MenuButton), typeof(UIColorAnimator));
 		gui.GoTextPrefab = Prefab<GOText>("GoText");
 		gui.PauseButtonPrefab = Prefab<PauseButton>("PauseButton");
 		gui.H2HScoreBoardPrefab = Prefab<H2HScoreBoard>("H2HScoreBoard");
@@ -538,6 +545,46 @@ public class MatchPlayTests : GameTest {
 		Engine.Run(5f);
 		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
 		Assert.InRange(match.matchTime, 0.0001f, 4f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J49: after a match the rematch box charges the rematch cost in golden balls, or plays a video when
+	// one is ready, and the rematch clears the stored result and plays the scene again.
+	[Fact]
+	public void RematchPaidWithGoldenBallsPlaysTheSceneAgain() {
+		Scene s = null;
+		Engine.Scenes["MatchScene_City_Day"] = () => s = MatchScene();
+		Application.LoadLevel("MatchScene_City_Day");
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		CashMgr.addBall(12, false);
+		RemoteSettings.RematchCost = 8;
+		match.matchScoreTeam1 = 1;
+		match.matchTime = 0.01f;
+		Engine.Run(1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("Results_team1"));
+
+		AdColony.TestMakeVideoAvailable("zone1");
+		s.gui.SendMessage("Rematch");
+		Engine.Run(1.5f);
+		RematchMessageBox box = RematchMessageBox.instance;
+		Assert.Equal(RematchMessageBox.state.Open, box._state);
+		Assert.False(box.CarMenuButton1.Disabled);
+		// A video that was not shown to the end gives no rematch.
+		box.SendMessage("WatchVideo");
+		Assert.Equal(0f, MusicMgr.instance.adVolumeTarget);
+		AdColony.TestFinishVideo(false);
+		Assert.Equal(1f, MusicMgr.instance.adVolumeTarget);
+		Assert.Equal(1, PlayerPrefs.GetInt("Results_team1"));
+		box.SendMessage("UseGoldenBalls");
+		Assert.Equal(4, CashMgr.getTotalBalls());
+		Engine.Run(0.6f);
+		Assert.Equal(0, PlayerPrefs.GetInt("Results_team1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Results_NeedsProcessing"));
+		Engine.Run(3f);
+		RemoteSettings.RematchCost = 10;
+		Assert.Equal("MatchScene_City_Day", Application.loadedLevelName);
+		Assert.NotSame(match, MatchMgr.instance);
 		Assert.Empty(Engine.Errors);
 	}
 }
