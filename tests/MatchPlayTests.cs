@@ -164,6 +164,7 @@ public class MatchPlayTests : GameTest {
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		ball.AddComponent<MeshRenderer>().material = new Material((Shader)null);
 		Parts(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
+		ball.AddComponent<BallPing>();
 		Resources.Register("Balls/Ball", ball);
 		CarPrefab("Car_Rally_SR2");
 		CarPrefab("Car_Limp_SR2");
@@ -585,6 +586,34 @@ public class MatchPlayTests : GameTest {
 		RemoteSettings.RematchCost = 10;
 		Assert.Equal("MatchScene_City_Day", Application.loadedLevelName);
 		Assert.NotSame(match, MatchMgr.instance);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J50: the player's car hitting the ball in a shooting area bounces it off the bumper and, with the
+	// player's assist, pushes it toward the goal target by the assist times the car's speed.
+	[Fact]
+	public void ShotAssistPushesTheBallTowardTheGoalTarget() {
+		Scene s = MatchScene();
+		MatchSettings.PlayerAssist = 1;
+		new GameObject("Zone_Goal1DefencePoint");
+		Tagged("GoalTarget1", "GoalTarget1").SetActive(true);
+		GameObject target = Tagged("GoalTarget2", "GoalTarget2");
+		target.transform.position = new Vector3(20f, 0f, 20f);
+		target.SetActive(true);
+		GameObject area = new GameObject("ShootingArea");
+		area.layer = 14;
+		area.transform.position = new Vector3(-6f, 0f, 0f);
+		area.transform.localScale = Vector3.one * 4f;
+		area.AddComponent<BoxCollider>().isTrigger = true;
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.ball.position = new Vector3(-6f, 0f, 0f);
+		match.car1Transform.position = new Vector3(-10f, 0f, 0f);
+		match.car1Transform.rigidbody.velocity = new Vector3(10f, 0f, 0f);
+		Engine.Run(0.3f);
+		Vector3 v = match.ball.rigidbody.velocity;
+		Assert.True(v.x > 10f);
+		Assert.InRange(v.z, 0.05f, 0.3f);
 		Assert.Empty(Engine.Errors);
 	}
 }
