@@ -52,13 +52,14 @@ public class MatchPlayTests : GameTest {
 	}
 
 	// A goal's trigger: goal 1 is team 1's own goal.
-	static void Goal(string tag, float x) {
+	static Transform Goal(string tag, float x) {
 		GameObject go = Tagged(tag, tag);
 		go.transform.position = new Vector3(x, 0f, 0f);
 		go.transform.localScale = new Vector3(2f, 4f, 8f);
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		go.AddComponent<goalTrigger>();
 		go.SetActive(true);
+		return go.transform;
 	}
 
 	static GameObject Tagged(string name, string tag) {
@@ -231,7 +232,13 @@ public class MatchPlayTests : GameTest {
 		GameObject m = Tagged("MatchMgr", "MatchMgr");
 		MatchMgr match = s.match = m.AddComponent<MatchMgr>();
 		match.balls = new string[] { "Ball" };
-		match.matchLayouts = new MatchLayout[0];
+		// The grass stadium's layout moves the goals (goal 2 mirrored on x), sets the grip and black text.
+		match.matchLayouts = new MatchLayout[] { new MatchLayout { names = new string[] { "MatchScene_Grass" }, GoalPos = new Vector3(24f, 0f, 0f),
+			GoalScale = new Vector3(2f, 4f, 8f), CameraZoneScale = Vector3.one * 30f, isGrass = true, surfaceSideGrip = 0.8f, useBlackText = true } };
+		match.Goal1 = Goal("goal1", -20f);
+		match.Goal2 = Goal("goal2", 20f);
+		match.CameraZone = new GameObject("CameraZone").transform;
+		match.TextMat = new Material((Shader)null);
 		match.AiBoostZone = new GameObject("AiBoostZone").AddComponent<Zone>();
 		match.cameraTransform = camera.transform;
 		match.mainCamera = camera.camera;
@@ -278,8 +285,6 @@ public class MatchPlayTests : GameTest {
 		Parts(set.AddComponent<EndMatchSet>(), false);
 		set.SetActive(true);
 		spawner.SetActive(true);
-		Goal("goal1", -20f);
-		Goal("goal2", 20f);
 		return s;
 	}
 
@@ -287,9 +292,16 @@ public class MatchPlayTests : GameTest {
 	// their upgrades, and hands the cars to the players after the intro and the GO light.
 	[Fact]
 	public void MatchSetupSpawnsBothCarsAndStartsPlayAfterTheGoLight() {
-		Scene s = MatchScene();
-		Engine.Frame();
+		Scene s = null;
+		Engine.Scenes["MatchScene_Grass"] = () => s = MatchScene();
+		Application.LoadLevel("MatchScene_Grass");
+		Engine.Frames(2);
 		MatchMgr match = s.match;
+		Assert.Equal(new Vector3(24f, 0f, 0f), match.Goal1.localPosition);
+		Assert.Equal(new Vector3(-24f, 0f, 0f), match.Goal2.localPosition);
+		Assert.True(match.isGrass);
+		Assert.Equal(0.8f, match.surfaceSideGrip);
+		Assert.Equal(Color.black, match.TextMat.color);
 		Assert.Equal("_Car_Team1", match.car1Transform.name);
 		Assert.Equal("_Car_Team2", match.car2Transform.name);
 		Assert.Equal(-10f, match.car1Transform.position.x);
@@ -614,6 +626,30 @@ public class MatchPlayTests : GameTest {
 		Vector3 v = match.ball.rigidbody.velocity;
 		Assert.True(v.x > 10f);
 		Assert.InRange(v.z, 0.05f, 0.3f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A match without extra time (a group match) ends level: the draw pays 50, each goal 25 and no clean
+	// sheet; the pickups count as cash, the golden balls as balls, and the decal bonus adds its share of the
+	// cash (floored).
+	[Fact]
+	public void DrawWithoutExtraTimePaysTheDrawPickupsAndDecalBonus() {
+		Scene s = MatchScene();
+		MatchSettings.decalBonus = 0.1f;
+		Engine.Run(5f);
+		MatchMgr match = s.match;
+		match.noOverTime = true;
+		match.matchScoreTeam1 = 1;
+		match.matchScoreTeam2 = 1;
+		match.cashPickupTotal = 100;
+		match.goldenBallTotal = 3;
+		match.matchTime = 0.01f;
+		Engine.Frames(2);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, StatsTracker.Draws);
+		Assert.Equal(192, CashMgr.getTotalCash());
+		Assert.Equal(3, CashMgr.getTotalBalls());
+		Assert.Equal(17, s.gui._MatchResultsCard.MatchResultsCardBonuss[5].amount);
 		Assert.Empty(Engine.Errors);
 	}
 }
