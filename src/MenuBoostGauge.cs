@@ -253,8 +253,7 @@ public class MenuBoostGauge : MonoBehaviour
                 MatchSettings.player1BoostCount = amountFilled;
                 MatchSettings.SAVE();
 
-                // Uses a fixed 0.8 factor rather than the remote discount until the next refresh.
-                buyAllCost = Mathf.RoundToInt((singleCost) * (MatchSettings.player1BoostMax - amountFilled) * 0.8f);
+                buyAllCost = Mathf.RoundToInt((singleCost) * (MatchSettings.player1BoostMax - amountFilled) * RemoteSettings.BoostDiscount);
                 AllCost.text = "x" + buyAllCost;
 
                 // Filling the second-to-last slot leaves one empty, so the bulk button is disabled

@@ -1034,9 +1034,9 @@ public class Store : MonoBehaviour
 			Debug.Log("HAS V4VC");
 			return true;
 		}
-		else if(showAdCount < 5)
+		else if(showAdCount >= 5)
 		{
-			Debug.Log("showAdCount < 5");
+			Debug.Log("showAdCount >= 5");
 			return false;
 		}
 		else if(AdColony.IsVideoAvailable(AdColonyBasic.instance.zoneId2))
