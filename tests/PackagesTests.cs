@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The game's classes that rest on the outside packages' stand-ins. CashMgr and the classes that check
-// Unibiller.GetPurchaseCount (the wallet and the purchase gate) are not in the build yet.
+// The game's classes that rest on the outside packages' stand-ins. The wallet and the purchase gate (CashMgr and
+// the classes that check Unibiller.GetPurchaseCount) are tested in StoreTests.
 public class PackagesTests : GameTest {
 	static void Boot() {
 		SetLang.NeedDynamic = false;

@@ -318,14 +318,18 @@ public class StoreTests : GameTest {
 
 	// J24 (with J26's button for more slots): buying an item that the billing service charges (a test marks it
 	// paid) sets IAPDONE, gives the boost gauge its extra slot and rebuilds the list, where the owned
-	// non-consumable reads PURCHASED with its buy button disabled; the menu lock lifts.
+	// non-consumable reads PURCHASED with its buy button disabled; the menu lock lifts. A coin pack's coins,
+	// credited by the billing inventory, reach the HUD.
 	[Fact]
-	public void PaidBoostSlotSetsIapDoneAddsTheSlotAndShowsPurchased() {
-		Garage();
+	public void PaidItemsSetIapDoneAddTheBoostSlotAndCreditCoins() {
+		TournamentGarageMgr tgm = Garage();
 		MenuBoostGauge gauge = Gauge();
 		Store store = Shop();
 		store.ExtraItems = new[] { Item(Boost1) };
+		store.CoinItems = new[] { Item("coins.1000") };
 		Sell(Boost1, "$1.99", PurchaseType.NonConsumable);
+		Sell("coins.1000", "$0.99");
+		Unibiller.TestMapCurrency("coins.1000", "silver", 1000);
 		gauge.SendMessage("GetMoreSlots");
 		Engine.Run(2f);
 		Assert.Equal("$1.99", Row(store, 0).priceLabel.text);
@@ -340,6 +344,15 @@ public class StoreTests : GameTest {
 		Assert.False(MenuButton.DisableAll);
 		Assert.Equal("PURCHASED", Row(store, 0).priceLabel.text);
 		Assert.True(Row(store, 0).buyButton.Disabled);
+
+		store.SendMessage("ShowCoins");
+		Engine.Run(1f);
+		Unibiller.TestMarkBought("coins.1000");
+		Row(store, 0).buyButton.SendMessage("OnClick");
+		Engine.Run(2f);
+		Assert.Equal(1000, CashMgr.getTotalCash());
+		Assert.Equal("1000", tgm._CashButton.cashLable.text);
+		Assert.Equal("$0.99", Row(store, 0).priceLabel.text);
 		Assert.Empty(Engine.Errors);
 	}
 

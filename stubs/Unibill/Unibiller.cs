@@ -1,6 +1,7 @@
 // Stand-in for the Unibill billing package: the virtual-currency ledger works and is kept in PlayerPrefs; purchases
 // answer unpaid (no billing service here): GetPurchaseCount is 0 and initiatePurchase ends in onPurchaseFailed,
-// unless a test's own call (TestMarkBought) has marked the item bought. The inventory is what tests register.
+// unless a test's own call (TestMarkBought) has marked the item bought. The inventory, with its currency mappings
+// (what a completed purchase credits), is what tests register.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -42,6 +43,7 @@ public static class Unibiller {
 	static List<PurchasableItem> inventory;
 	static Dictionary<string, int> purchases;
 	static HashSet<string> paid;
+	static Dictionary<string, KeyValuePair<string, decimal>> credits;
 	static Action<UnibillState> billerReady;
 	static Action<bool> transactionsRestored;
 	static Action<PurchasableItem> purchaseCancelled;
@@ -56,6 +58,7 @@ public static class Unibiller {
 		inventory = new List<PurchasableItem>();
 		purchases = new Dictionary<string, int>();
 		paid = new HashSet<string>();
+		credits = new Dictionary<string, KeyValuePair<string, decimal>>();
 		billerReady = null;
 		transactionsRestored = null;
 		purchaseCancelled = null;
@@ -108,13 +111,17 @@ public static class Unibiller {
 		return null;
 	}
 
-	// Ends in onPurchaseComplete only for an item a test has marked bought; otherwise no payment is made and the
-	// purchase fails.
+	// Ends in onPurchaseComplete only for an item a test has marked bought, after crediting the currency that the
+	// item maps to; otherwise no payment is made and the purchase fails.
 	public static void initiatePurchase(string id) {
 		Fresh();
 		PurchasableItem item = Find(id) ?? new PurchasableItem(id, PurchaseType.Consumable);
 		if (paid.Contains(id)) {
 			purchases[id] = GetPurchaseCount(id) + 1;
+			KeyValuePair<string, decimal> credit;
+			if (credits.TryGetValue(id, out credit)) {
+				CreditBalance(credit.Key, credit.Value);
+			}
 			if (purchaseComplete != null) {
 				purchaseComplete(item);
 			}
@@ -168,6 +175,12 @@ public static class Unibiller {
 	public static void TestAddItem(PurchasableItem item) {
 		Fresh();
 		inventory.Add(item);
+	}
+
+	// Test hook: a completed purchase of the item credits amount of the currency (an inventory currency mapping).
+	public static void TestMapCurrency(string id, string currency, decimal amount) {
+		Fresh();
+		credits[id] = new KeyValuePair<string, decimal>(currency, amount);
 	}
 
 	// Test hook, and the only way to pay: the item counts one purchase now, and initiatePurchase of it completes.
