@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -110,5 +111,39 @@ public class GarageTests : GameTest {
 		Assert.Equal(3, tgm.currentCarNumber);
 		Assert.Equal(1, tgm.CarHook.childCount);
 		Assert.StartsWith("Car_Muscle_SR2", tgm.CarHook.GetChild(0).name);
+	}
+
+	// J28: the challenge menu's start button picks the node and the garage sets up the match and loads the stadium.
+	[Fact]
+	public void StartChallengeLoadsItsStadium() {
+		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_Dock_Night");
+		LoadingScreen screen = BootTests.LoadingScreenInScene();
+		TournamentGarageMgr tgm = Garage();
+		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
+		GameObject node = Engine.Prefab("C1S1N1");
+		Challenge challenge = node.AddComponent<Challenge>();
+		challenge._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
+		challenge._Stadiums = Challenge.Stadiums.Docks_Night;
+		challenge._AICar = new AICar();
+		Resources.Register("ChallengeNodes/C1S1N1", node);
+		GameObject cards = new GameObject("Cards");
+		cards.tag = "ChallengeCardMgr";
+		cards.AddComponent<ChallengeCardMgr>();
+		GameObject go = Inactive("ChallengeMgr");
+		ChallengeMgr challenges = go.AddComponent<ChallengeMgr>();
+		challenges.FinalChallengeGroups = new FinalChallengeGroup[0];
+		challenges.currentCard = Inactive("Card").AddComponent<ChallengeCard>();
+		go.SetActive(true);
+		Engine.Frame();
+		go.SendMessage("StartChallenge", go);
+		Engine.Run(6f);
+		Assert.Equal(new[] { "Empty", "MatchScene_Stadium_Dock_Night" }, loads);
+		Assert.Equal(1, MatchSettings.MatchType);
+		Assert.Same(node, MatchSettings._ChallengeSetup);
+		Assert.Equal(-1, CarSetupSettings.car2_Type);
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayedChallenge"));
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+		CarSetupSettings.car2_Type = 0;
 	}
 }
