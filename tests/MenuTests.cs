@@ -92,27 +92,41 @@ public class MenuTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J04 and J07: a panel opens behind the cover, which then hides the menu scene; the delete panel swaps with
-	// the options and back again once data is deleted; back closes the options and shows the menu again.
+	// J04 and J07: a panel opens behind the cover, which then hides the menu scene, and back shows the menu again;
+	// back from the delete panel returns to the options (also after the credits were seen), and so does deleting.
 	[Fact]
-	public void OptionsOpenBehindTheCoverAndBackRestoresTheMenu() {
+	public void PanelsOpenBehindTheCoverAndBackRestoresTheMenu() {
 		PlayerPrefs.SetInt("careerStage", 9);
 		GameObject root = Inactive("MainMenuMgr");
 		MainMenuMgr menu = Menu(root);
 		root.AddComponent<DeleteAll>();
 		root.SetActive(true);
 		Engine.Run(1f);
-		root.SendMessage("Options");
-		Engine.Run(2f);
+		root.SendMessage("Credits");
+		Engine.Run(3f);
 		Assert.Equal(0, menu.MainCamera.cullingMask);
 		Assert.Equal(Color.white, menu.coverSprite.color);
-		Assert.Equal(MainOptions.state.Open, menu._MainOptions._state);
 		Assert.Equal(Vector3.zero, menu.BackTrans.localPosition);
+		root.SendMessage("BackButtonCallBack");
+		Engine.Run(2f);
+		Assert.Equal(5, menu.MainCamera.cullingMask);
+		Assert.Equal(Color.clear, menu.coverSprite.color);
+		Assert.Equal(Vector3.left * 200, menu.BackTrans.localPosition);
+		Assert.Equal(Vector3.zero, menu.MainMenuBar.localPosition);
 
+		root.SendMessage("Options");
+		Engine.Run(2f);
 		root.SendMessage("DeleteDataMenu");
 		Engine.Run(2f);
 		Assert.Equal(MainOptions.state.Open, menu.DeleteOption._state);
 		Assert.Equal(MainOptions.state.Closed, menu._MainOptions._state);
+		root.SendMessage("BackButtonCallBack");
+		Engine.Run(2f);
+		Assert.Equal(MainOptions.state.Open, menu._MainOptions._state);
+		Assert.Equal(Vector3.zero, menu.BackTrans.localPosition);
+		Assert.Equal(0, menu.MainCamera.cullingMask);
+		root.SendMessage("DeleteDataMenu");
+		Engine.Run(2f);
 		root.SendMessage("deleteAll");
 		Engine.Run(2f);
 		Assert.Equal(0, PlayerPrefs.GetInt("careerStage"));
@@ -122,10 +136,8 @@ public class MenuTests : GameTest {
 		root.SendMessage("BackButtonCallBack");
 		Engine.Run(2f);
 		Assert.Equal(5, menu.MainCamera.cullingMask);
-		Assert.Equal(Color.clear, menu.coverSprite.color);
 		Assert.Equal(MainOptions.state.Closed, menu._MainOptions._state);
 		Assert.Equal(Vector3.left * 200, menu.BackTrans.localPosition);
-		Assert.Equal(Vector3.zero, menu.MainMenuBar.localPosition);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -168,8 +180,8 @@ public class MenuTests : GameTest {
 		return new GameObject(name);
 	}
 
-	// J05: the option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size and the car
-	// shader follow them.
+	// J05: the option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size, the car
+	// shader and the shadows follow them.
 	[Fact]
 	public void GraphicsOptionsSaveAndApplyAntiAliasingTexturesAndShaders() {
 		GameObject picker = new GameObject("AA_Picker");
@@ -191,8 +203,8 @@ public class MenuTests : GameTest {
 		root.SendMessage("TextureResSet", Named("0"));
 		Assert.Equal(0, PlayerPrefs.GetInt("GO_TR"));
 		Assert.Equal(256, TextureMakerNew.instance.target_Team1_1X.width);
-		root.SendMessage("ShadowsSet", Named("1"));
-		Assert.Equal(0, PlayerPrefs.GetInt("GO_SO"));
+		root.SendMessage("ShadowsSet", Named("0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("GO_SO"));
 		root.SendMessage("ShaderSet", Named("1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GO_SQ"));
 
@@ -201,8 +213,11 @@ public class MenuTests : GameTest {
 		GameObject car = Inactive("Car");
 		car.AddComponent<MeshRenderer>();
 		car.AddComponent<CarShaderLoader>().carName = "Rally";
+		ShadowSpawner shadow = car.AddComponent<ShadowSpawner>();
 		car.SetActive(true);
+		Engine.Frames(3);
 		Assert.Same(low.shader, car.renderer.material.shader);
+		Assert.Null(shadow.spawnedObject);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -232,11 +247,13 @@ public class MenuTests : GameTest {
 		Buttons(selector, "SelectLang");
 		root.SetActive(true);
 		Engine.Frame();
-		selector.Russian.gameObject.SendMessage("OnClick");
+		selector.Italian.gameObject.SendMessage("OnClick");
+		selector.Japanese.gameObject.SendMessage("OnClick");
 
-		Assert.Equal("ru", PlayerPrefs.GetString("LANG"));
+		Assert.Equal("ja", PlayerPrefs.GetString("LANG"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LANG_SET"));
-		Assert.True(selector.Russian.Hightlighted);
+		Assert.True(selector.Japanese.Hightlighted);
+		Assert.False(selector.Italian.Hightlighted);
 		Assert.Same(dynamicFont, font.replacement);
 		Assert.Equal(Language.Get("TITLE", "MAIN_MENU"), label.text);
 
