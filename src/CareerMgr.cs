@@ -252,10 +252,10 @@ public class CareerMgr : MonoBehaviour {
 			break;
 			case 6:
                 bool passed = false;
-				// Four passed challenges with StageGolded not equal to 1 shows the all-gold
+				// Four passed challenges with the stage golded (StageGolded 1) shows the all-gold
 				// message, and any other four-pass shows the plain medals message. Both pay 3000
 				// and move to stage 7.
-				if( ChallengeMgr.instance._totalPassed == 4 && ChallengeMgr.instance.StageGolded != 1)//All 4 golds
+				if( ChallengeMgr.instance._totalPassed == 4 && ChallengeMgr.instance.StageGolded == 1)//All 4 golds
 				{
 					CashMgr.addCash(3000, false);
 					TournamentGarageMgr.instance._MultiMessage.Show(FIRST_4GOLD_MEDALS, (int)MultiMessage.MESSAGES.NONE);

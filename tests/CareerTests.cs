@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// J08-J11: career progression on each garage load, the career pop-up's rewards and steps, the tutorial match and
+// its explainer slides, the profile card and lifetime stats.
+public class CareerTests : GameTest {
+	static GameObject Kid(Component parent, string name, bool prefab = false) {
+		GameObject go = prefab ? Engine.Prefab(name) : new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Add<T>(Component parent, string name, bool prefab = false) where T : Component {
+		return Kid(parent, name, prefab).AddComponent<T>();
+	}
+
+	// Gives every empty object field of a part a child object (with that component), as its scene holds it.
+	static T Fill<T>(T part, bool prefab = false) where T : Component {
+		foreach (FieldInfo f in part.GetType().GetFields()) {
+			Type type = f.FieldType;
+			if (f.IsStatic || type.IsAbstract || f.GetValue(part) != null) {
+				continue;
+			}
+			if (type == typeof(GameObject)) {
+				f.SetValue(part, Kid(part, f.Name, prefab));
+			} else if (type == typeof(Transform)) {
+				f.SetValue(part, Kid(part, f.Name, prefab).transform);
+			} else if (typeof(Component).IsAssignableFrom(type)) {
+				GameObject go = Kid(part, f.Name, prefab);
+				f.SetValue(part, type == typeof(MenuButton) ? Button(go) : go.AddComponent(type));
+			}
+		}
+		return part;
+	}
+
+	static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
+		MenuButton button = go.AddComponent<MenuButton>();
+		button.MenuButtonColors = new MenuButtonColor[0];
+		button.MenuButtonScales = new MenuButtonScale[0];
+		button._MenuButtonMessage = new MenuButtonMessage { target = target, Function = function };
+		return button;
+	}
+
+	// A one-page pop-up whose button reads its own name (a missing text key reads "Missing: <key>").
+	static MessageSet Set(string name, params MessageEntry[] entries) {
+		MessageSet set = new GameObject(name).AddComponent<MessageSet>();
+		set.Messages = new MessageGroup[] { new MessageGroup { Messages = entries, ButtonString = name } };
+		return set;
+	}
+
+	// The garage's career pop-up: its page cells are prefabs, its button sends Next.
+	static MultiMessage Popup() {
+		GameObject go = Inactive("MultiMessage");
+		MultiMessage message = go.AddComponent<MultiMessage>();
+		message.panels = new UIPanel[0];
+		message.MessagePanel = Add<UIPanel>(message, "Panel");
+		message.MessagePanelTable = Add<UITable>(message, "Table");
+		message.MessagePanelHook = message.MessagePanelTable.transform;
+		message.managerTexture = Add<UITexture>(message, "Manager");
+		message.ButtonTitleField = Add<UILabel>(message, "ButtonTitle");
+		message.MessageType_Message = Engine.Prefab("Text");
+		message.MessageType_Message.transform.parent = go.transform;
+		Add<UILabel>(message.MessageType_Message.transform, "Label", true);
+		GameObject coins = Engine.Prefab("Coins");
+		coins.transform.parent = go.transform;
+		CashMessage cash = Fill(coins.AddComponent<CashMessage>(), true);
+		Kid(cash.sprite, "PFX", true).AddComponent<ParticleSystem>();
+		message.MessageType_Coins = coins;
+		message.menuButton = Button(Kid(message, "Button"), go, "Next");
+		go.SetActive(true);
+		return message;
+	}
+
+	// The pop-up set that the garage shows now, if any.
+	static string Shown() {
+		MultiMessage message = TournamentGarageMgr.instance._MultiMessage;
+		return message._state == MultiMessage.state.Closed ? null : message.ButtonTitleField.text.Replace("Missing: ", "");
+	}
+
+	static void Close(MultiMessage message) {
+		message.menuButton.gameObject.SendMessage("OnClick");
+		Engine.Run(1f);
+	}
+
+	// The garage scene (Menu_TournamentView) as the career reaches it: the garage manager with its HUD, pop-up and
+	// menu buttons, the challenges (one group of four, C1-C4), the player's rally car with one upgrade, the first
+	// tournament, and the career manager with its pop-ups.
+	static void Garage() {
+		Resources.Register("Car_Rally_SR2", Engine.Prefab("Car_Rally_SR2"));
+		GameObject cards = new GameObject("Cards");
+		cards.tag = "ChallengeCardMgr";
+		cards.AddComponent<ChallengeCardMgr>();
+
+		UpgradeCarNode rally = Inactive("Rally").AddComponent<UpgradeCarNode>();
+		rally.CodeName = rally.Name = "Rally";
+		rally.cost = 9000;
+		Transform engine = Kid(rally, "Engine").transform;
+		UpgradeNode brakes = Kid(engine, "Brakes").AddComponent<UpgradeNode>();
+		brakes.Title = "Brakes";
+		brakes.Setup();
+		GameObject go = Inactive("TournamentGarageMgr");
+		TournamentGarageMgr tgm = go.AddComponent<TournamentGarageMgr>();
+		tgm.BackTrans = Kid(tgm, "Back").transform;
+		tgm.SelectTrans = Kid(tgm, "Select").transform;
+		tgm.MainPanel = Kid(tgm, "MainPanel").transform;
+		tgm.CarHook = Kid(tgm, "CarHook").transform;
+		tgm.GUIDisable = Kid(tgm, "GUIDisable");
+		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
+		tgm._CashButton = Fill(Add<CashButton>(tgm, "CashButton"));
+		tgm._MultiMessage = Popup();
+		tgm._MenuButtons = new MenuButtons();
+		foreach (FieldInfo f in typeof(MenuButtons).GetFields()) {
+			f.SetValue(tgm._MenuButtons, Button(Kid(tgm, f.Name)));
+		}
+		GameObject camera = Inactive("GarageCamera");
+		tgm._GarageCameraController = Fill(camera.AddComponent<GarageCameraController>());
+		Shots(tgm._GarageCameraController.AnimationSet);
+		tgm._ManufacturerLists = Add<ManufacturerLists>(tgm, "Lists");
+		tgm._ManufacturerLists.Manufacturers = new Manufacturer[] { new Manufacturer { Cars = new UpgradeCarNode[] { rally } } };
+		tgm._CarBuyMenu = Add<CarBuyMenu>(tgm, "CarBuyMenu");
+		tgm._CarBuyMenu._GarageCameraController = tgm._GarageCameraController;
+		tgm._CarBuyMenu._GarageCarInfo = Inactive("CarInfo").AddComponent<GarageCarInfo>();
+		Fill(tgm._CarBuyMenu);
+		tgm._CarSpecBar = Fill(Add<CarSpecBar>(tgm, "CarSpecBar"));
+		tgm.StandingsCover = Add<UIColorAnimator>(tgm, "Cover");
+		tgm.StandingsCover.gameObject.AddComponent<UISprite>();
+		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
+		tgm._TrophyScreen = Inactive("TrophyScreen").AddComponent<TrophyScreen>();
+		tgm._FIAApproved = Inactive("FIAApproved").AddComponent<FIAApproved>();
+		go.SetActive(true);
+		camera.SetActive(true);
+
+		GameObject upgrades = Inactive("UpgradeMgr");
+		upgrades.AddComponent<UpgradeMgr>().Cars = new UpgradeCarNode[] { rally };
+		upgrades.SetActive(true);
+
+		GameObject cup = Engine.Prefab("Cup");
+		cup.AddComponent<Tournament>().SAVECODE = "CUP";
+		GameObject tournaments = Inactive("TournamentMgr");
+		tournaments.AddComponent<TournamentMgr>().TournamentSets = new TournamentSet[] { new TournamentSet { Tournaments = new GameObject[] { cup } } };
+		tournaments.SetActive(true);
+
+		ChallengeCard card = Engine.Prefab("Card").AddComponent<ChallengeCard>();
+		card.MainTab = Kid(card, "MainTab", true).transform;
+		card.stageTabs = Kid(card, "StageTabs", true).transform;
+		card.challengeTab = Kid(card, "ChallengeTab", true).transform;
+		card.stage_panel = Add<UIPanel>(card, "StagePanel", true);
+		card.challenge_panel = Add<UIPanel>(card, "ChallengePanel", true);
+		card.TitleLabel = card.percentLabel = card.GoldLabel = card.SilverLabel = card.BronzeLabel = Add<UILabel>(card, "Label", true);
+		card.texture = Add<UITexture>(card, "Texture", true);
+		card.ring = Add<UIFilledSprite>(card, "Ring", true);
+		GameObject challengesGO = Inactive("ChallengeMgr");
+		ChallengeMgr challenges = challengesGO.AddComponent<ChallengeMgr>();
+		challenges._CardPrefab = card.gameObject;
+		ChallengeMini[] minis = new ChallengeMini[4];
+		for (int i = 0; i < 4; i++) {
+			minis[i] = new ChallengeMini { code = "C" + (i + 1), Set = true };
+		}
+		challenges.FinalChallengeGroups = new FinalChallengeGroup[] { new FinalChallengeGroup { requiredCars = new int[] { 0 },
+			StageGroups = new FinalStageGroup[] { new FinalStageGroup { ChallengeMinis = minis } } } };
+		challengesGO.SetActive(true);
+
+		GameObject careerGO = Inactive("CareerMgr");
+		CareerMgr career = careerGO.AddComponent<CareerMgr>();
+		foreach (FieldInfo f in typeof(CareerMgr).GetFields()) {
+			if (f.FieldType == typeof(MessageSet)) {
+				f.SetValue(career, Set(f.Name));
+			}
+		}
+		career.DailyReturn = new MessageSet[] { Set("Daily0"), null, Set("Daily2") };
+		career._GarageCameraController = tgm._GarageCameraController;
+		career.IntroCameraSet = Shots(new GameObject("IntroCameraAnim").transform);
+		career.SpecialEvents = new GameObject[] { Event("FirstRace", Challenge.ChallengeStyle.Waypoint), Event("SecondRace", Challenge.ChallengeStyle.GoalScorer) };
+		careerGO.SetActive(true);
+	}
+
+	// A camera fly-through of one shot, from its start pose to its end pose.
+	static Transform Shots(Transform set) {
+		Transform shot = Kid(set, "Shot").transform;
+		Kid(shot, "Start");
+		Kid(shot, "End").transform.position = Vector3.forward;
+		return set;
+	}
+
+	static GameObject Event(string name, Challenge.ChallengeStyle style) {
+		GameObject go = Engine.Prefab(name);
+		go.AddComponent<Challenge>()._ChallengeStyle = style;
+		return go;
+	}
+
+	// Opens the garage at a career stage; played = back from a challenge (ChallengeMgr's return to the played card
+	// is the challenge menu's part, so only its flag is set here).
+	static CareerMgr Load(int stage, bool played = false) {
+		PlayerPrefs.SetInt("careerStage", stage);
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Frame();
+		ChallengeMgr.instance.didPlayedChallenge = played;
+		Engine.Run(1.5f);
+		return CareerMgr.instance;
+	}
+
+	static void Medals(string code, params string[] medals) {
+		foreach (string medal in medals) {
+			PlayerPrefs.SetInt(code + "passed" + medal, 1);
+		}
+	}
+
+	// J08: at stage 1 (back from the first race) the garage load shows the coins and pays 12000 with the tutorial
+	// complete pop-up; its step (2) moves the career to stage 3 and opens the shop on the first car of the list.
+	[Fact]
+	public void StageOneGarageLoadPaysAndItsPopUpMovesTheCareerOn() {
+		Engine.Scenes["Menu_TournamentView"] = Garage;
+		CareerMgr career = Load(1);
+		MultiMessage message = TournamentGarageMgr.instance._MultiMessage;
+		Assert.Equal(12000, CashMgr.getTotalCash());
+		Assert.Equal(1, PlayerPrefs.GetInt("showCoins"));
+		Assert.Equal("TutorialCompleteMessage", Shown());
+		Assert.True(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("careerStage"));
+
+		Close(message);
+		Assert.Null(Shown());
+		Assert.Equal(3, PlayerPrefs.GetInt("careerStage"));
+		Assert.Equal(TournamentGarageMgr.MenuState.BuyFirstCarsOpen, TournamentGarageMgr.instance._MenuState);
+		Engine.Run(3f);
+		CarBuyMenu shop = TournamentGarageMgr.instance._CarBuyMenu;
+		Assert.Equal(CarBuyMenu.state.Open, shop._state);
+		Assert.Equal("Rally", shop.carNameLabel.text);
+		Assert.Equal("9000", shop.lableCost.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Each stage's garage load: 0 intro camera and the first race set up behind the intro pop-up (its step loads
+	// the race); 3 the shop reminder; 4 and 5 send the player to the academy until a challenge is played, then pay
+	// for it and move on; 6 pays 3000 for four medalled challenges, with the all-gold pop-up only when all are gold.
+	[Fact]
+	public void EarlyStagesSetUpTheFirstRaceThenRewardTheAcademy() {
+		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_Dock_Night");
+		BootTests.LoadingScreenInScene();
+		Engine.Scenes["Menu_TournamentView"] = Garage;
+		CareerMgr career = Load(0);
+		MultiMessage message = TournamentGarageMgr.instance._MultiMessage;
+		GarageCameraController camera = career._GarageCameraController;
+		Assert.Same(career.IntroCameraSet, camera.AnimationSet);
+		Assert.True(camera.disableSpinCam);
+		Assert.False(camera.ShouldLoop);
+		Assert.Equal(1, MatchSettings.MatchType);
+		Assert.Same(career.SpecialEvents[0], MatchSettings._ChallengeSetup);
+		Assert.Equal(-1, CarSetupSettings.car2_Type);
+		Assert.Null(Shown());
+		Engine.Run(8f);
+		Assert.Equal("IntroMessage", Shown());
+		Close(message);
+		Engine.Run(5f);
+		Assert.Equal(new[] { "Empty", "MatchScene_Stadium_Dock_Night" }, loads);
+
+		Load(3);
+		Assert.Equal("NEED_2BUY_CAR_RETURN", Shown());
+		Load(4);
+		MenuButtons menus = TournamentGarageMgr.instance._MenuButtons;
+		Assert.Equal("GOTO_ACHADEMY_FIRST", Shown());
+		Assert.True(menus.ChallengesMenu.Hightlighted);
+		Assert.True(menus.CarMenu.Disabled && menus.TournamentsMenu.Disabled);
+		Assert.Equal(4, PlayerPrefs.GetInt("careerStage"));
+
+		Load(4, true);
+		Assert.Equal("FIRST_CHALLENGE_LOST", Shown());
+		Assert.Equal(300, CashMgr.getTotalCash());
+		Assert.Equal(5, PlayerPrefs.GetInt("careerStage"));
+
+		Medals("C1", "Bronze");
+		Medals("C2", "Bronze");
+		Load(5, true);
+		Assert.Equal("SECOND_CHALLENGE_WON", Shown());
+		Assert.Equal(5, CashMgr.getTotalBalls());
+		Assert.Equal(1, PlayerPrefs.GetInt("showBalls"));
+		Assert.Equal(6, PlayerPrefs.GetInt("careerStage"));
+
+		Medals("C3", "Bronze");
+		Medals("C4", "Bronze", "Silver");
+		Load(6, true);
+		Assert.Equal("FIRST_MEDALS", Shown());
+		Assert.True(TournamentGarageMgr.instance._MenuButtons.UpgradeCar.Hightlighted);
+		Assert.Equal(7, PlayerPrefs.GetInt("careerStage"));
+		for (int i = 1; i <= 4; i++) {
+			Medals("C" + i, "Silver", "Gold");
+		}
+		Load(6, true);
+		Assert.Equal("FIRST_4GOLD_MEDALS", Shown());
+		Assert.Equal(6300, CashMgr.getTotalCash());
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+		CarSetupSettings.car2_Type = 0;
+	}
+}
