@@ -80,8 +80,8 @@ public class CareerTests : GameTest {
 		return message._state == MultiMessage.state.Closed ? null : message.ButtonTitleField.text.Replace("Missing: ", "");
 	}
 
-	static void Close(MultiMessage message) {
-		message.menuButton.gameObject.SendMessage("OnClick");
+	static void Close() {
+		TournamentGarageMgr.instance._MultiMessage.menuButton.gameObject.SendMessage("OnClick");
 		Engine.Run(1f);
 	}
 
@@ -94,7 +94,7 @@ public class CareerTests : GameTest {
 		cards.tag = "ChallengeCardMgr";
 		cards.AddComponent<ChallengeCardMgr>();
 
-		UpgradeCarNode rally = Inactive("Rally").AddComponent<UpgradeCarNode>();
+		UpgradeCarNode rally = new GameObject("Rally").AddComponent<UpgradeCarNode>();
 		rally.CodeName = rally.Name = "Rally";
 		rally.cost = 9000;
 		Transform engine = Kid(rally, "Engine").transform;
@@ -198,7 +198,7 @@ public class CareerTests : GameTest {
 		Application.LoadLevel("Menu_TournamentView");
 		Engine.Frame();
 		ChallengeMgr.instance.didPlayedChallenge = played;
-		Engine.Run(1.5f);
+		Engine.Run(2f);
 		return CareerMgr.instance;
 	}
 
@@ -221,7 +221,7 @@ public class CareerTests : GameTest {
 		Assert.True(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("careerStage"));
 
-		Close(message);
+		Close();
 		Assert.Null(Shown());
 		Assert.Equal(3, PlayerPrefs.GetInt("careerStage"));
 		Assert.Equal(TournamentGarageMgr.MenuState.BuyFirstCarsOpen, TournamentGarageMgr.instance._MenuState);
@@ -253,7 +253,7 @@ public class CareerTests : GameTest {
 		Assert.Null(Shown());
 		Engine.Run(8f);
 		Assert.Equal("IntroMessage", Shown());
-		Close(message);
+		Close();
 		Engine.Run(5f);
 		Assert.Equal(new[] { "Empty", "MatchScene_Stadium_Dock_Night" }, loads);
 
@@ -291,6 +291,71 @@ public class CareerTests : GameTest {
 		Load(6, true);
 		Assert.Equal("FIRST_4GOLD_MEDALS", Shown());
 		Assert.Equal(6300, CashMgr.getTotalCash());
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+		CarSetupSettings.car2_Type = 0;
+	}
+
+	// 7 waits for the first upgrade and its approval (a car already upgraded moves on at once); 8 lights the
+	// tournaments; 9 waits for the first tournament's win, then its trophy; 10 repeats the win pop-up, whose step
+	// sets up and loads the second race; 11 shows the daily deals in turn (or the missed one) and records the launch.
+	[Fact]
+	public void LaterStagesAwaitTheUpgradeTheTournamentWinAndTheDailyDeals() {
+		List<string> loads = BootTests.Record("Empty", "Dock_Dusk");
+		BootTests.LoadingScreenInScene();
+		Engine.Scenes["Menu_TournamentView"] = Garage;
+		Load(7);
+		MenuButtons menus = TournamentGarageMgr.instance._MenuButtons;
+		Assert.True(menus.UpgradeCar.Hightlighted && menus.TournamentsMenu.Disabled);
+		UpgradeNode brakes = UpgradeMgr.instance.Cars[0].GetComponentInChildren<UpgradeNode>();
+		brakes.purchased = true;
+		brakes.SAVE();
+		Engine.Run(1f);
+		Assert.Null(Shown());
+		TournamentGarageMgr.instance._FIAApproved.done = true;
+		Engine.Run(1f);
+		Assert.Equal("CAR_NOW_APPROVED", Shown());
+		Assert.True(menus.TournamentsMenu.Hightlighted && menus.UpgradeCar.Disabled);
+		Assert.Equal(8, PlayerPrefs.GetInt("careerStage"));
+		Load(7);
+		Assert.Equal(8, PlayerPrefs.GetInt("careerStage"));
+		Assert.Null(Shown());
+
+		Load(8);
+		Assert.True(TournamentGarageMgr.instance._MenuButtons.TournamentsMenu.Hightlighted);
+		Assert.True(TournamentGarageMgr.instance._MenuButtons.CarMenu.Disabled);
+		Load(9);
+		Assert.Equal(9, PlayerPrefs.GetInt("careerStage"));
+		PlayerPrefs.SetInt("CUPwinCount", 1);
+		Load(9);
+		Assert.Equal(10, PlayerPrefs.GetInt("careerStage"));
+		TournamentGarageMgr.instance._TrophyScreen.trophyCollected = true;
+		Engine.Run(2.5f);
+		Assert.Equal("FIRST_TOURNAMENT_WON", Shown());
+
+		CareerMgr career = Load(10);
+		Assert.Equal("FIRST_TOURNAMENT_WON", Shown());
+		Close();
+		Assert.Equal(2, MatchSettings.MatchType);
+		Assert.Same(career.SpecialEvents[1], MatchSettings._ChallengeSetup);
+		Engine.Run(5f);
+		Assert.Equal(new[] { "Empty", "Dock_Dusk" }, loads);
+
+		PlayerPrefs.SetInt("DAILYDEAL", 1);
+		CareerMgr.processDailyBonus = true;
+		Load(11);
+		Assert.Null(Shown());
+		Assert.Equal(2, PlayerPrefs.GetInt("DAILYDEAL"));
+		Assert.Equal(DateTime.Now.ToShortDateString(), PlayerPrefs.GetString("LastLaunch"));
+		CareerMgr.processDailyBonus = true;
+		Load(11);
+		Assert.Equal("Daily2", Shown());
+		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
+		CareerMgr.processDailyBonus = CareerMgr.processDailyBonusMiss = true;
+		Load(11);
+		Assert.Equal("DAILY_DEAL_MISS", Shown());
+		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
+		Assert.False(CareerMgr.processDailyBonus || CareerMgr.processDailyBonusMiss);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 		CarSetupSettings.car2_Type = 0;
