@@ -360,4 +360,39 @@ public class CareerTests : GameTest {
 		MatchSettings.ResetSetting();
 		CarSetupSettings.car2_Type = 0;
 	}
+
+	// J09: a pop-up page's coin entry shows its amount; Next banks it (the cell counts down, the HUD counts up to
+	// the wallet) and brings the next page in after the fade; a second tap while it fades does not skip the page.
+	// The last page closes the pop-up and gives the garage touch back.
+	[Fact]
+	public void RewardPageBanksIntoTheHudBeforeTheNextPage() {
+		PlayerPrefs.SetInt("careerStage", 8);
+		PlayerPrefs.SetInt("showCoins", 1);
+		Garage();
+		Engine.Run(2f);
+		CashMgr.addCash(3000, false);
+		MultiMessage message = TournamentGarageMgr.instance._MultiMessage;
+		MessageSet set = Set("Reward", new MessageEntry { _messageType = MessageEntry.messageType.Coin, amount = 3000 });
+		set.Messages = new MessageGroup[] { set.Messages[0], new MessageGroup { Messages = new MessageEntry[] { new MessageEntry { messageKey = "Page2" } }, ButtonString = "OK" } };
+		message.Show(set, 0);
+		Engine.Run(1.5f);
+		CashMessage coins = message._CashMessageCoins;
+		Assert.Equal(" x3000", coins.label.text);
+		Assert.Equal("0", TournamentGarageMgr.instance._CashButton.cashLable.text);
+		message.menuButton.gameObject.SendMessage("OnClick");
+		Engine.Frame();
+		message.menuButton.gameObject.SendMessage("OnClick");
+		Engine.Run(0.3f);
+		Assert.InRange(int.Parse(coins.label.text.Substring(1)), 1, 2999);
+		Engine.Run(1.5f);
+		Assert.Equal("OK", Shown());
+		Assert.Equal("Missing: Page2", message.MessagePanelHook.GetChild(0).GetChild(0).GetComponent<UILabel>().text);
+		Engine.Run(3f);
+		Assert.Equal("3000", TournamentGarageMgr.instance._CashButton.cashLable.text);
+		Close();
+		Engine.Run(1f);
+		Assert.Null(Shown());
+		Assert.False(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
+		Assert.Empty(Engine.Errors);
+	}
 }
