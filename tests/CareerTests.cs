@@ -395,4 +395,115 @@ public class CareerTests : GameTest {
 		Assert.False(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// The tutorial setup as its challenge prefab holds it (the match manager instantiates it): the tutorial manager
+	// (career stage 11 when done) and its stages in order, each with its check on a child: hold the throttle, then
+	// the brake. Each stage puts the car on its spawn, runs the start lights and frees the car.
+	static GameObject TutorialSetup() {
+		GameObject setup = Engine.Prefab("Tutorial");
+		setup.AddComponent<Challenge>()._ChallengeStyle = Challenge.ChallengeStyle.Tutorial;
+		TutorialMgr tutorial = setup.AddComponent<TutorialMgr>();
+		tutorial.careerStage = 11;
+		tutorial.stages = new TutorialSet[] { Stage(tutorial, "REVS", 10f), Stage(tutorial, "BRAKES", 20f) };
+		tutorial.stages[0].gameObject.AddComponent<CheckForRevs>().tutSet = tutorial.stages[0];
+		tutorial.stages[1].gameObject.AddComponent<CheckForBrakes>().tutSet = tutorial.stages[1];
+		return setup;
+	}
+
+	static TutorialSet Stage(TutorialMgr tutorial, string objective, float x) {
+		TutorialSet stage = Add<TutorialSet>(tutorial, objective, true);
+		stage.ObjectiveText = objective;
+		stage.useStartLights = stage.enableCar = true;
+		stage.carSpawn = Kid(stage, "Spawn", true).transform;
+		stage.carSpawn.position = new Vector3(x, 0f, 0f);
+		stage.PassMessages = new Message[] { new Message { title = "WELL DONE", StartMessage = "TUTORIAL_DONE" } };
+		return stage;
+	}
+
+	// The stadium scene with the player's car (the spawner's part): input, the match GUI's objective board, start
+	// lights, message box and pause button, the match manager with its intro camera.
+	static CarInput Stadium() {
+		GameObject input = Inactive("InputMgr");
+		input.tag = "InputMgr";
+		input.AddComponent<InputMgr>().enabled = false;
+		input.SetActive(true);
+		new GameObject("Anchor_Bottem").tag = "Anchor_Bottem";
+		new GameObject("StartUpCam");
+		GameObject guiGO = Inactive("GameGUI");
+		guiGO.tag = "GameGUI";
+		MatchGUIMgr gui = guiGO.AddComponent<MatchGUIMgr>();
+		gui.enabled = false;
+		gui.ScreenCover = Add<UISprite>(gui, "ScreenCover");
+		ObjectiveBoard board = gui._ObjectiveBoard = Fill(Add<ObjectiveBoard>(gui, "ObjectiveBoard"));
+		board.MessageText.AddComponent<UILabel>();
+		board.ExtraText.AddComponent<UILabel>();
+		board.PassSprite.AddComponent<UISprite>();
+		board.FailSprite.AddComponent<UISprite>();
+		gui._GOText = Fill(Add<GOText>(gui, "GOText"));
+		gui._MessageBox = Fill(Add<MessageBox>(gui, "MessageBox"));
+		gui._PauseButton = Fill(Add<PauseButton>(gui, "PauseButton"));
+		guiGO.SetActive(true);
+		MatchGUIMgr.instance = gui;
+
+		GameObject carGO = Inactive("Car");
+		carGO.AddComponent<Rigidbody>();
+		CarInput car = carGO.AddComponent<CarInput>();
+		car.enabled = false;
+		carGO.SetActive(true);
+		GameObject m = Inactive("MatchMgr");
+		m.tag = "MatchMgr";
+		Fill(m.AddComponent<IntroCameraController>());
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		match.matchLayouts = new MatchLayout[0];
+		match.car1Transform = carGO.transform;
+		match.car1Input = car;
+		match.team1Spawn = Kid(match, "Spawn").transform;
+		match.cameraTransform = Kid(match, "Camera").transform;
+		match.mainCamera = match.cameraTransform.gameObject.AddComponent<Camera>();
+		m.SetActive(true);
+		return car;
+	}
+
+	// J10: the tutorial race: stage 1's objective shows and the lights go green; holding the throttle passes it (the
+	// car stops and is moved to stage 2's spawn with its objective); holding the brake passes the last stage; its
+	// message closed, the career is saved at stage 11 with three boosts and the garage loads.
+	[Fact]
+	public void TutorialStagesPassedByThrottleAndBrakeSaveTheCareerAndLoadTheGarage() {
+		List<string> loads = BootTests.Record("Empty", "Menu_TournamentView");
+		BootTests.LoadingScreenInScene();
+		MatchSettings.MatchType = 99;
+		MatchSettings._ChallengeSetup = TutorialSetup();
+		MatchSettings.requiresMatchBall = false;
+		CarInput car = Stadium();
+		ObjectiveBoard board = MatchGUIMgr.instance._ObjectiveBoard;
+		Engine.Run(5f);
+		Assert.Equal("Missing: REVS", board.MessageText.GetComponent<UILabel>().text);
+		Assert.True(MatchGUIMgr.instance._GOText.greenLit);
+		Assert.False(car.Disabled);
+		Assert.Equal(10f, car.transform.position.x);
+
+		car.CarThrottle = 1f;
+		Engine.Run(1.5f);
+		car.CarThrottle = 0f;
+		Assert.True(car.Disabled);
+		Engine.Run(3f);
+		Assert.Equal("Missing: BRAKES", board.MessageText.GetComponent<UILabel>().text);
+		Assert.Equal(20f, car.transform.position.x);
+		Engine.Run(4f);
+		Assert.False(car.Disabled);
+
+		car.CarBreaking = 1f;
+		Engine.Run(4f);
+		MessageBox box = MatchGUIMgr.instance._MessageBox;
+		Assert.Equal("WELL DONE", box.TitleText.text);
+		Assert.Equal("Missing: TUTORIAL_DONE", box.MessageText.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("careerStage"));
+		box.SendMessage("Yes");
+		Engine.Run(5f);
+		Assert.Equal(11, PlayerPrefs.GetInt("careerStage"));
+		Assert.Equal(3, PlayerPrefs.GetInt("player1BoostCount"));
+		Assert.Equal(new[] { "Empty", "Menu_TournamentView" }, loads);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
 }
