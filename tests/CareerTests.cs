@@ -446,7 +446,9 @@ public class CareerTests : GameTest {
 		MatchGUIMgr.instance = gui;
 
 		GameObject carGO = Inactive("Car");
-		carGO.AddComponent<Rigidbody>();
+		carGO.AddComponent<Rigidbody>().useGravity = false;
+		carGO.AddComponent<BoxCollider>();
+		carGO.layer = 10;
 		CarInput car = carGO.AddComponent<CarInput>();
 		car.enabled = false;
 		carGO.SetActive(true);
@@ -503,6 +505,57 @@ public class CareerTests : GameTest {
 		Assert.Equal(11, PlayerPrefs.GetInt("careerStage"));
 		Assert.Equal(3, PlayerPrefs.GetInt("player1BoostCount"));
 		Assert.Equal(new[] { "Empty", "Menu_TournamentView" }, loads);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
+
+	// A stage failed (the car parked in its no-go zone) shows the fail mark and stops the car; a pass reported in
+	// the same attempt is ignored; after the fade the stage's props and zone are put back, the car returns to the
+	// spawn and the stage restarts with its objective and the lights, which free the car again.
+	[Fact]
+	public void FailedStageResetsItsPropsAndRestarts() {
+		GameObject setup = Engine.Prefab("Tutorial");
+		TutorialMgr tutorial = setup.AddComponent<TutorialMgr>();
+		TutorialSet stage = Stage(tutorial, "PARK", 10f);
+		tutorial.stages = new TutorialSet[] { stage };
+		GameObject zone = Kid(stage, "Zone", true);
+		zone.transform.position = new Vector3(30f, 0f, 0f);
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		zone.AddComponent<Rigidbody>().isKinematic = true;
+		zone.AddComponent<ResetState>();
+		zone.AddComponent<TutorialTrigger_OnTrigger>().SendFail = true;
+		GameObject cone = Kid(stage, "Cone", true);
+		cone.AddComponent<Rigidbody>().useGravity = false;
+		cone.AddComponent<ResetState>();
+		MatchSettings.MatchType = 99;
+		MatchSettings._ChallengeSetup = setup;
+		MatchSettings.requiresMatchBall = false;
+		CarInput car = Stadium();
+		Engine.Run(5f);
+		stage = TutorialMgr.instance.stages[0];
+		ObjectiveBoard board = MatchGUIMgr.instance._ObjectiveBoard;
+		Transform coneNow = stage.transform.Find("Cone");
+		coneNow.position = new Vector3(0f, 0f, 5f);
+		car.transform.position = new Vector3(30f, 0f, 0f);
+		Engine.Run(1.5f);
+		Assert.True(stage.failed);
+		Assert.True(car.Disabled);
+		stage.Pass();
+		Assert.False(stage.passed);
+		Engine.Run(1.5f);
+		Assert.Equal(Color.white, board.FailSprite.GetComponent<UISprite>().color);
+		Assert.Equal(0f, board.panel.alpha);
+
+		Engine.Run(2f);
+		Assert.False(stage.failed);
+		Assert.Equal(Vector3.zero, coneNow.position);
+		Assert.Equal(10f, car.transform.position.x);
+		Engine.Run(5f);
+		Assert.Equal("Missing: PARK", board.MessageText.GetComponent<UILabel>().text);
+		Assert.Equal(1f, board.panel.alpha);
+		Assert.True(MatchGUIMgr.instance._GOText.greenLit);
+		Assert.False(car.Disabled);
+		Assert.True(MatchGUIMgr.instance._MessageBox.hidden);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
