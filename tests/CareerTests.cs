@@ -559,4 +559,61 @@ public class CareerTests : GameTest {
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
+
+	static void Tap(string key) {
+		Input.SetKey(key, true);
+		Engine.Frame();
+		Input.SetKey(key, false);
+		Engine.Frame();
+	}
+
+	// J10 slides: a challenge that shows its tutorial pictures: the match GUI opens the slides titled by the match
+	// type; space (or a tap) steps through the pictures and, after the last, fades them out and marks them done.
+	// A key before a slide is in is ignored.
+	[Fact]
+	public void ChallengeTutorialPicturesStepThroughToDone() {
+		GameObject setup = Engine.Prefab("C1S1N1");
+		Challenge challenge = setup.AddComponent<Challenge>();
+		challenge.showTutorialPictures = true;
+		challenge.PictureNamesList = new PictureNames();
+		foreach (string name in new[] { "GoalAttack1", "GoalAttack2" }) {
+			challenge.PictureNamesList._list.Add(new stringName { text = name });
+			Resources.Register("GUIExtras/Tutorials/" + name, new Texture2D(4, 4) { name = name });
+		}
+		MatchSettings.MatchType = 2;
+		MatchSettings._ChallengeSetup = setup;
+		MatchSettings.requiresMatchBall = false;
+		GameObject input = Inactive("InputMgr");
+		input.AddComponent<InputMgr>().enabled = false;
+		input.SetActive(true);
+		GameObject m = Inactive("MatchMgr");
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		match.enabled = false;
+		match.matchLayouts = new MatchLayout[0];
+		m.SetActive(true);
+		MatchGUIMgr gui = new GameObject("GameGUI").AddComponent<MatchGUIMgr>();
+		gui.enabled = false;
+		gui.TutorialDisplayPrefab = Engine.Prefab("TutorialDisplay");
+		Fill(gui.TutorialDisplayPrefab.AddComponent<TutorialDisplay>(), true);
+
+		gui.CreateTutorialDisplay();
+		TutorialDisplay slides = gui._TutorialDisplay;
+		Engine.Run(1f);
+		Tap("space");
+		Assert.Equal("Missing: GOAL_ATTACK", slides.titleLabel.text);
+		Assert.Equal("STEP - 1", slides.stepLabel.text);
+		Assert.Equal("GoalAttack1", slides.texture.mainTexture.name);
+		Engine.Run(2f);
+		Tap("space");
+		Engine.Run(1.5f);
+		Assert.Equal("STEP - 2", slides.stepLabel.text);
+		Assert.Equal("GoalAttack2", slides.texture.mainTexture.name);
+		Assert.False(slides.tutorialDone);
+		Tap("space");
+		Engine.Run(1f);
+		Assert.True(slides.tutorialDone);
+		Assert.Equal(Color.clear, slides.texture.color);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
 }
