@@ -166,8 +166,8 @@ public class ProfileCard : MonoBehaviour {
 
           updateStats();
 
-          // Creates one bar for each stat enum value from 1 to 13; value 0 is skipped.
-          for (int i = 1; i < 14 ; i++)
+          // Creates one bar for each stat enum value from 1 to 14; value 0 is skipped.
+          for (int i = 1; i < 15 ; i++)
           {
               GameObject newStatGO = Instantiate(StatsBar) as GameObject;
               StatsBar statBar = newStatGO.GetComponent<StatsBar>();

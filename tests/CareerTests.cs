@@ -616,4 +616,76 @@ public class CareerTests : GameTest {
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
+
+	// J11: lifetime stats are kept by the game's own setters (match results, goals, wallet). In the garage the stats
+	// button slides the profile card in: team name, trophies of the first set, academy and medal totals, cars owned,
+	// overall percentages, and a bar for every stat with its saved value.
+	[Fact]
+	public void ProfileCardShowsProgressAndABarForEveryStat() {
+		StatsTracker.Wins++;
+		StatsTracker.Wins++;
+		StatsTracker.GoalsScored += 5;
+		StatsTracker.GoalsAgainst += 2;
+		CashMgr.addCash(500, false);
+		CashMgr.addBall(8, false);
+		CashMgr.spendBalls(3);
+		Assert.Equal(2, PlayerPrefs.GetInt("STAT_Wins"));
+		Assert.Equal(3, PlayerPrefs.GetInt("STAT_BALLSSPENT"));
+		PlayerPrefs.SetInt("careerStage", 8);
+		PlayerPrefs.SetInt("CUPwinCount", 1);
+		PlayerPrefs.SetInt("RallyPurcased", 1);
+		Medals("C1", "Bronze", "Silver", "Gold");
+		Medals("C2", "Bronze");
+		Garage();
+		TournamentMgr.instance.customPlayersTeamName = "Rockets";
+		GameObject sounds = new GameObject("MenuSounds");
+		sounds.AddComponent<MenuSounds>().SwapMenu = sounds.AddComponent<AudioSource>();
+		GameObject go = Inactive("ProfileCard");
+		ProfileCard card = go.AddComponent<ProfileCard>();
+		card.StatsBar = Engine.Prefab("StatsBar");
+		StatsBar bar = card.StatsBar.AddComponent<StatsBar>();
+		bar.NameLabel = Add<UILabel>(bar, "Name", true);
+		bar.StatLabel = Add<UILabel>(bar, "Value", true);
+		card.FixturesInfo = Add<TournamentCardInfo>(card, "Fixtures");
+		card.FixturesInfo.CardTrans = Kid(card, "FixturesCard").transform;
+		card.InternalPanels = new UIPanel[0];
+		Fill(card);
+		go.SetActive(true);
+		GameObject button = Inactive("StatsButton");
+		Button(button, go, "Show");
+		button.SetActive(true);
+		Engine.Run(2.5f);
+
+		button.SendMessage("OnClick");
+		Engine.Run(1f);
+		Assert.Equal(ProfileCard.state.Open, card._state);
+		Assert.Equal(new Vector3(0f, -46f, 0f), card.transform.localPosition);
+		Assert.Equal("Rockets", card.teamName.text);
+		Assert.Equal("Missing: Trophies : 1/1", card.OverallTrophys.text);
+		Assert.Equal("Missing: Academy : 2/4", card.OverallChallengesLabel.text);
+		Assert.Equal(" : 1/4", card.GoldTotalLabel.text);
+		Assert.Equal(" : 2/4", card.BronzeTotalLabel.text);
+		Assert.StartsWith("Missing: CarsOwned : 1/", card.OverallCarsOwned.text);
+		Assert.Equal("33.3%", card.OverallPercentChallengesLabel.text);
+		Assert.Equal(14, card.StatsBarHook.childCount);
+		Assert.Equal("+3", Bar(card, "GoalDif"));
+		Assert.Equal("2", Bar(card, "MatchWins"));
+		Assert.Equal("500", Bar(card, "CashEarnt"));
+		Assert.Equal("3", Bar(card, "BallsSpent"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	static string Bar(ProfileCard card, string stat) {
+		return card.StatsBarHook.Find(stat).GetComponent<StatsBar>().StatLabel.text;
+	}
+
+	// Each match end records the lifetime goal difference; the record keeps the last six, oldest first.
+	[Fact]
+	public void GoalDifferenceRecordKeepsTheLastSix() {
+		for (int i = 1; i <= 7; i++) {
+			StatsTracker.GoalDifRecord(i);
+		}
+		Assert.Equal(new[] { 2, 3, 4, 5, 6, 7 }, StatsTracker.GetGoalDifRecord());
+		Assert.Equal(7, PlayerPrefs.GetInt("goalDifRecord[5]"));
+	}
 }
