@@ -375,6 +375,21 @@ public class CarBuyMenu : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The buy button: pays the shown price, marks the car bought and makes it the player's car.
+	/// </summary>
+	void Buy(){
+		int price = Mathf.FloorToInt(Cost);
+		if(car.Purcased || price > CashMgr.getTotalCash()) return;
+		CashMgr.spendCash(price);
+		car.Purcased = true;
+		UpgradeMgr.instance.totalBought++;
+		TournamentGarageMgr.instance.currentCarNumber = car.carNumber;
+		TournamentGarageMgr.instance.SAVE();
+		TournamentGarageMgr.instance._CashButton.ChangeTotalCash(true, false, false, false, 0f);
+		updateInfo();
+	}
+
 	public void Left(){
 		print("Left");
 		ShowPaint(false);

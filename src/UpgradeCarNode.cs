@@ -38,6 +38,7 @@ public class UpgradeCarNode : MonoBehaviour {
 	/// </summary>
 	public bool Purcased {
 		get { return DData.GetInt(CodeName + "Purcased") == 1; }
+		set { DData.SetInt(CodeName + "Purcased", value ? 1 : 0); }
 	}
 
 	public int getStartSpec ()
