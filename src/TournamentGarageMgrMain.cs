@@ -157,6 +157,17 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		StartCoroutine(menuBusyFor(0.8f, true));
 	}
 
+	/// <summary>
+	/// Opens the upgrades of the current car's grade from the car menu, with the car's stats.
+	/// </summary>
+	private void UpgradeCar()
+	{
+		if(MenuBusy || _MenuState != MenuState.CarsMenuOpen) return;
+		UpgradeMgr.instance._CarStatsPanel._CarUpgradeSetup = UpgradeMgr.instance.Cars[currentCarNumber].GetComponent<CarUpgradeSetup>();
+		UpgradeMgr.instance._CarStatsPanel.Show();
+		UpgradeMgr.instance.AddUpgradesNodesMenuAll(currentCarNumber, UpgradeMgr.instance.Cars[currentCarNumber].getSpec());
+	}
+
 	public void showChallenges()
 	{
 		if(MenuBusy || _MenuState != MenuState.Main) return;
