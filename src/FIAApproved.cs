@@ -6,7 +6,7 @@ using Holoville.HOTween.Core;
 
 /// <summary>
 /// Popup for an approval badge (FIA) or a spec grade change. State goes Closed, then Moving (Play),
-/// then Open (intro done), then Closed (hide done). Input is read only while Open.
+/// then Open (intro done), then Moving (hide), then Closed (hide done). Input is read only while Open.
 /// </summary>
 public class FIAApproved : MonoBehaviour {
 
@@ -201,8 +201,7 @@ public class FIAApproved : MonoBehaviour {
 	
 	void Update () {
 		if (_state == state.Open) {
-			// Any finger lifting closes the popup. _state stays Open until the hide fade
-			// completes.
+			// Any finger lifting closes the popup.
 			for (int i = 0; i < Input.touchCount; i++) {
 				if (Input.GetTouch(i).phase == TouchPhase.Ended) {
 					hide();
@@ -216,6 +215,7 @@ public class FIAApproved : MonoBehaviour {
 	}
 	
 	void hide () {
+		_state = state.Moving;
 		emiter1.emit = false;
 		emiter2.emit = false;
 		
