@@ -89,7 +89,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		_CarSpecBar.swapSpec(UpgradeMgr.instance.Cars[swapCarNumber].getSpec());
 		// The cover fades to black over 0.5s, then from 0.8s fades out over 1.8s; the camera and
 		// buy menu are switched on as that fade starts, under full black.
-		HOTween.To(StandingsCover, 0.5f, new TweenParms().Prop("color", new Color(0f, 0f, 0f, 1f)).Ease(EaseType.EaseInOutExpo).Delay(0f));
+		HOTween.To(StandingsCover, 0.5f, new TweenParms().Prop("color", new Color(0f, 0f, 0f, 1f)).Ease(EaseType.EaseInOutExpo).Delay(0f).OnComplete(SwapCarNow));
 		HOTween.To(StandingsCover, 1.8f, new TweenParms().Prop("color", new Color(1f, 1f, 1f, 0f)).Ease(EaseType.EaseInOutExpo).Delay(0.8f).OnStart(enableMainCamera));
 		HOTween.To(StandingsCoverVin, 1.8f, new TweenParms().Prop("color", new Color(0f, 0f, 0f, 0f)).Ease(EaseType.EaseOutExpo).Delay(0.8f).OnStart(manFacOpen));
 		_GarageCameraController.SwitchToSpinCamStatsOpen();
