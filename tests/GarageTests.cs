@@ -14,7 +14,7 @@ public class GarageTests : GameTest {
 	}
 
 	// The garage scene's manager with the panels that its car menu, dealer and dialogs reach.
-	static TournamentGarageMgr Garage() {
+	internal static TournamentGarageMgr Garage() {
 		Resources.Register("Car_Rally_SR2", Engine.Prefab("Car_Rally_SR2"));
 		GameObject dots = Inactive("UIDots");
 		UIDots uiDots = dots.AddComponent<UIDots>();
