@@ -109,7 +109,10 @@ public class GarageJobsTests : GameTest {
 	static UpgradeMgr Scene() {
 		Resources.Register("Car_Limp_SR2", Engine.Prefab("Car_Limp_SR2"));
 		TournamentGarageMgr tgm = GarageTests.Garage();
-		tgm._CarBuyMenu = Panel<CarBuyMenu>("CarBuyMenu");
+		tgm._CarBuyMenu = Panel<CarBuyMenu>("CarBuyMenu", menu => {
+			menu._GarageCameraController = tgm._GarageCameraController;
+			menu._GarageCarInfo = Panel<GarageCarInfo>("GarageCarInfo", info => info.Transformlabel.gameObject.AddComponent<UIColorAnimator>());
+		});
 		tgm._CarSpecBar = Panel<CarSpecBar>("CarSpecBar");
 		tgm._CashButton = Panel<CashButton>("CashButton");
 		tgm._FIAApproved = Panel<FIAApproved>("FIAApproved");
@@ -201,8 +204,9 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J13: the dealer lists the picked maker's cars on the turntable and in the buy panel; buying one debits the
-	// wallet, marks it bought under the key the unlock codes write, and makes it the player's car.
+	// J13: the dealer lists the picked maker's cars on the turntable and in the buy panel, whose info toggle turns
+	// the camera to the car's details; buying one debits the wallet, marks it bought under the key the unlock codes
+	// write, and makes it the player's car.
 	[Fact]
 	public void DealerShowsAMakersCarsAndBuyingOnePaysForIt() {
 		UpgradeMgr mgr = Scene();
@@ -212,11 +216,14 @@ public class GarageJobsTests : GameTest {
 		maker.texture = tgm.manfactButton.AddComponent<UITexture>();
 		maker.menuButton = Button(tgm.manfactButton, null, "SelectManfac");
 		tgm._ManufacturerLists.Manufacturers[0] = new Manufacturer { isManufacturer = true, TextureName = "Maker", Cars = new[] { mgr.Cars[1], mgr.Cars[0] } };
+		Texture2D logo = new Texture2D(2, 2);
+		Resources.Register("GUIExtras/Maker", logo);
 		CashMgr.addCash(6000, false);
 		tgm.gameObject.SendMessage("CarMenu");
 		Engine.Run(1f);
 		tgm.gameObject.SendMessage("BuyCarMenu");
 		Engine.Run(2f);
+		Assert.Same(logo, tgm.manfactHook.GetChild(0).GetComponent<UITexture>().mainTexture);
 		tgm.manfactHook.GetChild(0).gameObject.SendMessage("OnClick");
 		Engine.Run(3f);
 		CarBuyMenu menu = tgm._CarBuyMenu;
@@ -224,6 +231,14 @@ public class GarageJobsTests : GameTest {
 		Assert.Equal("Limp", menu.carNameLabel.text);
 		Assert.Equal("5000", menu.lableCost.text);
 		Assert.StartsWith("Car_Limp_SR2", tgm.CarHook.GetChild(0).name);
+		UICheckbox info = new GameObject("InfoToggle").AddComponent<UICheckbox>();
+		info.eventReceiver = menu.gameObject;
+		info.functionName = "ShowInfo";
+		info.gameObject.SendMessage("OnClick");
+		Assert.Equal(GarageCameraController.state.InfoCam, tgm._GarageCameraController._state);
+		Assert.Same(tgm._GarageCameraController.InfoCamTrans, tgm._GarageCameraController.mainCamera.transform.parent);
+		Assert.Equal(GarageCarInfo.state.Moving, menu._GarageCarInfo._state);
+		info.gameObject.SendMessage("OnClick");
 
 		menu.gameObject.SendMessage("Right");
 		Engine.Run(1.5f);
