@@ -44,7 +44,7 @@ public class NewsTab : MonoBehaviour
 	//PUBLIC: to show
 	public void Show()
 	{
-
+		sequence.PlayForward();
 	}
 	
 	

@@ -34,7 +34,7 @@ public class MenuTests : GameTest {
 	}
 
 	// Menus_Main's manager with the panels it drives; root is inactive until the test starts the scene.
-	static MainMenuMgr Menu(GameObject root) {
+	internal static MainMenuMgr Menu(GameObject root) {
 		MainMenuMgr menu = root.AddComponent<MainMenuMgr>();
 		menu.MainCamera = Child(root, "Camera").AddComponent<Camera>();
 		menu.MainCamera.cullingMask = 5;

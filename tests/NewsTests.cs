@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+// J60-J65: news, remote settings, promo codes, head-to-head and the debug and test tools.
+public class NewsTests : GameTest {
+	// A server on 127.0.0.1 that the game's placeholder hosts reach through the HTTP proxy setting (as in
+	// EngineTests); it answers each GET with the page named by its path, or 404, and lists the paths asked.
+	sealed class Server : IDisposable {
+		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		readonly IWebProxy proxy = HttpClient.DefaultProxy;
+		public readonly ConcurrentQueue<string> asked = new ConcurrentQueue<string>();
+
+		public Server(Dictionary<string, string> pages) {
+			listener.Start();
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+			Task.Run(() => {
+				try {
+					while (true) {
+						TcpClient client = listener.AcceptTcpClient();
+						Task.Run(() => Answer(client, pages));
+					}
+				} catch (SocketException) {
+				} catch (ObjectDisposedException) {
+				}
+			});
+		}
+
+		void Answer(TcpClient client, Dictionary<string, string> pages) {
+			using (client) {
+				NetworkStream stream = client.GetStream();
+				StreamReader reader = new StreamReader(stream, Encoding.Latin1);
+				string path = new Uri(reader.ReadLine().Split(' ')[1]).AbsolutePath;
+				while (!string.IsNullOrEmpty(reader.ReadLine())) {
+				}
+				string page;
+				bool found = pages.TryGetValue(path, out page);
+				byte[] body = Encoding.UTF8.GetBytes(page ?? "");
+				stream.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+				stream.Write(body);
+				asked.Enqueue(path);
+			}
+		}
+
+		public void Dispose() {
+			HttpClient.DefaultProxy = proxy;
+			listener.Stop();
+		}
+	}
+
+	// Runs frames until done holds, or 10 s of real time have passed.
+	static void Until(Func<bool> done) {
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && clock.ElapsedMilliseconds < 10000) {
+			Engine.Frame();
+			System.Threading.Thread.Sleep(1);
+		}
+	}
+
+	// A part of a prefab (itself an asset).
+	static GameObject Part(GameObject prefab, string name) {
+		GameObject go = Engine.Prefab(name);
+		go.transform.parent = prefab.transform;
+		return go;
+	}
+
+	const string Settings = "<RemoteSettings>" +
+		"<RemoteSettings><title>NewsCount</title><ios>3</ios></RemoteSettings>" +
+		"<RemoteSettings><title>RMC</title><value>12</value></RemoteSettings>" +
+		"<RemoteSettings><title>BD</title><value>75</value></RemoteSettings>" +
+		"</RemoteSettings>";
+
+	// J60: the menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
+	// news XML becomes posts (an empty post is skipped) with their texts and images.
+	[Fact]
+	public void NewerNewsCountShowsTheTabAndBuildsThePosts() {
+		GameObject root = Inactive("MainMenuMgr");
+		MainMenuMgr menu = MenuTests.Menu(root);
+		LoadXML xml = Inactive("LoadXML").AddComponent<LoadXML>();
+		xml._MainMenuMgr = menu;
+		xml._tab = menu._tab;
+		xml.NewContentTable = new GameObject("NewContent").transform;
+		xml.NewsPostPrefab = Engine.Prefab("NewsPost");
+		NewsPost post = xml.NewsPostPrefab.AddComponent<NewsPost>();
+		post.PostTitle = Part(xml.NewsPostPrefab, "Title");
+		post.PostTitle.AddComponent<UILabel>();
+		post.PostContentHandle = Part(xml.NewsPostPrefab, "Content").transform;
+		post.Background = Part(xml.NewsPostPrefab, "Background").transform;
+		xml.bodyTextPrefab = Engine.Prefab("Body");
+		xml.bodyTextPrefab.AddComponent<UILabel>();
+		xml.imageLoaderPrefab = Engine.Prefab("Image");
+		NewsImageLoader image = xml.imageLoaderPrefab.AddComponent<NewsImageLoader>();
+		image.texture = Part(xml.imageLoaderPrefab, "Texture").AddComponent<UITexture>();
+		image.TempBox = Part(xml.imageLoaderPrefab, "Box");
+		image.TempBox.AddComponent<UISprite>();
+		image.TempLoading = Part(xml.imageLoaderPrefab, "Loading");
+		image.TempLoading.AddComponent<UILabel>();
+		foreach (Transform part in xml.imageLoaderPrefab.transform) {
+			part.gameObject.AddComponent<UIColorAnimator>();
+		}
+		menu.xmler = xml;
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRally.xml", Settings },
+			{ "/AppSettings/soccerRally2_News.xml", "<NewsPosts><post><title>Cup</title><bodyText>A new cup</bodyText>" +
+				"<image><link>http://images.example/cup.png</link></image></post><post/>" +
+				"<post><title>Cars</title><bodyText>Two cars</bodyText></post></NewsPosts>" },
+			{ "/cup.png", "PNG" },
+		};
+		using (new Server(pages)) {
+			root.SetActive(true);
+			xml.gameObject.SetActive(true);
+			Input.SetKey("space", true);
+			Engine.Frame();
+			Input.SetKey("space", false);
+			Until(() => {
+				NewsImageLoader shown = (NewsImageLoader)UnityEngine.Object.FindObjectOfType(typeof(NewsImageLoader));
+				return shown != null && shown.TempLoading.GetComponent<UILabel>().text == "Done";
+			});
+		}
+		Engine.Run(2f);
+
+		Assert.True(xml.loaded);
+		Assert.Equal(Vector3.zero, menu._tab.transform.localPosition);
+		Assert.Equal(NewsTab.state.Open, menu._tab._state);
+		Assert.Equal(2, xml.NewContentTable.childCount);
+		NewsPost cup = xml.NewContentTable.GetChild(0).GetComponent<NewsPost>();
+		Assert.Equal("Cup", cup.PostTitle.GetComponent<UILabel>().text);
+		Assert.Equal("A new cup", cup.PostContentHandle.Find("1").GetComponent<UILabel>().text);
+		NewsImageLoader loaded = cup.PostContentHandle.Find("2").GetComponent<NewsImageLoader>();
+		Assert.Same(loaded.newTexture, loaded.texture.mainTexture);
+		Assert.Equal(Color.white, loaded.texture.color);
+		Assert.Equal("Cars", xml.NewContentTable.GetChild(1).GetComponent<NewsPost>().PostTitle.GetComponent<UILabel>().text);
+		Assert.NotNull(cup.GetComponent<BoxCollider>());
+		Assert.Empty(Engine.Errors);
+	}
+}
