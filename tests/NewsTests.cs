@@ -141,4 +141,116 @@ public class NewsTests : GameTest {
 		Assert.NotNull(cup.GetComponent<BoxCollider>());
 		Assert.Empty(Engine.Errors);
 	}
+
+	// J61: the boot scene's persistent settings: a saved value stands where the download has none, downloaded ones
+	// replace the defaults and are saved; the legal switch's XML sends the game to the "legal" scene.
+	[Fact]
+	public void RemoteSettingsAreSavedAndTheLegalSwitchLoadsItsScene() {
+		PlayerPrefs.SetInt("BBPS", 1);
+		PlayerPrefs.SetInt("BBP", 7);
+		LoadingScreen screen = BootTests.LoadingScreenInScene();
+		GameObject settings = new GameObject("RemoteSettings");
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRally.xml", Settings },
+			{ "/legal.xml", "<RemoteSettings><RemoteSettings><title>text</title><value>Closed</value></RemoteSettings></RemoteSettings>" },
+		};
+		try {
+			using (new Server(pages)) {
+				settings.AddComponent<RemoteSettings>();
+				new GameObject("Legal").AddComponent<Legal>();
+				Engine.Frame();
+				Assert.Equal(7, RemoteSettings.BoostBasePrice);
+				Until(() => PlayerPrefs.GetInt("RMCS") == 1 && Application.loadedLevelName == "legal");
+			}
+			Assert.Equal(12, RemoteSettings.RematchCost);
+			Assert.Equal(0.75f, RemoteSettings.BoostDiscount);
+			Assert.Equal(7, RemoteSettings.BoostBasePrice);
+			Assert.Equal(12, PlayerPrefs.GetInt("RMC"));
+			Assert.Equal(0.75f, PlayerPrefs.GetFloat("BD"));
+			Assert.Equal(180f, PlayerPrefs.GetFloat("CBRT"));
+			Assert.Equal("Closed", Legal._text);
+			Assert.True(screen == null);
+			Assert.True(settings != null);
+			Assert.Empty(Engine.Errors);
+		} finally {
+			RemoteSettings.BoostBasePrice = 5;
+			RemoteSettings.BoostDiscount = 0.8f;
+			RemoteSettings.RematchCost = 10;
+		}
+	}
+
+	// The promo screen's objects: the code checker and the menu's entry field, title and box.
+	static MainMenuMgr CodeMenu() {
+		GameObject root = Inactive("MainMenuMgr");
+		MainMenuMgr menu = MenuTests.Menu(root);
+		menu.codeChecker = new GameObject("CodeChecker").AddComponent<CodeChecker>();
+		menu.codeChecker._MainMenuMgr = menu;
+		menu.CodeEnterTitle = new GameObject("CodeTitle").AddComponent<UILabel>();
+		menu.CodeEnter = new GameObject("CodeEnter").AddComponent<UILabel>();
+		menu.CodeEnterGo = new GameObject("CodeBox");
+		menu.CodeEnterGo.SetActive(false);
+		root.SetActive(true);
+		return menu;
+	}
+
+	static string Submit(MainMenuMgr menu, string text) {
+		menu.CodeEnter.text = text;
+		menu.SendMessage("OnSubmit");
+		return menu.CodeEnterTitle.text;
+	}
+
+	// J62: with the lists fetched, the e-mail (the caret '|' the field may leave is dropped) and then the code
+	// are accepted; the code's coins, balls, car and server key are given once.
+	[Fact]
+	public void PromoCodeIsCheckedAfterTheEmailAndGivenOnce() {
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRallyID.xml", "<Users><User><title>fan@example.com</title><admin>0</admin></User></Users>" },
+			{ "/AppSettings/soccerRallyUnlock.xml", "<Unlocks><Unlock><id>KICKOFF</id><coins>500</coins><balls>5</balls>" +
+				"<onlyOnce>1</onlyOnce><car_ID>Van</car_ID><keyValues><kv><key>careerStage</key><value>4</value></kv></keyValues></Unlock></Unlocks>" },
+		};
+		MainMenuMgr menu;
+		using (new Server(pages)) {
+			menu = CodeMenu();
+			Until(() => menu.codeChecker.Users.Count > 0 && menu.codeChecker.Unlocks.Count > 0);
+		}
+		menu.SendMessage("showCodeEnter");
+		Assert.Equal("ENTER EMAIL", menu.CodeEnterTitle.text);
+		Assert.True(menu.CodeEnterGo.activeSelf);
+		Assert.Equal("EMAIL INVALID", Submit(menu, "nobody@example.com"));
+		Assert.Equal("EMAIL VALID - ENTER CODE", Submit(menu, "fan@example.com|"));
+		Assert.Equal("CODE INVALID", Submit(menu, "FREEBIE"));
+		Assert.Equal("CODE VALID :)", Submit(menu, "KICKOFF"));
+		Assert.Equal(500m, Unibiller.GetCurrencyBalance("silver"));
+		Assert.Equal(5m, Unibiller.GetCurrencyBalance("gold"));
+		Assert.Equal(1, PlayerPrefs.GetInt("VanPurcased"));
+		Assert.Equal(4, PlayerPrefs.GetInt("careerStage"));
+		Assert.Equal(1, PlayerPrefs.GetInt("KICKOFF"));
+		Assert.Equal("CODE ALREADY USED", Submit(menu, "KICKOFF"));
+		Assert.Equal(500m, Unibiller.GetCurrencyBalance("silver"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// With the server missing its files: saved settings and defaults stay, no news is fetched, the legal switch
+	// stays off, and the code screen tells that its lists could not be fetched.
+	[Fact]
+	public void MissingRemoteFilesLeaveTheGameAsItWas() {
+		MainMenuMgr menu;
+		LoadXML xml = Inactive("LoadXML").AddComponent<LoadXML>();
+		using (Server server = new Server(new Dictionary<string, string>())) {
+			menu = CodeMenu();
+			xml._MainMenuMgr = menu;
+			xml.gameObject.SetActive(true);
+			new GameObject("RemoteSettings").AddComponent<RemoteSettings>();
+			new GameObject("Legal").AddComponent<Legal>();
+			Until(() => server.asked.Count >= 5);
+			Engine.Run(6f);
+		}
+		menu.SendMessage("showCodeEnter");
+		Assert.Equal("DATABASE CONNECTION FAIL", menu.CodeEnterTitle.text);
+		Assert.False(xml.loaded);
+		Assert.Equal(0, PlayerPrefs.GetInt("RMCS"));
+		Assert.Equal(10, RemoteSettings.RematchCost);
+		Assert.NotEqual("legal", Application.loadedLevelName);
+		Assert.Empty(Engine.Errors);
+	}
 }
