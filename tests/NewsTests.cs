@@ -253,4 +253,86 @@ public class NewsTests : GameTest {
 		Assert.NotEqual("legal", Application.loadedLevelName);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// J63: in the H2H paint menus each player's flag list disables the team that the other player chose; in the
+	// match scene the teams' flags come from Flags/<name> and the music banner sits at the bottom.
+	[Fact]
+	public void H2HFlagMenusDisableTheOtherPlayersTeamAndTheMatchShowsTheFlags() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		PlayerPrefs.SetString("H2H_p1_Team", "Brazil");
+		PlayerPrefs.SetString("H2H_p2_Team", "Italy");
+		// The garage manager only as the menu state holder (its car spawn is not on this path).
+		GameObject garage = Inactive("TournamentGarageMgr");
+		TournamentGarageMgr tgm = garage.AddComponent<TournamentGarageMgr>();
+		tgm.BackTrans = new GameObject("Back").transform;
+		tgm.SelectTrans = new GameObject("Select").transform;
+		tgm.enabled = false;
+		garage.SetActive(true);
+		GameObject paint = Inactive("PaintMgr");
+		PaintMgr mgr = paint.AddComponent<PaintMgr>();
+		mgr.Cars = new GameObject[] { new GameObject("Car", typeof(PaintCarSet)) };
+		mgr.ColorMenuHook = new GameObject("Colors", typeof(UITable)).transform;
+		mgr.interTeams = new GameObject("InterTeams").transform;
+		foreach (string name in new[] { "Brazil", "Italy", "Japan" }) {
+			GameObject team = new GameObject(name);
+			team.AddComponent<TournamentTeams>().name_long = name;
+			team.transform.parent = mgr.interTeams;
+		}
+		mgr.FlagButton = Engine.Prefab("FlagButton");
+		PaintColorButton button = mgr.FlagButton.AddComponent<PaintColorButton>();
+		button.label = Part(mgr.FlagButton, "Label").AddComponent<UILabel>();
+		button.sprite2 = Part(mgr.FlagButton, "Flag").AddComponent<UISprite>();
+		MenuButton menuButton = mgr.FlagButton.AddComponent<MenuButton>();
+		menuButton.MenuButtonColors = new MenuButtonColor[0];
+		menuButton.MenuButtonScales = new MenuButtonScale[0];
+		paint.SetActive(true);
+
+		foreach (TournamentGarageMgr.MenuState state in new[] { TournamentGarageMgr.MenuState.H2HSelectPaint2Car, TournamentGarageMgr.MenuState.H2HSelectPaint1Car }) {
+			tgm._MenuState = state;
+			mgr.AddInterMenu(0);
+			Engine.Frame();
+			Assert.Equal(3, mgr.ColorMenuHook.childCount);
+			string taken = state == TournamentGarageMgr.MenuState.H2HSelectPaint2Car ? "Brazil" : "Italy";
+			foreach (Transform flag in mgr.ColorMenuHook) {
+				Assert.Equal(flag.name == taken, flag.GetComponent<MenuButton>().Disabled);
+				Assert.Equal(flag.name, flag.GetComponent<PaintColorButton>().sprite2.spriteName);
+				Assert.Equal(flag.name, flag.GetComponent<PaintColorButton>().skinName);
+			}
+		}
+
+		Texture2D brazil = new Texture2D(4, 4);
+		Texture2D italy = new Texture2D(4, 4);
+		Resources.Register("Flags/Brazil", brazil);
+		Resources.Register("Flags/Italy", italy);
+		MatchSettings.team1NameLongFlag = "Brazil";
+		MatchSettings.team2NameLongFlag = "Italy";
+		GameObject flagsGO = Inactive("MatchFlags");
+		MatchFlags flags = flagsGO.AddComponent<MatchFlags>();
+		flags.flag1 = new Material((Shader)null);
+		flags.flagBig1 = new Material((Shader)null);
+		flags.flag2 = new Material((Shader)null);
+		flags.flagBig2 = new Material((Shader)null);
+		flagsGO.SetActive(true);
+		GameObject bannerGO = Inactive("MusicBanner");
+		MusicBanner banner = bannerGO.AddComponent<MusicBanner>();
+		banner.cam = bannerGO.AddComponent<Camera>();
+		banner.panel = bannerGO.AddComponent<UIPanel>();
+		banner.Title_Lable = bannerGO.AddComponent<UILabel>();
+		banner.Band_Lable = new GameObject("Band").AddComponent<UILabel>();
+		banner.BannerTransform = new GameObject("Banner").transform;
+		banner.TopTransform = new GameObject("Top").transform;
+		banner.BottomTransform = new GameObject("Bottom").transform;
+		banner.LeftTransform = new GameObject("Left").transform;
+		banner.LeftTransformHook = new GameObject("LeftHook").transform;
+		bannerGO.SetActive(true);
+		new GameObject("SceneSettings").AddComponent<SceneSettings>();
+		Engine.Frame();
+
+		Assert.Same(brazil, flags.flag1.mainTexture);
+		Assert.Same(brazil, flags.flagBig1.mainTexture);
+		Assert.Same(italy, flags.flag2.mainTexture);
+		Assert.Same(italy, flags.flagBig2.mainTexture);
+		Assert.Same(banner.BottomTransform, banner.BannerTransform.parent);
+		Assert.Empty(Engine.Errors);
+	}
 }
