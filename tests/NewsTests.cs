@@ -335,4 +335,185 @@ public class NewsTests : GameTest {
 		Assert.Same(banner.BottomTransform, banner.BannerTransform.parent);
 		Assert.Empty(Engine.Errors);
 	}
+
+	static T Slider<T>(string pref, float saved) where T : MonoBehaviour {
+		PlayerPrefs.SetFloat(pref, saved);
+		GameObject go = Inactive(pref);
+		go.AddComponent<UISlider>();
+		T slider = go.AddComponent<T>();
+		typeof(T).GetField("_value").SetValue(slider, go.AddComponent<UILabel>());
+		go.SetActive(true);
+		return slider;
+	}
+
+	// J65: the debug sliders start from their saved values (a ball drag of 0 counts as unset) and a move saves
+	// the value and sets the tuning static; the test-scene override takes the match type and cars from the
+	// scene's challenge; the handling tester times a car to 100 km/h and back to a stop.
+	[Fact]
+	public void DebugSlidersOverridesAndHandlingTestsTuneTheMatch() {
+		Slider<DebugPowerSlider>("DebugPowerSlider", 0.3f);
+		Slider<DebugTurnInSlider>("DebugTurnInSlider", 0.2f);
+		Slider<DebugFWDGripSlider>("DebugFWDGripSlider", 0.1f);
+		DebugBallDragSlider drag = Slider<DebugBallDragSlider>("DebugBallDragSlider", 0f);
+		DebugLessMassSlider mass = Slider<DebugLessMassSlider>("DebugLessMassSlider", 0f);
+		Assert.Equal(0.3f, DebugOptions.ExtraPower);
+		Assert.Equal(0.2f, DebugOptions.ExtraTurnIn);
+		Assert.Equal(0.1f, DebugOptions.ExtraFWDGrip);
+		Assert.Equal(0.4f, drag.GetComponent<UISlider>().sliderValue);
+		Assert.Equal(0.4f, PlayerPrefs.GetFloat("DebugBallDragSlider"));
+		mass.GetComponent<UISlider>().sliderValue = 0.5f;
+		Assert.Equal(50f, DebugOptions.ExtraLessMass);
+		Assert.Equal("50", mass._value.text);
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("DebugLessMassSlider"));
+
+		Challenge challenge = new GameObject("C1S1N1").AddComponent<Challenge>();
+		challenge._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
+		challenge._AICar = new AICar();
+		GameObject overrides = Inactive("SettingsOverride");
+		SettingsOverride settings = overrides.AddComponent<SettingsOverride>();
+		settings.Car1 = new CarOverrider { Spec = CarOverrider.CarSpec.C_Spec };
+		overrides.SetActive(true);
+		Assert.Equal(1, MatchSettings.MatchType);
+		Assert.Equal(-1, CarSetupSettings.car2_Type);
+		Assert.True(CarSetupSettings.car1_OverrideSpec);
+		Assert.Equal(3, CarSetupSettings.car1_Spec);
+
+		GameObject car = new GameObject("Car");
+		car.AddComponent<Rigidbody>().mass = 1000f;
+		car.rigidbody.useGravity = false;
+		car.AddComponent<Axles>();
+		car.AddComponent<Drivetrain>();
+		car.AddComponent<CarDynamics>();
+		car.AddComponent<CarInput>().enabled = false;
+		GameObject parked = new GameObject("Parked");
+		parked.SetActive(false);
+		GameObject testerGO = Inactive("SR2CarTester");
+		SR2CarTester tester = testerGO.AddComponent<SR2CarTester>();
+		tester.cars = new GameObject[] { null, parked, car };
+		tester.CarTesters = new CarTester[] { new CarTester(), new CarTester() };
+		tester.follow = testerGO.AddComponent<FollowInZone>();
+		tester.follow.enabled = false;
+		testerGO.SetActive(true);
+		Engine.Frame();
+		Assert.Equal(new[] { car.transform }, tester.follow.targetTranforms);
+		testerGO.SendMessage("StartAccelerationBreakingTest");
+		Engine.Run(12f, 0.02f);
+		CarTester run = tester.CarTesters[0];
+		Assert.InRange(run.accelerationTestDelta, 3f, 8f);
+		Assert.InRange(run.breakTestDelta, 2.5f, 3f);
+		Assert.InRange(Vector3.Distance(run.BreakStart, run.BreakEnd), 30f, 45f);
+		Assert.Equal(1f, run.input.CarHandBreak);
+		Assert.Null(tester.CarTesters[1].trans);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A test scene's override left in a scene that the game reaches through its loading screen removes itself
+	// and leaves the game's settings alone.
+	[Fact]
+	public void SettingsOverrideStandsAsideInTheRealGame() {
+		MatchSettings.MatchType = 0;
+		new GameObject("LoadingScreen").tag = "LoadingScreen";
+		new GameObject("C1S1N1").AddComponent<Challenge>()._AICar = new AICar();
+		GameObject overrides = new GameObject("SettingsOverride", typeof(SettingsOverride));
+		Engine.Frame();
+		Assert.True(overrides == null);
+		Assert.Equal(0, MatchSettings.MatchType);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The runtime debug tools in their test scenes: a grid of copies, nudges, a ray's hit, the triangle angles
+	// printed, a tracker between the ball and a line end, particles at the locators, swapped materials, and the
+	// alert button (clicked with the mouse) popping the Android alert; the memory checker and audio trigger only
+	// log through DDebugger, which this build (no UNITY_EDITOR/UNITY_DEBUG) keeps silent, so they only run.
+	[Fact]
+	public void RuntimeDebugToolsDoTheirWork() {
+		List<string> log = new List<string>();
+		Debug.Listener = (type, line) => log.Add(line);
+		GameObject stress = Inactive("StressTester");
+		StressTester copies = stress.AddComponent<StressTester>();
+		copies.testOBJ = Engine.Prefab("Cube");
+		copies.count = 3;
+		copies.spread = 2f;
+		stress.SetActive(true);
+		NudgeMe nudge = new GameObject("Nudged").AddComponent<NudgeMe>();
+		GameObject wall = new GameObject("Wall", typeof(BoxCollider));
+		wall.transform.position = Vector3.forward * 5f;
+		PerFrameRaycast ray = new GameObject("Ray").AddComponent<PerFrameRaycast>();
+		GameObject triangle = Inactive("Triangle");
+		TriangleMathTester angles = triangle.AddComponent<TriangleMathTester>();
+		angles.A = new GameObject("A").transform;
+		angles.A.position = Vector3.right;
+		angles.B = new GameObject("B").transform;
+		angles.B.position = Vector3.forward;
+		angles.C = new GameObject("C").transform;
+		angles.C.position = Vector3.up;
+		triangle.SetActive(true);
+		GameObject ball = new GameObject("Ball");
+		ball.tag = "ball";
+		ball.transform.position = new Vector3(4f, 0f, 2f);
+		GameObject trackerGO = Inactive("Tracker");
+		BallTracker tracker = trackerGO.AddComponent<BallTracker>();
+		tracker.startTransform = new GameObject("Start").transform;
+		tracker.EndTransform = new GameObject("End").transform;
+		tracker.EndTransform.position = Vector3.back * 10f;
+		tracker.LockX = true;
+		trackerGO.SetActive(true);
+		GameObject pfx = Inactive("PFXTest2");
+		PFXTest2 emitter = pfx.AddComponent<PFXTest2>();
+		emitter.emitter = pfx.AddComponent<ParticleEmitter>();
+		emitter.go = new GameObject("Rig");
+		GameObject arm = new GameObject("Arm");
+		arm.transform.parent = emitter.go.transform;
+		new GameObject("locator_1").transform.parent = emitter.go.transform;
+		new GameObject("locator_2").transform.parent = arm.transform;
+		pfx.SetActive(true);
+		MaterialSwapper swapper = new GameObject("Swapper", typeof(MeshRenderer)).AddComponent<MaterialSwapper>();
+		swapper.materialList = new[] { new Material((Shader)null), new Material((Shader)null) };
+		swapper.materialList_slow = new[] { new Material((Shader)null), new Material((Shader)null) };
+		new GameObject("MemChecker").AddComponent<MemChecker>();
+		GameObject audioTrigger = new GameObject("AudioTrigger", typeof(AudioTrigger));
+		audioTrigger.AddComponent<BoxCollider>().isTrigger = true;
+		Application.platform = RuntimePlatform.Android;
+		Screen.width = 800;
+		Screen.height = 600;
+		new GameObject("TestAlertBox").AddComponent<TestAlertBox>();
+		Engine.Frame();
+
+		List<Vector3> grid = new List<Vector3>();
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform))) {
+			if (t.name == "Cube(Clone)") {
+				grid.Add(t.position);
+			}
+		}
+		Assert.Equal(9, grid.Count);
+		Assert.Contains(new Vector3(-4f, 0f, 4f), grid);
+		Assert.Equal(0.02f, nudge.transform.localPosition.z, 4);
+		Assert.Same(wall.collider, ray.GetHitInfo().collider);
+		Assert.Contains("angle180", log);
+		tracker.enabled = true;
+		Engine.Frame();
+		Assert.Equal(new Vector3(2f, 0f, -4f), tracker.getTracker().position);
+		Assert.Equal(2, emitter.emitter.particleCount);
+		swapper.setMaterial(1);
+		Assert.Same(swapper.materialList_slow[1], swapper.renderer.sharedMaterials[0]);
+		swapper.slow = false;
+		swapper.setMaterial(0);
+		Assert.Same(swapper.materialList[0], swapper.renderer.sharedMaterials[0]);
+		Assert.Equal(0, swapper.getMaterial());
+		Rigidbody body = new GameObject("Passing", typeof(BoxCollider)).AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.transform.position = Vector3.left * 3f;
+		body.velocity = Vector3.right * 10f;
+		nudge.nudgeNow = true;
+		Engine.Run(6.5f);
+		Assert.Equal(0.06f, nudge.transform.localPosition.z, 4);
+		Assert.DoesNotContain("Alert: Hello: World", log);
+		Input.mousePosition = new Vector3(400f, 300f, 0f);
+		Input.mouseButtons[0] = true;
+		Engine.Frame();
+		Input.mouseButtons[0] = false;
+		Engine.Frame();
+		Assert.Contains("Alert: Hello: World", log);
+		Assert.Empty(Engine.Errors);
+	}
 }

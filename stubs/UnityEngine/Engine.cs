@@ -102,6 +102,7 @@ namespace UnityEngine {
 					Messages.Send(cam.gameObject, "OnPostRender", null);
 				}
 			}
+			CallAll("OnGUI");
 			Resume(typeof(WaitForEndOfFrame));
 			RunDestroys();
 			LoadPendingLevel();

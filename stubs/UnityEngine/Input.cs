@@ -12,6 +12,7 @@ namespace UnityEngine {
 		public static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
 		public static bool[] mouseButtons = new bool[3];
+		static bool[] lastMouseButtons = new bool[3];
 		public static string[] joystickNames = new string[0];
 
 		internal static void Reset() {
@@ -23,12 +24,14 @@ namespace UnityEngine {
 			touchList.Clear();
 			mousePosition = Vector3.zero;
 			mouseButtons = new bool[3];
+			lastMouseButtons = new bool[3];
 			joystickNames = new string[0];
 		}
 
 		internal static void EndFrame() {
 			pressed.Clear();
 			released.Clear();
+			lastMouseButtons = (bool[])mouseButtons.Clone();
 		}
 
 		static string Name(KeyCode key) {
@@ -100,6 +103,11 @@ namespace UnityEngine {
 
 		public static bool GetMouseButton(int button) {
 			return mouseButtons[button];
+		}
+
+		// Released in this frame: held at the end of the last one and no longer.
+		public static bool GetMouseButtonUp(int button) {
+			return lastMouseButtons[button] && !mouseButtons[button];
 		}
 
 		public static bool anyKey {
