@@ -136,7 +136,7 @@ public class NewsTests : GameTest {
 		Assert.Equal("A new cup", cup.PostContentHandle.Find("1").GetComponent<UILabel>().text);
 		NewsImageLoader loaded = cup.PostContentHandle.Find("2").GetComponent<NewsImageLoader>();
 		Assert.Same(loaded.newTexture, loaded.texture.mainTexture);
-		Assert.Equal(Color.white, loaded.texture.color);
+		Assert.Equal(Color.clear, loaded.TempBox.GetComponent<UISprite>().color);
 		Assert.Equal("Cars", xml.NewContentTable.GetChild(1).GetComponent<NewsPost>().PostTitle.GetComponent<UILabel>().text);
 		Assert.NotNull(cup.GetComponent<BoxCollider>());
 		Assert.Empty(Engine.Errors);
@@ -254,8 +254,9 @@ public class NewsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J63: in the H2H paint menus each player's flag list disables the team that the other player chose; in the
-	// match scene the teams' flags come from Flags/<name> and the music banner sits at the bottom.
+	// J63: in the H2H paint menus each player's flag list disables the team that the other player chose, and the
+	// car's special paints are listed; in the match scene the teams' flags come from Flags/<name> and the music
+	// banner sits at the bottom.
 	[Fact]
 	public void H2HFlagMenusDisableTheOtherPlayersTeamAndTheMatchShowsTheFlags() {
 		PlayerPrefs.SetInt("H2HMode", 1);
@@ -299,6 +300,20 @@ public class NewsTests : GameTest {
 				Assert.Equal(flag.name, flag.GetComponent<PaintColorButton>().skinName);
 			}
 		}
+
+		// The special paints of the car, listed in the same menu.
+		PaintCarSet carPaint = mgr.Cars[0].GetComponent<PaintCarSet>();
+		carPaint.Specials = new GameObject("Specials").transform;
+		PaintSet special = new GameObject("Special1").AddComponent<PaintSet>();
+		special.transform.parent = carPaint.Specials;
+		special.graphicName = "Gold";
+		special.DisplayName = "Golden";
+		mgr.SpecialButton = mgr.FlagButton;
+		mgr.AddSpecialMenu(0);
+		Engine.Frame();
+		PaintColorButton gold = mgr.ColorMenuHook.GetChild(0).GetComponent<PaintColorButton>();
+		Assert.Equal(1, mgr.ColorMenuHook.childCount);
+		Assert.Equal(new[] { "Golden", "Gold", "Special1" }, new[] { gold.label.text, gold.sprite2.spriteName, gold.skinName });
 
 		Texture2D brazil = new Texture2D(4, 4);
 		Texture2D italy = new Texture2D(4, 4);
@@ -514,6 +529,145 @@ public class NewsTests : GameTest {
 		Input.mouseButtons[0] = false;
 		Engine.Frame();
 		Assert.Contains("Alert: Hello: World", log);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Fills each empty GameObject field of a screen with a part of it (a frame, bar or label), as its prefab holds.
+	static void Parts(Component screen) {
+		foreach (System.Reflection.FieldInfo f in screen.GetType().GetFields()) {
+			if (f.FieldType == typeof(GameObject) && f.GetValue(screen) == null) {
+				GameObject part = Part(screen.gameObject, f.Name);
+				part.AddComponent<UILabel>();
+				part.AddComponent<UIColorAnimator>();
+				f.SetValue(screen, part);
+			}
+		}
+	}
+
+	static T Flashes<T>(string name) where T : Component {
+		GameObject prefab = Engine.Prefab(name);
+		T screen = prefab.AddComponent<T>();
+		Parts(screen);
+		return screen;
+	}
+
+	// The H2H stadium: the match manager with its intro camera, ball and two cars, the match HUD parts that a
+	// local match reaches (as the GUI manager's start-up would make them), and the rounds keeper.
+	static MatchMgr Stadium() {
+		GameObject input = Inactive("InputMgr");
+		input.AddComponent<InputMgr>().enabled = false;
+		input.SetActive(true);
+		new GameObject("Camera", typeof(Camera)).tag = "MainCamera";
+		new GameObject("EndCover", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover";
+		new GameObject("EndCoverVin", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover_Vin";
+		new GameObject("Anchor_Bottem").tag = "Anchor_Bottem";
+		GameObject hud = new GameObject("GameGUI");
+		MatchGUIMgr gui = hud.AddComponent<MatchGUIMgr>();
+		gui.enabled = false;
+		MatchGUIMgr.instance = gui;
+		gui.Anchor_Center = gui.Anchor_Right = hud.transform;
+		gui.ScreenCover = hud.AddComponent<UISprite>();
+		gui._H2HScoreBoard = new GameObject("ScoreBoard").AddComponent<H2HScoreBoard>();
+		gui._H2HScoreBoard.TimeLabel = gui._H2HScoreBoard.gameObject.AddComponent<UILabel>();
+		gui._GOText = UnityEngine.Object.Instantiate(Flashes<GOText>("GOText")) as GOText;
+		gui._FullTimeText = UnityEngine.Object.Instantiate(Flashes<FullTimeText>("FullTime")) as FullTimeText;
+		gui._PauseButton = new GameObject("PauseButton").AddComponent<PauseButton>();
+		gui._PauseButton.ButtonGO = new GameObject("Button");
+		gui.extraTimePrefab = Flashes<ExtraTimeText>("ExtraTime").gameObject;
+		H2HMatchWinScreen end = Flashes<H2HMatchWinScreen>("H2HMatchWinScreen");
+		end.Panel.AddComponent<UIPanel>();
+		end.Panel.AddComponent<UIDraggablePanel>();
+		end.Grid.AddComponent<UIGrid>();
+		end.Team1Total = Part(end.gameObject, "Team1Total").AddComponent<UILabel>();
+		end.Team2Total = Part(end.gameObject, "Team2Total").AddComponent<UILabel>();
+		end.totalTable = end.gameObject.AddComponent<UITable>();
+		gui.H2HMatchWinScreenPrefab = end.gameObject;
+		gui.ContinuePrefab = Engine.Prefab("Continue");
+		GameObject rounds = Inactive("H2HResultsMgr");
+		rounds.AddComponent<H2HResultsMgr>().ResultPrefab = Engine.Prefab("H2HResult");
+		rounds.GetComponent<H2HResultsMgr>().ResultPrefab.AddComponent<H2HResult>();
+		rounds.SetActive(true);
+
+		GameObject m = Inactive("MatchMgr");
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		IntroCameraController intro = m.AddComponent<IntroCameraController>();
+		intro.cameraTransform = match.cameraTransform = GameObject.FindWithTag("MainCamera").transform;
+		intro.cover = gui.ScreenCover;
+		match.mainCamera = match.cameraTransform.camera;
+		match.cameraPositionsMulti_Mobile = new GameObject("CameraMulti").transform;
+		match.balls = new string[] { "Ball" };
+		match.matchLayouts = new MatchLayout[0];
+		GameObject powerUps = Inactive("PowerUps");
+		match._GoldenBallMgr = powerUps.AddComponent<GoldenBallMgr>();
+		match._TwoXBallMgr = powerUps.AddComponent<TwoXBallMgr>();
+		match._PickUpMgr = powerUps.AddComponent<PickUpMgr>();
+		match.team1Spawn = new GameObject("Spawn1").transform;
+		match.team2Spawn = new GameObject("Spawn2").transform;
+		match.car1Transform = new GameObject("_Car_Team1", typeof(Rigidbody)).transform;
+		match.car2Transform = new GameObject("_Car_Team2", typeof(Rigidbody)).transform;
+		match.car1Input = match.car1Transform.gameObject.AddComponent<CarInput>();
+		match.car2Input = match.car2Transform.gameObject.AddComponent<CarInput>();
+		match.car1Input.enabled = match.car2Input.enabled = false;
+		m.SetActive(true);
+		return match;
+	}
+
+	// J64: a head-to-head match is the AI match type turned local: 0-0 with a running clock, then at full time
+	// the end screen lists the round in the rounds table (team 2 won 1:2) and the retry button plays the same
+	// stadium again, where a draw at full time goes to extra time and the table keeps round 1.
+	[Fact]
+	public void H2HMatchEndsInTheRoundsTableAndARetryPlaysAgain() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		MatchSettings.ResetSetting();
+		MatchSettings.matchLength = 10f;
+		MatchSettings.team1NameLong = "Red";
+		MatchSettings.team2NameLong = "Blue";
+		GameObject ballPrefab = Engine.Prefab("Ball");
+		ballPrefab.AddComponent<SphereCollider>();
+		ballPrefab.AddComponent<Rigidbody>().useGravity = false;
+		ballPrefab.AddComponent<ballScript>();
+		Resources.Register("Balls/Ball", ballPrefab);
+		GameObject row = Engine.Prefab("H2HResultslTab");
+		H2HResultslTab tab = row.AddComponent<H2HResultslTab>();
+		tab.Team1Lable = Part(row, "Team1").AddComponent<UILabel>();
+		tab.Team2Lable = Part(row, "Team2").AddComponent<UILabel>();
+		tab.Score1Lable = Part(row, "Score1").AddComponent<UILabel>();
+		tab.Score2Lable = Part(row, "Score2").AddComponent<UILabel>();
+		tab.RoundLable = Part(row, "Round").AddComponent<UILabel>();
+		Resources.Register("H2HResultslTab", row);
+		BootTests.LoadingScreenInScene();
+		MatchMgr match = null;
+		Engine.Scenes["Stadium"] = () => match = Stadium();
+		Application.LoadLevel("Stadium");
+		Engine.Run(7f);
+
+		Assert.Equal(-1, match.matchType);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.False(match.car1Input.Disabled);
+		Assert.Equal(Vector3.one, MatchGUIMgr.instance._H2HScoreBoard.transform.localScale);
+		Assert.StartsWith("0:0", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		match.matchScoreTeam1 = 1;
+		match.matchScoreTeam2 = 2;
+		Engine.Run(18f, 0.05f);
+		Assert.Equal("0:00", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		Assert.True(match.car2Input.Disabled);
+		Assert.True(match.car1Input.MatchEnded);
+		H2HMatchWinScreen end = MatchGUIMgr.instance._H2HMatchWinScreen;
+		Assert.Equal("1 - 2", end.Lable_Score.GetComponent<UILabel>().text);
+		Assert.EndsWith(" 1", end.Lable_Tournament_Round.GetComponent<UILabel>().text);
+		H2HResult result = GameObject.Find("H2HResultsMgr").GetComponentInChildren<H2HResult>();
+		Assert.Equal(new object[] { "Red", "Blue", 1, 2, 1 }, new object[] { result.team1, result.team2, result.team1Score, result.team2Score, result.round });
+		H2HResultslTab shown = end.Grid.transform.Find("1").GetComponent<H2HResultslTab>();
+		Assert.Equal("Blue", shown.Team2Lable.text);
+		Assert.Equal("2", shown.Score2Lable.text);
+		Assert.Equal("0", end.Team1Total.text);
+		Assert.Equal("1", end.Team2Total.text);
+
+		MatchGUIMgr.instance.H2HRetry();
+		Engine.Run(40f, 0.05f);
+		Assert.Equal(MatchMgr.GameStateID.OverTime, match._state);
+		Assert.Equal("Extra Time", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		Assert.Equal(1, GameObject.Find("H2HResultsMgr").transform.childCount);
 		Assert.Empty(Engine.Errors);
 	}
 }
