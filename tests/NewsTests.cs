@@ -243,6 +243,7 @@ public class NewsTests : GameTest {
 			new GameObject("RemoteSettings").AddComponent<RemoteSettings>();
 			new GameObject("Legal").AddComponent<Legal>();
 			Until(() => server.asked.Count >= 5);
+			System.Threading.Thread.Sleep(300);
 			Engine.Run(6f);
 		}
 		menu.SendMessage("showCodeEnter");
