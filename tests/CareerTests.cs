@@ -61,6 +61,7 @@ public class CareerTests : GameTest {
 		message.MessagePanelHook = message.MessagePanelTable.transform;
 		message.managerTexture = Add<UITexture>(message, "Manager");
 		message.ButtonTitleField = Add<UILabel>(message, "ButtonTitle");
+		message._cover = Add<UISprite>(message, "Cover");
 		message.MessageType_Message = Engine.Prefab("Text");
 		message.MessageType_Message.transform.parent = go.transform;
 		Add<UILabel>(message.MessageType_Message.transform, "Label", true);
@@ -127,6 +128,7 @@ public class CareerTests : GameTest {
 		tgm._CarSpecBar = Fill(Add<CarSpecBar>(tgm, "CarSpecBar"));
 		tgm.StandingsCover = Add<UIColorAnimator>(tgm, "Cover");
 		tgm.StandingsCover.gameObject.AddComponent<UISprite>();
+		Add<UISprite>(tgm, "StoreButtonArrow").enabled = false;
 		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
 		tgm._TrophyScreen = Inactive("TrophyScreen").AddComponent<TrophyScreen>();
 		tgm._FIAApproved = Inactive("FIAApproved").AddComponent<FIAApproved>();
@@ -210,6 +212,7 @@ public class CareerTests : GameTest {
 
 	// J08: at stage 1 (back from the first race) the garage load shows the coins and pays 12000 with the tutorial
 	// complete pop-up; its step (2) moves the career to stage 3 and opens the shop on the first car of the list.
+	// Not in head-to-head.
 	[Fact]
 	public void StageOneGarageLoadPaysAndItsPopUpMovesTheCareerOn() {
 		Engine.Scenes["Menu_TournamentView"] = Garage;
@@ -230,6 +233,12 @@ public class CareerTests : GameTest {
 		Assert.Equal(CarBuyMenu.state.Open, shop._state);
 		Assert.Equal("Rally", shop.carNameLabel.text);
 		Assert.Equal("9000", shop.lableCost.text);
+
+		// A head-to-head session skips the career: no pay, no pop-up.
+		PlayerPrefs.SetInt("H2HMode", 1);
+		Load(1);
+		Assert.Equal(12000, CashMgr.getTotalCash());
+		Assert.Null(Shown());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -278,6 +287,20 @@ public class CareerTests : GameTest {
 		Assert.Equal(5, CashMgr.getTotalBalls());
 		Assert.Equal(1, PlayerPrefs.GetInt("showBalls"));
 		Assert.Equal(6, PlayerPrefs.GetInt("careerStage"));
+		// Its step (21) points at the store once the pop-up is gone, and shows the follow-up when the store closes.
+		Store.instance = Inactive("Store").AddComponent<Store>();
+		Close();
+		UISprite arrow = GameObject.Find("StoreButtonArrow").GetComponent<UISprite>();
+		Assert.True(arrow.enabled);
+		Assert.True(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
+		Store.instance.StoreOpen = true;
+		Engine.Frame();
+		Assert.False(arrow.enabled);
+		Assert.False(TournamentGarageMgr.instance.GUIDisable.collider.enabled);
+		Store.instance.StoreOpen = false;
+		Engine.Run(1f);
+		Assert.Equal("SECOND_CHALLENGE_WON_2", Shown());
+		Store.instance = null;
 
 		Medals("C3", "Bronze");
 		Medals("C4", "Bronze", "Silver");
