@@ -104,6 +104,7 @@ namespace UnityEngine {
 					Messages.Send(cam.gameObject, "OnPostRender", null);
 				}
 			}
+			CallAll("OnGUI");
 			Resume(typeof(WaitForEndOfFrame));
 			RunDestroys();
 			LoadPendingLevel();
