@@ -153,6 +153,7 @@ public class BallTimer : MonoBehaviour
 		{
 			yield return null;
 		}
+		Show(ballSprite.spriteName == "goldenBall");
 	}
     
     public void updateInfo()

@@ -429,7 +429,7 @@ public class MatchPlayTests : GameTest {
 
 	// J46: from career stage 11 a golden ball comes in a set window of the match while the ball is in the
 	// zone: the ball's look, the timer and, the first time, a tutorial that pauses play until it is tapped
-	// away. The power-up ends after its time and leaves the camera free again.
+	// away. It ends after its time; a 2X ball coming while the timer badge slides out gets the badge back.
 	[Fact]
 	public void GoldenBallComesWithItsTutorialAndEndsAfterItsTime() {
 		PlayerPrefs.SetInt("careerStage", 11);
@@ -454,19 +454,22 @@ public class MatchPlayTests : GameTest {
 		Input.SetKey("space", false);
 		Engine.Run(5f);
 		Assert.False(match.isPaused);
-		match.matchTime = 50f;
-		Engine.Run(RemoteSettings.GoldenGoldTime);
+		// Team 1 trails late in the match: a 2X ball comes as soon as the golden ball has ended.
+		match.matchTime = 20f;
+		match.matchScoreTeam2 = 2;
+		Assert.True(match._TwoXBallMgr.willTrigger);
+		for (int i = 0; i < 1200 && golden.goldenBallActive; i++) {
+			Engine.Frame();
+		}
 		Assert.False(golden.goldenBallActive);
 		Assert.Same(match.ball.GetComponent<ballScript>().NormalMat, match.ball.renderer.material);
-
-		// A 2X ball later in the match (team 1 trailing) keeps its look and its timer.
-		Assert.True(match._TwoXBallMgr.willTrigger);
-		match.matchScoreTeam2 = 2;
-		match.matchTime = 11f;
 		Engine.Frames(2);
 		Assert.True(match._TwoXBallMgr.twoXBallActive);
 		Assert.Same(match.ball.GetComponent<ballScript>().TwoXMat, match.ball.renderer.material);
 		Assert.Equal(4, match.cameraLoose);
+		Engine.Run(2f);
+		Assert.Equal(BallTimer.state.Open, BallTimer.instance._state);
+		Assert.Equal("2xBall", BallTimer.instance.ballSprite.spriteName);
 		Assert.Empty(Engine.Errors);
 	}
 
