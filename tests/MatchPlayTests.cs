@@ -493,7 +493,8 @@ public class MatchPlayTests : GameTest {
 	}
 
 	// J47: the pause button freezes the bodies and keeps their motion for the resume, which comes after the
-	// GO light; quitting from the pause menu saves the AI match, and the next AI match resumes from it.
+	// GO light; quitting from the pause menu (or backgrounding the app) saves the AI match, and the next AI
+	// match resumes from it.
 	[Fact]
 	public void PauseKeepsTheMotionAndAQuitMatchResumesNextTime() {
 		Scene s = MatchScene();
@@ -528,6 +529,12 @@ public class MatchPlayTests : GameTest {
 		Assert.Equal(time, match.matchTime);
 		Assert.Equal(car1, match.car1Transform.position);
 		Assert.False(match._GoldenBallMgr.enabled);
+		// Sending the app to the background in play saves the match and pauses it.
+		Engine.Run(5f);
+		match.matchScoreTeam1 = 2;
+		Engine.ApplicationPause(true);
+		Assert.Equal(2, PlayerPrefs.GetInt("matchScoreTeam1"));
+		Assert.True(match.isPaused);
 		Assert.Empty(Engine.Errors);
 	}
 
