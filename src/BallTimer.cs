@@ -136,7 +136,7 @@ public class BallTimer : MonoBehaviour
 		{
             _state = state.Moving;
 			Hide();
-			StartCoroutine(ReShow());
+			StartCoroutine(ReShow(goldenBall));
 		}        
     }
     
@@ -147,12 +147,13 @@ public class BallTimer : MonoBehaviour
         Holoville.HOTween.HOTween.To(_light, 0.5f, new Holoville.HOTween.TweenParms().Prop("intensity", 0).Ease(Holoville.HOTween.EaseType.EaseInOutExpo).Delay(0.2f));
     }
     
-	IEnumerator ReShow() 
+	IEnumerator ReShow(bool goldenBall) 
 	{
 		while(_state != state.Closed)
 		{
 			yield return null;
 		}
+		Show(goldenBall);
 	}
     
     public void updateInfo()

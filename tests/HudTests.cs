@@ -1,0 +1,178 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// J51-J59: the match HUD, AI and race, input, touch options, driving, boost, camera, effects and music.
+public class HudTests : GameTest {
+	// A prefab holding T, its empty object, transform, widget, panel and light fields filled with children named
+	// after them, as the prefab holds them.
+	static GameObject Prefab<T>() where T : Component {
+		GameObject go = Engine.Prefab(typeof(T).Name);
+		Fill(go.AddComponent<T>());
+		return go;
+	}
+
+	static T Fill<T>(T c) where T : Component {
+		foreach (FieldInfo f in c.GetType().GetFields()) {
+			Type t = f.FieldType;
+			bool part = t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)
+				&& (t.Assembly == typeof(GameObject).Assembly || typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIPanel));
+			if (!part || f.GetValue(c) != null) {
+				continue;
+			}
+			GameObject child = Engine.Prefab(f.Name);
+			child.transform.parent = c.transform;
+			f.SetValue(c, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
+		}
+		return c;
+	}
+
+	// The boost gauge prefab with its six charge nodes.
+	static GameObject Gauge() {
+		GameObject go = Prefab<BoostGauge>();
+		BoostNode[] nodes = new BoostNode[6];
+		for (int i = 0; i < nodes.Length; i++) {
+			nodes[i] = Fill(Engine.Prefab("Node" + i).AddComponent<BoostNode>());
+			nodes[i].transform.parent = go.transform;
+		}
+		go.GetComponent<BoostGauge>().nodes = nodes;
+		return go;
+	}
+
+	static void NoErrors() {
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	static GameObject Tagged(string tag) {
+		GameObject go = new GameObject(tag);
+		go.tag = tag;
+		return go;
+	}
+
+	// A match scene's manager, not running, with the match ball it loads, and the input manager it needs.
+	static MatchMgr Match() {
+		GameObject ball = Engine.Prefab("Ball");
+		ball.layer = 9;
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<ballScript>();
+		Resources.Register("Balls/Ball", ball);
+		Tagged("InputMgr").AddComponent<InputMgr>().enabled = false;
+		GameObject m = Tagged("MatchMgr");
+		m.SetActive(false);
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		match.enabled = false;
+		match.balls = new string[] { "Ball" };
+		match.matchLayouts = new MatchLayout[0];
+		m.SetActive(true);
+		return match;
+	}
+
+	// The match scene's HUD manager with the prefabs its Start builds.
+	static MatchGUIMgr Hud() {
+		Match();
+		Tagged("Anchor_Bottem");
+		MatchGUIMgr gui = Inactive("GameGUI").AddComponent<MatchGUIMgr>();
+		gui.ScreenCover = new GameObject("Cover").AddComponent<UISprite>();
+		gui.cashMessageLabel = new GameObject("Cash").AddComponent<UILabel>();
+		gui.CashMessageFollow = gui.cashMessageLabel.gameObject.AddComponent<UIFollowTarget>();
+		gui.TopBarPrefab = Prefab<TopBar>();
+		gui.GoTextPrefab = Prefab<GOText>();
+		gui.PauseButtonPrefab = Prefab<PauseButton>();
+		gui.H2HScoreBoardPrefab = Prefab<H2HScoreBoard>();
+		gui.GoalTextPrefab = Prefab<GoalText>();
+		gui.GoldTextPrefab = Prefab<GoldText>();
+		gui.SilverTextPrefab = Prefab<SilverText>();
+		gui.BronzeTextPrefab = Prefab<BronzeText>();
+		gui.FullTimePrefab = Prefab<FullTimeText>();
+		gui.BoostGaugePrefab = Gauge();
+		gui.BallTimerPrefab = Prefab<BallTimer>();
+		gui.QuickRetryButtonPrefab = Prefab<QuickRetryButton>();
+		gui.CanonScoreBoardPrefab = Prefab<CanonScoreBoard>();
+		return gui;
+	}
+
+	// J51: an AI match's HUD: the team board, goal, gold and full-time banners, boost gauge and ball timer; a banner
+	// flips its frames one at a time; the screen cover fades in and out.
+	[Fact]
+	public void AiMatchHudShowsTheTeamsBannersAndCover() {
+		MatchSettings.ResetSetting();
+		MatchSettings.MatchType = 0;
+		MatchSettings.team1NameLong = "RED";
+		MatchSettings.team2NameLong = "BLUE";
+		MatchGUIMgr gui = Hud();
+		gui.gameObject.SetActive(true);
+		Engine.Frame();
+
+		Assert.Equal("RED", gui._H2HScoreBoard.Team1Label.text);
+		Assert.Equal("BLUE", gui._H2HScoreBoard.Team2Label.text);
+		Assert.NotNull(gui._FullTimeText);
+		Assert.NotNull(BoostGauge.instance);
+		Assert.NotNull(BallTimer.instance);
+		Assert.Null(gui._SilverText);
+		Assert.Null(gui._QuickRetryButton);
+		Assert.False(gui._GoalText.Screen01.activeSelf);
+		gui._GoalText.Play();
+		Engine.Frame();
+		Assert.True(gui._GoalText.Screen01.activeSelf);
+		Engine.Run(0.2f);
+		Assert.False(gui._GoalText.Screen01.activeSelf);
+		Assert.True(gui._GoalText.Screen02.activeSelf);
+
+		gui.CoverScreen(0f, 0.5f);
+		Assert.Equal(MatchGUIMgr.ScreenFadeState.FadingOn, gui._ScreenFadeState);
+		Engine.Run(0.6f);
+		Assert.Equal(MatchGUIMgr.ScreenFadeState.ScreenCovered, gui._ScreenFadeState);
+		Assert.Equal(Color.black, gui.ScreenCover.color);
+		gui.UncoverScreen(0f, 0.5f);
+		Engine.Run(0.6f);
+		Assert.Equal(MatchGUIMgr.ScreenFadeState.FadingDone, gui._ScreenFadeState);
+		Assert.Equal(0f, gui.ScreenCover.color.a);
+
+		// The ball timer shown again while open closes and opens again with the new ball.
+		BallTimer timer = BallTimer.instance;
+		timer.Show(true);
+		Engine.Run(1.2f);
+		Assert.Equal(BallTimer.state.Open, timer._state);
+		timer.Show(false);
+		Engine.Run(2.5f);
+		Assert.Equal(BallTimer.state.Open, timer._state);
+		Assert.Equal("2xBall", timer.ballSprite.spriteName);
+		NoErrors();
+	}
+
+	// J51: the cannon challenge's HUD: medal banners, the quick retry button and the cannon score board, no team board.
+	[Fact]
+	public void CannonChallengeHudShowsMedalBannersRetryAndItsBoard() {
+		MatchSettings.ResetSetting();
+		MatchSettings.MatchType = 3;
+		MatchGUIMgr gui = Hud();
+		Challenge challenge = Inactive("Challenge").AddComponent<Challenge>();
+		challenge.enabled = false;
+		challenge._PrizeTargets = new PrizeTargets { Gold = 8f };
+		challenge.gameObject.SetActive(true);
+		MatchMgr.instance._challenge = challenge;
+		CanonScoreBoard board = gui.CanonScoreBoardPrefab.GetComponent<CanonScoreBoard>();
+		foreach (Transform t in new Transform[] { board.LogoTrans, board.MainBarTrans, board.Box, board.TimeLable.transform }) {
+			t.gameObject.AddComponent<UIColorAnimator>();
+		}
+		foreach (GameObject ring in new GameObject[] { board.TimeRing_Gold, board.TimeRing_Silver, board.TimeRing_Bronze }) {
+			ring.AddComponent<UIFilledSprite>();
+		}
+		board.tabsHook.gameObject.AddComponent<UITable>();
+		gui.gameObject.SetActive(true);
+		Engine.Frame();
+
+		Assert.Null(gui._H2HScoreBoard);
+		Assert.Null(BoostGauge.instance);
+		Assert.NotNull(gui._SilverText);
+		Assert.NotNull(gui._BronzeText);
+		Assert.Equal(gui, gui._QuickRetryButton._MatchGUIMgr);
+		Assert.Equal(8f, gui._CanonScoreBoard.GoldTarget);
+		gui._GoldText.Play();
+		Engine.Frame();
+		Assert.True(gui._GoldText.Screen01.activeSelf);
+		NoErrors();
+	}
+}
