@@ -6,17 +6,17 @@ using Xunit;
 // J51-J59: the match HUD, AI and race, input, touch options, driving, boost, camera, effects and music.
 public class HudTests : GameTest {
 	// A prefab holding T, its empty object, transform, widget, panel and light fields filled with children named
-	// after them, as the prefab holds them.
-	static GameObject Prefab<T>() where T : Component {
+	// after them, as the prefab holds them; so are fields of the game's own types given.
+	static GameObject Prefab<T>(params Type[] own) where T : Component {
 		GameObject go = Engine.Prefab(typeof(T).Name);
-		Fill(go.AddComponent<T>());
+		Fill(go.AddComponent<T>(), own);
 		return go;
 	}
 
-	static T Fill<T>(T c) where T : Component {
+	static T Fill<T>(T c, params Type[] own) where T : Component {
 		foreach (FieldInfo f in c.GetType().GetFields()) {
 			Type t = f.FieldType;
-			bool part = t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)
+			bool part = t == typeof(GameObject) || Array.IndexOf(own, t) >= 0 || typeof(Component).IsAssignableFrom(t)
 				&& (t.Assembly == typeof(GameObject).Assembly || typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIPanel));
 			if (!part || f.GetValue(c) != null) {
 				continue;
@@ -173,6 +173,70 @@ public class HudTests : GameTest {
 		gui._GoldText.Play();
 		Engine.Frame();
 		Assert.True(gui._GoldText.Screen01.activeSelf);
+		NoErrors();
+	}
+
+	// The input manager as the match scenes hold it, with the three control prefabs it picks from.
+	static InputMgr Inputs() {
+		GameObject go = Tagged("InputMgr");
+		go.SetActive(false);
+		InputMgr input = go.AddComponent<InputMgr>();
+		input.KeyBoardInput = Prefab<InputKeyBoard>();
+		Type[] touch = { typeof(UIButtonState), typeof(UIColorAnimator), typeof(VCAnalogJoystickBase) };
+		input.TouchSinglePlayerInput = Prefab<InputTouchSinglePlayer>(touch);
+		input.TouchMultiPlayerInput = Prefab<InputTouchMultiplayer>(touch);
+		go.SetActive(true);
+		return input;
+	}
+
+	// J53: on a desktop the keyboard drives both cars: WSAD and E for car 1, the arrows for car 2.
+	[Fact]
+	public void KeyboardDrivesBothCars() {
+		InputMgr input = Inputs();
+		foreach (string key in new string[] { "w", "d", "e", "up", "left" }) {
+			Input.SetKey(key, true);
+		}
+		Engine.Frames(2);
+
+		Assert.Null(input._InputTouchSinglePlayer);
+		Assert.Equal(1f, input.Car1Throttle);
+		Assert.Equal(1f, input.Car1Steering);
+		Assert.Equal(1f, input.Car1Boost);
+		Assert.Equal(0f, input.Car1Breaking);
+		Assert.Equal(1f, input.Car2Throttle);
+		Assert.Equal(-1f, input.Car2Steering);
+		Input.SetKey("a", true);
+		Input.SetKey("w", false);
+		Engine.Frame();
+		Assert.Equal(0f, input.Car1Steering);
+		Assert.Equal(0f, input.Car1Throttle);
+		NoErrors();
+	}
+
+	// J53: on a phone in head-to-head each player's touch buttons drive their own car once the controls are shown.
+	[Fact]
+	public void TwoPlayerTouchButtonsDriveTheirOwnCars() {
+		Application.platform = RuntimePlatform.Android;
+		PlayerPrefs.SetInt("H2HMode", 1);
+		InputMgr input = Inputs();
+		Engine.Frame();
+		InputTouchMultiplayer touch = input._InputTouchMultiplayer;
+		Assert.True(input._2Player);
+		Assert.Null(input._InputTouchSinglePlayer);
+		Assert.False(touch.go2.gameObject.activeSelf);
+
+		input.Show();
+		Engine.Run(1f);
+		touch.go2.SendMessage("OnPress", true);
+		touch.left.SendMessage("OnPress", true);
+		Engine.Frame();
+		Assert.Equal(1f, input.Car2Throttle);
+		Assert.Equal(0f, input.Car1Throttle);
+		Assert.Equal(-1f, input.Car1Steering);
+		touch.go2.SendMessage("OnPress", false);
+		Engine.Frame();
+		Assert.Equal(0f, input.Car2Throttle);
+		Assert.Equal(1, PlayerPrefs.GetInt("MplayerControlsSaved"));
 		NoErrors();
 	}
 }
