@@ -29,7 +29,7 @@ public class WallPushBack : MonoBehaviour
 			{
 				if(contact.otherCollider.gameObject.layer == 10)
 				{
-				Vector3 forceVect = -(contact.otherCollider.transform.position-this.transform.position);
+				Vector3 forceVect = contact.otherCollider.transform.position-this.transform.position;
 				contact.otherCollider.gameObject.rigidbody.AddForceAtPosition((forceVect*0.4f),contact.point);
 					break;
 				}

@@ -239,4 +239,116 @@ public class HudTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("MplayerControlsSaved"));
 		NoErrors();
 	}
+
+	static Transform Child(GameObject parent, string name, Vector3 position) {
+		Transform t = new GameObject(name).transform;
+		t.parent = parent.transform;
+		t.localPosition = position;
+		return t;
+	}
+
+	// A laser of a car's nav system: its first child gives the direction.
+	static Transform Laser(GameObject car, string name, Vector3 position, Vector3 direction) {
+		Transform laser = Child(car, name, position);
+		Child(laser.gameObject, "Point", direction);
+		return laser;
+	}
+
+	// A car as the car prefabs hold it (1 t, on layer 10, its nav-system lasers and four wheels), not yet active.
+	static CarInput Car(string name) {
+		GameObject go = Inactive(name);
+		go.layer = 10;
+		go.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.mass = 1000f;
+		go.AddComponent<CarDynamics>();
+		go.AddComponent<AxisCarController>();
+		CarInput car = go.AddComponent<CarInput>();
+		car._Drivetrain = go.AddComponent<Drivetrain>();
+		car.axels = go.AddComponent<Axles>();
+		car._CarDynamics = go.GetComponent<CarDynamics>();
+		car.laser_front = Laser(go, "Laser_Forward", Vector3.forward * 2f, Vector3.forward);
+		car.laser_front_left = Laser(go, "Laser_Forward_Left", new Vector3(-1f, 0f, 2f), Vector3.forward);
+		car.laser_front_right = Laser(go, "Laser_Forward_Right", new Vector3(1f, 0f, 2f), Vector3.forward);
+		car.laser_rear = Laser(go, "Laser_Rear", Vector3.back * 2f, Vector3.back);
+		car.laser_rear_left = Laser(go, "Laser_Rear_Left", new Vector3(-1f, 0f, -2f), Vector3.back);
+		car.laser_rear_right = Laser(go, "Laser_Rear_Right", new Vector3(1f, 0f, -2f), Vector3.back);
+		car.laser_side_left = Laser(go, "Laser_Side_Left", Vector3.left, Vector3.left);
+		car.laser_side_right = Laser(go, "Laser_Side_Right", Vector3.right, Vector3.right);
+		car.turnLaserTrans = Child(go, "Laser_Turn", Vector3.forward * 2f);
+		car.laser_turn = Laser(car.turnLaserTrans.gameObject, "Laser_TurnStart", Vector3.zero, Vector3.forward);
+		car.forwardsTrans = Child(go, "Forward", Vector3.forward * 3f);
+		for (int i = 0; i < 4; i++) {
+			Child(go, "Wheel" + i, new Vector3(i < 2 ? -1f : 1f, -0.5f, i % 2 == 0 ? 1.5f : -1.5f)).gameObject.AddComponent<Wheel>();
+		}
+		return car;
+	}
+
+	// J55: a player's car drives on the keys: it speeds off on W with 45 degrees of steering lock, turns right on D,
+	// brakes with extra drag on S, then backs off with 50 degrees of lock; the speedo gauge follows the speed.
+	[Fact]
+	public void CarDrivesTurnsBrakesAndReverses() {
+		Inputs();
+		CarInput car = Car("_Car_Team1");
+		GameObject go = car.gameObject;
+		go.AddComponent<SRHandeling>();
+		go.AddComponent<HandelingAdjuster>();
+		go.AddComponent<CarExtraBraking>();
+		go.AddComponent<CarSpeedo>().gage = Child(go, "Gage", Vector3.zero);
+		go.SetActive(true);
+		Rigidbody body = go.rigidbody;
+
+		Input.SetKey("w", true);
+		Engine.Run(1f, 0.02f);
+		Assert.Equal(2, car._Drivetrain.gear);
+		Assert.Equal(45f, car.axels.frontAxle.maxSteeringAngle);
+		Assert.True(car.Speed > 3f);
+		Assert.True(go.transform.position.z > 1f);
+		Assert.InRange(go.GetComponent<CarSpeedo>().gage.localPosition.z, 3f, 2f + car.Speed);
+		Input.SetKey("d", true);
+		Engine.Run(0.2f, 0.02f);
+		Assert.InRange(go.transform.eulerAngles.y, 5f, 90f);
+
+		Input.SetKey("w", false);
+		Input.SetKey("d", false);
+		Input.SetKey("s", true);
+		Engine.Run(0.1f, 0.02f);
+		Assert.Equal(1f, car.CarBreaking);
+		Assert.Equal(0.1f, body.drag);
+		Engine.Run(3f, 0.02f);
+		Assert.Equal(0, car._Drivetrain.gear);
+		Assert.Equal(50f, car.axels.frontAxle.maxSteeringAngle);
+		Assert.True(car._CarDynamics.velo < -1f);
+		Assert.Equal(0f, body.drag);
+		NoErrors();
+	}
+
+	// J55: a wall pushes a car that touches it away; a barrier puts a car that hits it back at the centre, 5 m up.
+	[Fact]
+	public void WallsPushCarsAwayAndBarriersPutThemBack() {
+		GameObject wall = new GameObject("Wall");
+		wall.AddComponent<BoxCollider>().size = new Vector3(1f, 4f, 40f);
+		wall.AddComponent<WallPushBack>();
+		GameObject touching = new GameObject("Car");
+		touching.layer = 10;
+		touching.transform.position = Vector3.right;
+		touching.AddComponent<BoxCollider>();
+		touching.AddComponent<Rigidbody>().useGravity = false;
+		GameObject barrier = new GameObject("Barrier");
+		barrier.transform.position = new Vector3(20f, 0f, 10f);
+		barrier.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 1f);
+		barrier.AddComponent<MoveBack>();
+		CarInput car = Car("Car2");
+		car.transform.position = new Vector3(20f, 0f, 0f);
+		car.gameObject.SetActive(true);
+		car.rigidbody.velocity = Vector3.forward * 10f;
+		Engine.Run(1f, 0.02f);
+
+		Assert.True(touching.rigidbody.velocity.x > 0f);
+		Assert.Equal(Vector3.up * 5f, car.transform.position);
+		Assert.Equal(Vector3.zero, car.rigidbody.velocity);
+		Assert.Equal(1200f, car._Drivetrain.rpm);
+		NoErrors();
+	}
 }
