@@ -54,6 +54,7 @@ public class HudTests : GameTest {
 	static MatchMgr Match() {
 		GameObject ball = Engine.Prefab("Ball");
 		ball.layer = 9;
+		ball.tag = "ball";
 		ball.AddComponent<SphereCollider>();
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		ball.AddComponent<ballScript>();
@@ -349,6 +350,41 @@ public class HudTests : GameTest {
 		Assert.Equal(Vector3.up * 5f, car.transform.position);
 		Assert.Equal(Vector3.zero, car.rigidbody.velocity);
 		Assert.Equal(1200f, car._Drivetrain.rpm);
+		NoErrors();
+	}
+
+	// J56: with the cooldown charged in play, E spends one of the player's saved boosts: 20 times the engine's power
+	// for a second, with time slowed; the gauge's last ready node empties and the count left is saved.
+	[Fact]
+	public void BoostSpendsASavedCharge() {
+		MatchSettings.ResetSetting();
+		MatchSettings.player1BoostCount = 2;
+		MatchMgr match = Match();
+		match._state = MatchMgr.GameStateID.inPlay;
+		Inputs();
+		BoostGauge gauge = ((GameObject)UnityEngine.Object.Instantiate(Gauge())).GetComponent<BoostGauge>();
+		CarInput car = Car("_Car_Team1");
+		ShotAccuracyBias shot = car.gameObject.AddComponent<ShotAccuracyBias>();
+		BoostInput boost = car.gameObject.AddComponent<BoostInput>();
+		car.gameObject.SetActive(true);
+		Input.SetKey("e", true);
+		Engine.Run(1.9f);
+		Assert.False(boost.boosting);
+		Engine.Run(0.2f);
+
+		Assert.True(boost.boosting);
+		Input.SetKey("e", false);
+		Assert.Equal(20f, car._Drivetrain.powerMultiplier);
+		Assert.Equal(30f, shot.boostSkill);
+		Assert.Equal(1, PlayerPrefs.GetInt("player1BoostCount"));
+		Assert.Equal(1, StatsTracker.BoostUsed);
+		Assert.True(gauge.nodes[0].ready);
+		Assert.False(gauge.nodes[1].ready);
+		Engine.Run(0.5f);
+		Assert.InRange(Time.timeScale, 0.3f, 0.5f);
+		Engine.Run(2.5f);
+		Assert.Equal(1f, car._Drivetrain.powerMultiplier);
+		Assert.Equal(0f, shot.boostSkill);
 		NoErrors();
 	}
 }
