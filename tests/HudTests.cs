@@ -387,4 +387,65 @@ public class HudTests : GameTest {
 		Assert.Equal(0f, shot.boostSkill);
 		NoErrors();
 	}
+
+	static Zone Area(Vector3 position, Vector3 size) {
+		GameObject go = new GameObject("Zone");
+		go.transform.position = position;
+		go.transform.localScale = size;
+		return go.AddComponent<Zone>();
+	}
+
+	// J52: the AI car lined up behind the ball drives straight at it through the strike point, at the easy-mode
+	// throttle cap, and boosts inside the boost zone with the ball and the goal ahead; a 2-goal lead lifts the cap.
+	[Fact]
+	public void AiCarDrivesAtTheBallAndBoosts() {
+		MatchSettings.ResetSetting();
+		MatchSettings.ThrottleLimit = 0.6f;
+		MatchSettings.player2BoostCount = 3;
+		MatchMgr match = Match();
+		match._state = MatchMgr.GameStateID.inPlay;
+		match.ball.position = Vector3.up * 0.5f;
+		match.AiBoostZone = Area(Vector3.zero, new Vector3(100f, 1f, 100f));
+		GameObject goalZone = new GameObject("GoalZone");
+		goalZone.layer = 18;
+		goalZone.transform.position = Vector3.left * 1.5f;
+		goalZone.AddComponent<BoxCollider>().size = new Vector3(1f, 4f, 10f);
+		GameObject strike = new GameObject("StrikePoint");
+		strike.transform.position = Vector3.left * 3f;
+		Zone far = Area(Vector3.one * 1000f, Vector3.one);
+
+		GameObject brain = Tagged("AI_Team2");
+		brain.SetActive(false);
+		Match_AI ai = brain.AddComponent<Match_AI>();
+		ai.namer = "Car2_AI_Target";
+		ai.StrikePointForGoal1 = ai.LineUpPointForGoal2 = ai.LineUpMidPointForGoal2 = strike.transform;
+		ai.OhFuckZone = ai.OGZone = ai.ParallelAbove = ai.ParallelBelow = ai.TooCloseAbove = ai.TooCloseBelow = far;
+		brain.SetActive(true);
+		CarInput car = Car("_Car_Team2");
+		car.AI = car.SecondCar = true;
+		car.transform.position = Vector3.right * 20f;
+		car.transform.rotation = Quaternion.Euler(0f, 270f, 0f);
+		car.gameObject.AddComponent<ShotAccuracyBias>();
+		BoostInput boost = car.gameObject.AddComponent<BoostInput>();
+		ai._CarInput = car;
+		ai.CAR = car.turnLaserTrans;
+		car.gameObject.SetActive(true);
+		Engine.Run(0.5f, 0.02f);
+
+		Assert.Equal(ai.finalPos, car.AiTarget);
+		Assert.InRange(ai.finalPos.position.x, -4.5f, -1.5f);
+		Assert.Equal(0.6f, car.CarThrottle);
+		Assert.InRange(car.CarSteering, -0.3f, 0.3f);
+		Assert.True(car.AIBoostCan);
+		Assert.True(car.AIBoost);
+		Assert.True(car.transform.position.x < 19.5f);
+		Engine.Run(1.6f, 0.02f);
+		Assert.True(boost.boosting);
+		Assert.Equal(2, MatchSettings.player2BoostCount);
+		match.matchScoreTeam1 = 2;
+		Engine.Frame(0.02f);
+		Assert.True(car.DontThrottle);
+		MatchSettings.ThrottleLimit = 1f;
+		NoErrors();
+	}
 }

@@ -176,7 +176,7 @@ namespace UnityEngine {
 			return Normalize(q);
 		}
 
-		static Quaternion Normalize(Quaternion q) {
+		internal static Quaternion Normalize(Quaternion q) {
 			float n = (float)Math.Sqrt(Dot(q, q));
 			if (n < 1E-12f) {
 				return identity;

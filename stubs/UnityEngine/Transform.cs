@@ -1,5 +1,6 @@
 // Stand-in for the Unity 4 engine's Transform: the hierarchy, local and world position, rotation and scale
-// with real matrix maths, and the Find / GetChild / enumeration of children.
+// with real matrix maths (a rotation set is normalized, as the engine does), and the Find / GetChild /
+// enumeration of children.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -23,7 +24,7 @@ namespace UnityEngine {
 
 		public Quaternion localRotation {
 			get { return localRotationField; }
-			set { localRotationField = value; }
+			set { localRotationField = Quaternion.Normalize(value); }
 		}
 
 		public Vector3 localScale {
@@ -54,7 +55,7 @@ namespace UnityEngine {
 
 		public Quaternion rotation {
 			get { return parentField == null ? localRotationField : parentField.rotation * localRotationField; }
-			set { localRotationField = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
+			set { localRotationField = Quaternion.Normalize(parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value); }
 		}
 
 		public Vector3 eulerAngles {
