@@ -448,4 +448,40 @@ public class HudTests : GameTest {
 		MatchSettings.ThrottleLimit = 1f;
 		NoErrors();
 	}
+
+	// J52: an AI car with a wall right ahead is stuck: it backs off with the brake until 5 m away, then drives at
+	// its target again and brakes when its turn laser finds the wall close ahead at speed.
+	[Fact]
+	public void AiCarBacksAwayFromAWallAndBrakesBeforeIt() {
+		MatchSettings.ResetSetting();
+		Match()._state = MatchMgr.GameStateID.inPlay;
+		GameObject wall = new GameObject("Wall");
+		wall.layer = 15;
+		wall.transform.position = Vector3.right * 17f;
+		wall.AddComponent<BoxCollider>().size = new Vector3(1f, 4f, 20f);
+		CarInput car = Car("_Car_Team2");
+		car.AI = car.SecondCar = true;
+		car.AiTarget = new GameObject("Target").transform;
+		car.AiTarget.position = Vector3.left * 20f;
+		car.transform.position = Vector3.right * 20f;
+		car.transform.rotation = Quaternion.Euler(0f, 270f, 0f);
+		car.gameObject.SetActive(true);
+		Engine.Frame(0.02f);
+		Assert.True(car.stuck);
+
+		bool backedOff = false, braked = false;
+		for (int i = 0; i < 150; i++) {
+			Engine.Frame(0.02f);
+			if (car.stuck) {
+				Assert.Equal(0f, car.CarThrottle);
+				Assert.Equal(1f, car.CarBreaking);
+			}
+			backedOff |= !car.stuck && car.transform.position.x > 24.9f;
+			braked |= backedOff && car.Speed > 5f && car.CarBreaking == 1f && car.CarThrottle == 0f;
+		}
+		Assert.True(backedOff);
+		Assert.True(braked);
+		Assert.True(car.transform.position.x > 19f);
+		NoErrors();
+	}
 }
