@@ -484,4 +484,61 @@ public class HudTests : GameTest {
 		Assert.True(car.transform.position.x > 19f);
 		NoErrors();
 	}
+
+	// J52, the nav-mesh race: the race manager numbers the waypoints in name order; each AI car spawns a rabbit on the
+	// nav mesh that runs to the car's next waypoint and is kept near the car, and the car chases it; crossing the
+	// waypoint it expects sends the rabbit on to the next one, round the lap and back to the first.
+	[Fact]
+	public void RaceCarChasesItsRabbitRoundTheWaypoints() {
+		MatchSettings.ResetSetting();
+		Match()._state = MatchMgr.GameStateID.inPlay;
+		Vector3[] corners = { new Vector3(30f, 0f, 30f), new Vector3(0f, 0f, 30f), new Vector3(30f, 0f, 0f), Vector3.zero };
+		string[] names = { "wp1", "wp0", "wp2", "wp3" };
+		for (int i = 0; i < 4; i++) {
+			GameObject point = new GameObject(names[i]);
+			point.tag = "waypoint";
+			point.transform.position = corners[i];
+			point.AddComponent<BoxCollider>().size = new Vector3(8f, 4f, 8f);
+			point.collider.isTrigger = true;
+			point.AddComponent<RacePoint>();
+		}
+		RaceMgr race = new GameObject("_RaceMgr").AddComponent<RaceMgr>();
+		GameObject rabbit = Engine.Prefab("RaceAI");
+		rabbit.AddComponent<NavMeshAgent>().speed = 20f;
+		rabbit.AddComponent<Not2Far>().maxDist = 10f;
+		rabbit.AddComponent<RaceAI>();
+		CarInput car = Car("RaceCar");
+		car.AI = true;
+		car.transform.position = Vector3.back * 5f;
+		RaceCarWaypoint driver = car.gameObject.AddComponent<RaceCarWaypoint>();
+		driver.RaceAI = rabbit;
+		car.gameObject.SetActive(true);
+		GameObject marker = new GameObject("Marker");
+		RandomPosChanger changer = marker.AddComponent<RandomPosChanger>();
+		changer.trans = race.waypoints[0].transform;
+		changer.number = 2;
+
+		Assert.Equal(new string[] { "wp0", "wp1", "wp2", "wp3" }, Array.ConvertAll(race.waypoints, w => w.name));
+		Assert.Equal(2, race.waypoints[2].GetComponent<RacePoint>().waypointNumber);
+		Engine.Frame();
+		Assert.Equal(car.AiTarget, driver.RaceAI.transform);
+		Assert.NotSame(rabbit, driver.RaceAI);
+		Engine.Run(4.1f, 0.02f);
+		Assert.Equal(50f, marker.transform.position.z, 3);
+		Assert.InRange(marker.transform.position.x, -10f, 10f);
+
+		int next = 0, passed = 0;
+		for (int i = 0; i < 1500 && passed < 5; i++) {
+			Engine.Frame(0.02f);
+			Assert.InRange(Vector3.Distance(driver.RaceAI.transform.position, car.transform.position), 0f, 10.5f);
+			if (driver.waypointCurrent != next) {
+				Assert.Equal((next + 1) % 4, driver.waypointCurrent);
+				Assert.Equal(race.nextWaypointPos(driver.waypointCurrent), driver._NavMeshAgent.destination);
+				next = driver.waypointCurrent;
+				passed++;
+			}
+		}
+		Assert.Equal(5, passed);
+		NoErrors();
+	}
 }
