@@ -541,4 +541,73 @@ public class HudTests : GameTest {
 		Assert.Equal(5, passed);
 		NoErrors();
 	}
+
+	static T Follower<T>(string name) where T : Component {
+		GameObject go = Inactive(name);
+		T follower = go.AddComponent<T>();
+		go.SetActive(true);
+		return follower;
+	}
+
+	// J57: the match cameras: the follow camera chases car 1's speedo gauge (which runs ahead of the car with its speed)
+	// inside the camera zone and stops at the zone's edge; the wide camera keeps to the middle of the ball and both
+	// cars; the ball camera leads the ball by its velocity at its own height; a pinch zooms the camera in.
+	[Fact]
+	public void CamerasFollowTheCarsAndBallInsideTheZone() {
+		Inputs();
+		CarInput car = Car("_Car_Team1");
+		CarSpeedo speedo = car.gameObject.AddComponent<CarSpeedo>();
+		speedo.gage = Child(car.gameObject, "Gage", Vector3.zero);
+		car.gameObject.SetActive(true);
+		GameObject ball = new GameObject("BALL");
+		ball.transform.position = new Vector3(6f, 0f, 0f);
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.rigidbody.velocity = Vector3.right;
+		Transform car2 = new GameObject("_Car_Team2").transform;
+		car2.position = new Vector3(-12f, 0f, 3f);
+		Zone zone = Area(Vector3.zero, new Vector3(40f, 1f, 30f));
+		FollowInZone follower = Follower<FollowInZone>("Follower");
+		follower.targetTranforms = new Transform[0];
+		follower.targetTransform = speedo.gage;
+		follower.zone = zone;
+		FollowInZone wide = Follower<FollowInZone>("FollowerMulti");
+		wide.targetTranforms = new Transform[] { ball.transform, car.transform, car2 };
+		wide.zone = zone;
+		FollowTransform ballCamera = Follower<FollowTransform>("BallCamera");
+		ballCamera.transform.position = Vector3.up * 10f;
+		ballCamera.targetName = "BALL";
+		ballCamera.withVer = true;
+		ballCamera.Y = false;
+		FollowWithVer chase = Follower<FollowWithVer>("ChaseCamera");
+		chase.boatBody = car.rigidbody;
+		chase.targetTransform = car.transform;
+		chase.rotation = true;
+		chase.RotationTarget = ball.transform;
+		PinchZoom zoom = Follower<PinchZoom>("Zoom");
+
+		Input.SetKey("w", true);
+		Engine.Run(1f, 0.02f);
+		Assert.True(speedo.gage.position.z > car.transform.position.z + 3f);
+		Assert.InRange(follower.transform.position.z, 0.5f, speedo.gage.position.z);
+		Engine.Run(4f, 0.02f);
+		Assert.True(car.transform.position.z > 20f);
+		Assert.Equal(15f, follower.transform.position.z, 1);
+		Assert.Equal((ball.transform.position.x + car.transform.position.x - 12f) / 3f, wide.transform.position.x, 3);
+		Assert.Equal(Mathf.Min(15f, (car.transform.position.z + 3f) / 3f), wide.transform.position.z, 3);
+		Assert.InRange(ballCamera.transform.position.x, ball.transform.position.x + 0.5f, ball.transform.position.x + 1f);
+		Assert.Equal(10f, ballCamera.transform.position.y);
+		Assert.InRange(car.transform.position.z - chase.transform.position.z, 0f, 15f);
+		Vector3 look = (ball.transform.position - chase.transform.position).normalized;
+		Assert.True(Vector3.Dot(look, chase.transform.forward) > 0.999f);
+
+		for (int i = 0; i < 6; i++) {
+			Input.touchList.Clear();
+			TouchPhase phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved;
+			Input.touchList.Add(new Touch { fingerId = 0, position = new Vector2(100f, 100f), phase = phase });
+			Input.touchList.Add(new Touch { fingerId = 1, position = new Vector2(200f + 30f * i, 100f), phase = phase });
+			Engine.Frame();
+		}
+		Assert.Equal(0.5f, zoom.transform.localPosition.z, 3);
+		NoErrors();
+	}
 }
