@@ -281,7 +281,9 @@ public class HudTests : GameTest {
 		car.laser_turn = Laser(car.turnLaserTrans.gameObject, "Laser_TurnStart", Vector3.zero, Vector3.forward);
 		car.forwardsTrans = Child(go, "Forward", Vector3.forward * 3f);
 		for (int i = 0; i < 4; i++) {
-			Child(go, "Wheel" + i, new Vector3(i < 2 ? -1f : 1f, -0.5f, i % 2 == 0 ? 1.5f : -1.5f)).gameObject.AddComponent<Wheel>();
+			Transform wheel = Child(go, "Wheel" + i, new Vector3(i < 2 ? -1f : 1f, -0.5f, i % 2 == 0 ? 1.5f : -1.5f));
+			wheel.gameObject.AddComponent<Wheel>();
+			wheel.tag = "wheel";
 		}
 		return car;
 	}
@@ -608,6 +610,104 @@ public class HudTests : GameTest {
 			Engine.Frame();
 		}
 		Assert.Equal(0.5f, zoom.transform.localPosition.z, 3);
+		NoErrors();
+	}
+
+	static AudioSource Sound(GameObject go, float length) {
+		AudioSource audio = go.AddComponent<AudioSource>();
+		audio.clip = new AudioClip();
+		audio.clip.length = length;
+		return audio;
+	}
+
+	// J58: a match car's effects: at the shader quality the game forces only the boost rigs are made, one per wheel,
+	// kept at the wheel's foot and emitting only in a boost's first 0.8 s; the shadow follows the car on the floor;
+	// a glint light hangs under the lens-dirt hook; brake lights show while braking; the ball entering the ball-sound
+	// trigger plays its sound, pitched to the time scale.
+	[Fact]
+	public void CarEffectsFollowTheCarItsBrakesAndBoost() {
+		MatchSettings.ResetSetting();
+		MatchSettings.player1BoostCount = 3;
+		MatchMgr match = Match();
+		match._state = MatchMgr.GameStateID.inPlay;
+		Inputs();
+		UnityEngine.Object.Instantiate(Gauge());
+		new GameObject("QualityMgr").AddComponent<QualityMgr>();
+		GraphicOptions.skidMarks = 1;
+		Tagged("MainCamera").AddComponent<Camera>();
+		Tagged("GUICamera").AddComponent<Camera>();
+		LensDirt dirt = Tagged("LensDirt").AddComponent<LensDirt>();
+		dirt.lighthook = new GameObject("LightHook").transform;
+		dirt.lightPrefab = Prefab<UIFollowLightTarget>();
+		CarInput car = Car("_Car_Team1");
+		car.gameObject.AddComponent<ShotAccuracyBias>();
+		BoostInput boost = car.gameObject.AddComponent<BoostInput>();
+		ShadowSpawner shadows = car.gameObject.AddComponent<ShadowSpawner>();
+		shadows.shadowObject = Engine.Prefab("Shadow");
+		shadows.shadowObject.AddComponent<shadowFollower>();
+		shadows.shadowObject.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+		car.gameObject.AddComponent<LensDirtSpawn>().lightColor = Color.red;
+		GameObject lights = Inactive("Lights");
+		lights.transform.parent = car.transform;
+		LightsController brakeLights = lights.AddComponent<LightsController>();
+		brakeLights.BreaksGo1 = Child(lights, "Brake1", Vector3.zero).gameObject;
+		brakeLights.BreaksGo2 = Child(lights, "Brake2", Vector3.zero).gameObject;
+		lights.SetActive(true);
+		car.gameObject.SetActive(true);
+		PFX_Mgr pfx = Inactive("PFX_Mgr").AddComponent<PFX_Mgr>();
+		pfx.PFXSetups = new PFXSetup[0];
+		pfx.Hook = new GameObject("Hook").transform;
+		pfx.Skidmark = Prefab<PFX_SkidmarkFollow>();
+		pfx.Boost_Perfab = Prefab<PFX_SkidmarkFollow>();
+		PFX_SkidmarkFollow boostRig = pfx.Boost_Perfab.GetComponent<PFX_SkidmarkFollow>();
+		boostRig.onlyWhenBoosting = true;
+		boostRig.pfxs = new ParticleSystem[] { Engine.Prefab("Flames").AddComponent<ParticleSystem>() };
+		boostRig.pfxs[0].transform.parent = boostRig.transform;
+		boostRig.pfxsRates = new int[] { 40 };
+		pfx.gameObject.SetActive(true);
+		GameObject ballSound = new GameObject("BallSound");
+		ballSound.AddComponent<BoxCollider>().isTrigger = true;
+		ballSound.AddComponent<BallAudioTrigger>().Audio = Sound(ballSound, 2f);
+		Engine.Frames(3);
+
+		Assert.Equal(1, QualityMgr.ShaderQuality);
+		Assert.Equal(4, pfx.Hook.childCount);
+		PFX_SkidmarkFollow rig = pfx.Hook.GetChild(0).GetComponent<PFX_SkidmarkFollow>();
+		Assert.Equal(rig.wheel.pos + Vector3.down * rig.wheel.radius, rig.transform.position);
+		Assert.Equal(0f, rig.pfxs[0].emissionRate);
+		Assert.Equal(new Vector3(0f, -0.347f, 0f), shadows.spawnedObject.transform.position);
+		Light glint = dirt.lighthook.GetComponentInChildren<Light>();
+		Assert.Equal(Color.red, glint.color);
+		Assert.False(brakeLights.BreaksGo1.activeSelf);
+		Input.SetKey("s", true);
+		Engine.Frames(3);
+		Assert.True(brakeLights.BreaksGo2.activeSelf);
+		Input.SetKey("s", false);
+
+		// The wheels spin (the flat car model has no tyre slip of its own: the wheels report what a test sets).
+		foreach (Wheel wheel in car.GetComponentsInChildren<Wheel>()) {
+			wheel.slipVelo = 5f;
+		}
+		Engine.Run(0.1f, 0.02f);
+		Assert.Equal(0f, rig.pfxs[0].emissionRate);
+		Input.SetKey("e", true);
+		Engine.Run(2f, 0.02f);
+		Assert.True(boost.boosting);
+		Assert.Equal(40f, rig.pfxs[0].emissionRate);
+		Assert.Equal(car.transform.position.z, shadows.spawnedObject.transform.position.z, 3);
+		Input.SetKey("e", false);
+		while (boost.timer < 0.85f) {
+			Engine.Frame(0.02f);
+		}
+		Assert.True(boost.boosting);
+		Assert.Equal(0f, rig.pfxs[0].emissionRate);
+
+		match.ball.position = ballSound.transform.position;
+		Engine.Frame();
+		BallAudioTrigger trigger = ballSound.GetComponent<BallAudioTrigger>();
+		Assert.True(trigger.Audio.isPlaying);
+		Assert.Equal(Time.timeScale, trigger.Audio.pitch);
+		GraphicOptions.skidMarks = 0;
 		NoErrors();
 	}
 }
