@@ -154,9 +154,16 @@ public class InputTouchSinglePlayer : MonoBehaviour
 	{
 		print("Loading Buttons");
 		
+		if(hasSavedOnce == 0)
 		{
 			print("No buttons saved");
+			hasSavedOnce = 1;
 			saveButtons();
+			return;
+		}
+		foreach (TransformSaver ts in transformSavers)
+		{
+			ts.Load();
 		}
 	}
 	

@@ -74,10 +74,10 @@ public class SpawnAndFollow : MonoBehaviour
 		}else{
 			
 			if(_InputTouchSinglePlayer){
-				// This branch only switches the guide on. It goes off again only when the car is
-				// disabled or AI.
 				if(_InputTouchSinglePlayer.WheelSteering && !_InputTouchSinglePlayer.GuideOff){
 					Guide.SetActive(true);
+				}else{
+					Guide.SetActive(false);
 				}
 			}else if(_InputTouchMultiplayer){
 				if(!_CarInput.SecondCar){

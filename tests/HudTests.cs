@@ -59,7 +59,9 @@ public class HudTests : GameTest {
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		ball.AddComponent<ballScript>();
 		Resources.Register("Balls/Ball", ball);
-		Tagged("InputMgr").AddComponent<InputMgr>().enabled = false;
+		if (InputMgr.instance == null) {
+			Tagged("InputMgr").AddComponent<InputMgr>().enabled = false;
+		}
 		GameObject m = Tagged("MatchMgr");
 		m.SetActive(false);
 		MatchMgr match = m.AddComponent<MatchMgr>();
@@ -361,9 +363,9 @@ public class HudTests : GameTest {
 	public void BoostSpendsASavedCharge() {
 		MatchSettings.ResetSetting();
 		MatchSettings.player1BoostCount = 2;
+		Inputs();
 		MatchMgr match = Match();
 		match._state = MatchMgr.GameStateID.inPlay;
-		Inputs();
 		BoostGauge gauge = ((GameObject)UnityEngine.Object.Instantiate(Gauge())).GetComponent<BoostGauge>();
 		CarInput car = Car("_Car_Team1");
 		ShotAccuracyBias shot = car.gameObject.AddComponent<ShotAccuracyBias>();
@@ -628,9 +630,9 @@ public class HudTests : GameTest {
 	public void CarEffectsFollowTheCarItsBrakesAndBoost() {
 		MatchSettings.ResetSetting();
 		MatchSettings.player1BoostCount = 3;
+		Inputs();
 		MatchMgr match = Match();
 		match._state = MatchMgr.GameStateID.inPlay;
-		Inputs();
 		UnityEngine.Object.Instantiate(Gauge());
 		new GameObject("QualityMgr").AddComponent<QualityMgr>();
 		GraphicOptions.skidMarks = 1;
@@ -708,6 +710,102 @@ public class HudTests : GameTest {
 		Assert.True(trigger.Audio.isPlaying);
 		Assert.Equal(Time.timeScale, trigger.Audio.pitch);
 		GraphicOptions.skidMarks = 0;
+		NoErrors();
+	}
+
+	// J54: on a phone the pause menu's control options choose the single player's steering: the wheel to start with,
+	// then the slider (fixed or free), the guide, the buttons, each saved at once; the slider steers once the controls
+	// are shown; the car's wheel guide goes with the wheel and guide choice. The layout editor saves the moved
+	// buttons on Done, and Cancel and the next edit bring back the saved layout.
+	[Fact]
+	public void ControlOptionsSaveTheSteeringAndTheButtonLayout() {
+		Application.platform = RuntimePlatform.Android;
+		InputMgr input = Inputs();
+		Match();
+		Type[] own = { typeof(UIButtonState), typeof(UIColorAnimator), typeof(VCAnalogJoystickBase) };
+		GameObject touchPrefab = Prefab<InputTouchSinglePlayer>(own);
+		Transform goButton = Child(touchPrefab, "GoButton", Vector3.zero);
+		goButton.parent = touchPrefab.transform;
+		TransformSaver saver = goButton.gameObject.AddComponent<TransformSaver>();
+		saver.saveCode = "Go";
+		ButtonLayoutMenu layout = Engine.Prefab("ButtonLayoutMenu").AddComponent<ButtonLayoutMenu>();
+		layout.transform.parent = touchPrefab.transform;
+		layout.button = new ResizableButton[0];
+		layout._InputTouchSinglePlayer = touchPrefab.GetComponent<InputTouchSinglePlayer>();
+		layout._InputTouchSinglePlayer._ButtonLayoutMenu = layout;
+		input.TouchSinglePlayerInput = touchPrefab;
+		GameObject guidePrefab = Engine.Prefab("WheelGuide");
+		guidePrefab.AddComponent<FollowInZone>().targetTranforms = new Transform[0];
+		Transform target = Engine.Prefab("Target").transform;
+		target.parent = guidePrefab.transform;
+		Engine.Prefab("Guide").transform.parent = target;
+		CarInput car = Car("_Car_Team1");
+		car.gameObject.AddComponent<SpawnAndFollow>().prefab = guidePrefab;
+		car.gameObject.SetActive(true);
+		Engine.Frame();
+		InputTouchSinglePlayer touch = input._InputTouchSinglePlayer;
+		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputSingleWheelSteering"));
+		GameObject guide = car.GetComponent<SpawnAndFollow>().Guide;
+
+		GameObject optionsPrefab = Prefab<ControlOptionsIOS>();
+		ControlOptionsIOS options = optionsPrefab.GetComponent<ControlOptionsIOS>();
+		foreach (FieldInfo f in typeof(ControlOptionsIOS).GetFields()) {
+			if (f.FieldType == typeof(MenuButton)) {
+				MenuButton menuButton = Engine.Prefab(f.Name).AddComponent<MenuButton>();
+				menuButton.transform.parent = optionsPrefab.transform;
+				menuButton.MenuButtonColors = new MenuButtonColor[0];
+				menuButton.MenuButtonScales = new MenuButtonScale[0];
+				f.SetValue(options, menuButton);
+			}
+		}
+		options = ((GameObject)UnityEngine.Object.Instantiate(optionsPrefab)).GetComponent<ControlOptionsIOS>();
+		options.Show();
+		Engine.Run(2f);
+		Assert.Equal(ControlOptionsIOS.state.Open, options._state);
+		Assert.Equal("FIXED", options.FixedLabel.text);
+		Assert.Equal("GUIDES ON", options.GuidesLabel.text);
+		Assert.True(guide.activeSelf);
+
+		options.SendMessage("SliderSelect");
+		options.SendMessage("FixedFreeToggle");
+		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputSingleRelativeSteering"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TouchInputSingleWheelSteering"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputSingleSliderLocked"));
+		Assert.Equal("FIXED", options.FixedLabel.text);
+		input.Show();
+		Engine.Run(0.6f);
+		touch.joy.delta = new Vector2(0.5f, 0f);
+		Engine.Frame();
+		Assert.Equal(0.5f, input.Car1Steering);
+		Assert.False(guide.activeSelf);
+		options.SendMessage("WheelSelect");
+		Engine.Frame();
+		Assert.True(guide.activeSelf);
+		options.SendMessage("GuidesToggle");
+		Engine.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputSingleGuideOff"));
+		Assert.False(guide.activeSelf);
+		options.SendMessage("ButtonsSelect");
+		Assert.Equal(0, PlayerPrefs.GetInt("TouchInputSingleWheelSteering") + PlayerPrefs.GetInt("TouchInputSingleRelativeSteering"));
+
+		ButtonLayoutMenu menu = touch._ButtonLayoutMenu;
+		Transform button = touch.transformSavers[0].transform;
+		options.SendMessage("EditButtons");
+		Engine.Run(2f);
+		Assert.Equal(ButtonLayoutMenu.state.Open, menu._state);
+		button.localPosition = new Vector3(40f, -20f, 0f);
+		menu.SendMessage("Done");
+		Assert.Equal(40f, PlayerPrefs.GetFloat("GotransX"));
+		Engine.Run(2f);
+		Assert.Equal(ButtonLayoutMenu.state.Closed, menu._state);
+		button.localPosition = Vector3.zero;
+		options.SendMessage("EditButtons");
+		Assert.Equal(new Vector3(40f, -20f, 0f), button.localPosition);
+		Engine.Run(2f);
+		button.localPosition = Vector3.one;
+		menu.SendMessage("Cancel");
+		Assert.Equal(new Vector3(40f, -20f, 0f), button.localPosition);
+		Assert.False(input.Editing);
 		NoErrors();
 	}
 }
