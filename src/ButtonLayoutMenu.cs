@@ -79,8 +79,8 @@ public class ButtonLayoutMenu : MonoBehaviour {
 	void Start () {
 		InputMgr.instance = GameObject.FindGameObjectWithTag("InputMgr").GetComponent<InputMgr>();
 	
-		// Only the single-player path builds the shared sequence; in two-player mode Hide would
-		// call PlayBackwards on a null sequence.
+		// Only the single-player path builds the shared sequence; two-player mode slides each
+		// player's panel with its own sequence.
 		if(!_InputTouchMultiplayer) {
 			
 			sequence = new Sequence(new SequenceParms().AutoKill(false));
@@ -237,7 +237,12 @@ public class ButtonLayoutMenu : MonoBehaviour {
 			b.EditMode = false;
 		}
 		
-		sequence.PlayBackwards();
+		if(!_InputTouchMultiplayer) {
+			sequence.PlayBackwards();
+		} else {
+			if(sequenceP1 != null) sequenceP1.PlayBackwards();
+			if(sequenceP2 != null) sequenceP2.PlayBackwards();
+		}
 	}
 	
 	IEnumerator ReShow(){

@@ -281,7 +281,7 @@ public class CarInput : MonoBehaviour
                     }
                     else
                     {
-                        if (InputMgr.instance._InputTouchMultiplayer)
+                        if (InputMgr.instance._InputTouchMultiplayer && InputMgr.instance._InputTouchMultiplayer.WheelMode_P1)
                         {
                             WheelControls();
                         }

@@ -391,9 +391,8 @@ public class InputTouchMultiplayer : MonoBehaviour
             }
 
             HOTween.To(goColor, 0.5f, new TweenParms().Prop("color", showColor).Ease(EaseType.EaseOutExpo).Delay(0.1F));
-            // Editing player 1 also ends in showDone, which turns on player 2's buttons and stops
-            // their color animators. Editing player 2 never calls showDone, so that player's
-            // buttons stay inactive after the fade-in.
+            // Editing either player ends in showDone, which turns on both players' buttons and
+            // stops their color animators.
             HOTween.To(stopColor, 0.5f, new TweenParms().Prop("color", showColor).Ease(EaseType.EaseOutExpo).Delay(0.1F).OnComplete(showDone));
         }
         else
@@ -410,7 +409,7 @@ public class InputTouchMultiplayer : MonoBehaviour
             }
 
             HOTween.To(goColor2, 0.5f, new TweenParms().Prop("color", showColor).Ease(EaseType.EaseOutExpo).Delay(0.1F));
-            HOTween.To(stopColor2, 0.5f, new TweenParms().Prop("color", showColor).Ease(EaseType.EaseOutExpo).Delay(0.1F));
+            HOTween.To(stopColor2, 0.5f, new TweenParms().Prop("color", showColor).Ease(EaseType.EaseOutExpo).Delay(0.1F).OnComplete(showDone));
         }
 
 

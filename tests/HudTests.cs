@@ -216,12 +216,17 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J53: on a phone in head-to-head each player's touch buttons drive their own car once the controls are shown.
+	// J53: on a phone in head-to-head each player's touch buttons drive their own car once the controls are shown;
+	// car 1, held at the kick-off, turns its wheels by the buttons in button mode.
 	[Fact]
 	public void TwoPlayerTouchButtonsDriveTheirOwnCars() {
 		Application.platform = RuntimePlatform.Android;
 		PlayerPrefs.SetInt("H2HMode", 1);
 		InputMgr input = Inputs();
+		Match();
+		CarInput car = Car("_Car_Team1");
+		car.Disabled = true;
+		car.gameObject.SetActive(true);
 		Engine.Frame();
 		InputTouchMultiplayer touch = input._InputTouchMultiplayer;
 		Assert.True(input._2Player);
@@ -236,6 +241,8 @@ public class HudTests : GameTest {
 		Assert.Equal(1f, input.Car2Throttle);
 		Assert.Equal(0f, input.Car1Throttle);
 		Assert.Equal(-1f, input.Car1Steering);
+		Engine.Frame();
+		Assert.Equal(-1f, car.CarSteering);
 		touch.go2.SendMessage("OnPress", false);
 		Engine.Frame();
 		Assert.Equal(0f, input.Car2Throttle);
@@ -713,6 +720,24 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
+	// The pause menu's control options panel, made from its prefab as the match HUD makes it.
+	static ControlOptionsIOS Options() {
+		GameObject prefab = Prefab<ControlOptionsIOS>();
+		ControlOptionsIOS options = prefab.GetComponent<ControlOptionsIOS>();
+		options.ButtonsTrans.gameObject.AddComponent<UITable>();
+		options.SliderButtonGO.transform.parent = options.ButtonsTrans;
+		foreach (FieldInfo f in typeof(ControlOptionsIOS).GetFields()) {
+			if (f.FieldType == typeof(MenuButton)) {
+				MenuButton button = Engine.Prefab(f.Name).AddComponent<MenuButton>();
+				button.transform.parent = options.ButtonsTrans;
+				button.MenuButtonColors = new MenuButtonColor[0];
+				button.MenuButtonScales = new MenuButtonScale[0];
+				f.SetValue(options, button);
+			}
+		}
+		return ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<ControlOptionsIOS>();
+	}
+
 	// J54: on a phone the pause menu's control options choose the single player's steering: the wheel to start with,
 	// then the slider (fixed or free), the guide, the buttons, each saved at once; the slider steers once the controls
 	// are shown; the car's wheel guide goes with the wheel and guide choice. The layout editor saves the moved
@@ -747,18 +772,7 @@ public class HudTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputSingleWheelSteering"));
 		GameObject guide = car.GetComponent<SpawnAndFollow>().Guide;
 
-		GameObject optionsPrefab = Prefab<ControlOptionsIOS>();
-		ControlOptionsIOS options = optionsPrefab.GetComponent<ControlOptionsIOS>();
-		foreach (FieldInfo f in typeof(ControlOptionsIOS).GetFields()) {
-			if (f.FieldType == typeof(MenuButton)) {
-				MenuButton menuButton = Engine.Prefab(f.Name).AddComponent<MenuButton>();
-				menuButton.transform.parent = optionsPrefab.transform;
-				menuButton.MenuButtonColors = new MenuButtonColor[0];
-				menuButton.MenuButtonScales = new MenuButtonScale[0];
-				f.SetValue(options, menuButton);
-			}
-		}
-		options = ((GameObject)UnityEngine.Object.Instantiate(optionsPrefab)).GetComponent<ControlOptionsIOS>();
+		ControlOptionsIOS options = Options();
 		options.Show();
 		Engine.Run(2f);
 		Assert.Equal(ControlOptionsIOS.state.Open, options._state);
@@ -806,6 +820,46 @@ public class HudTests : GameTest {
 		menu.SendMessage("Cancel");
 		Assert.Equal(new Vector3(40f, -20f, 0f), button.localPosition);
 		Assert.False(input.Editing);
+		NoErrors();
+	}
+
+	// J54, head-to-head: player 2's options save that player's wheel choice; player 2's layout edit slides in that
+	// player's editor and brings the buttons back; Done saves the layout and slides the editor away.
+	[Fact]
+	public void PlayerTwoChoosesTheWheelAndEditsTheLayout() {
+		Application.platform = RuntimePlatform.Android;
+		PlayerPrefs.SetInt("H2HMode", 1);
+		InputMgr input = Inputs();
+		Match();
+		GameObject touchPrefab = input.TouchMultiPlayerInput;
+		TransformSaver saver = Engine.Prefab("Go2").AddComponent<TransformSaver>();
+		saver.transform.parent = touchPrefab.transform;
+		saver.saveCode = "Go2";
+		ButtonLayoutMenu layout = Prefab<ButtonLayoutMenu>().GetComponent<ButtonLayoutMenu>();
+		layout.transform.parent = touchPrefab.transform;
+		layout.button = layout.buttonP1 = layout.buttonP2 = new ResizableButton[0];
+		layout._InputTouchMultiplayer = touchPrefab.GetComponent<InputTouchMultiplayer>();
+		layout._InputTouchMultiplayer._ButtonLayoutMenu = layout;
+		Engine.Frame();
+		InputTouchMultiplayer touch = input._InputTouchMultiplayer;
+		ControlOptionsIOS options = Options();
+		options.H2HMode = options.player2 = true;
+		Engine.Run(1f);
+
+		options.SendMessage("WheelSelect");
+		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputMultiWheelMode_P2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TouchInputMultiWheelMode_P1"));
+		options.SendMessage("EditButtons");
+		Engine.Run(2f);
+		ButtonLayoutMenu menu = touch._ButtonLayoutMenu;
+		Assert.Equal(ButtonLayoutMenu.state.Open, menu._state);
+		Assert.Equal(Vector3.zero, menu.mainTransP2.localPosition);
+		Assert.True(touch.go2.gameObject.activeSelf);
+		touch.transformSavers[0].transform.localPosition = Vector3.right * 30f;
+		menu.SendMessage("Done");
+		Engine.Run(2f);
+		Assert.Equal(30f, PlayerPrefs.GetFloat("Go2transX"));
+		Assert.Equal(Vector3.down * 500f, menu.mainTransP2.localPosition);
 		NoErrors();
 	}
 }
