@@ -360,9 +360,8 @@ public class MusicMgr : MonoBehaviour
 			}
 		}
 		
-		// Stores the already advanced index plus one. After playing index 2, trackCount is 3 and 4
-		// is saved.
-		DData.SetInt("trackCount",trackCount + 1);
+		// Stores the already advanced index, the next track to play on the next launch.
+		DData.SetInt("trackCount",trackCount);
 		songCount++;
 	}
 	

@@ -862,4 +862,70 @@ public class HudTests : GameTest {
 		Assert.Equal(Vector3.down * 500f, menu.mainTransP2.localPosition);
 		NoErrors();
 	}
+
+	// J59: the persistent music manager starts the first track, at half the music volume, when the first scene loads,
+	// and the banner shows it; a track left out of the playlist from its tab is skipped by the player's skip; the
+	// options slider sets and saves the music volume. The next track to play is what is saved for the next launch.
+	[Fact]
+	public void MusicPlaysSkipsLeftOutTracksAndSetsTheVolume() {
+		GameObject manager = Inactive("MusicMgr");
+		manager.tag = "MusicManager";
+		MusicMgr music = manager.AddComponent<MusicMgr>();
+		music.tracks = new MusicTrack[4];
+		for (int i = 0; i < 4; i++) {
+			music.tracks[i] = Child(manager, "Song" + i, Vector3.zero).gameObject.AddComponent<MusicTrack>();
+			music.tracks[i].trackName = "Title" + i;
+			GameObject song = Engine.Prefab("Song" + i);
+			Sound(song, 30f);
+			Resources.Register("Song" + i, song);
+		}
+		manager.SetActive(true);
+		GameObject bannerGO = Inactive("MusicBanner");
+		bannerGO.tag = "MusicBanner";
+		MusicBanner banner = Fill(bannerGO.AddComponent<MusicBanner>());
+		bannerGO.SetActive(true);
+		GameObject tabPrefab = Prefab<MusicTrackTab>();
+		Engine.Scenes["FirstScene"] = () => {
+			GameObject go = Inactive("MusicPlayer");
+			go.tag = "MusicPlayer";
+			MusicPlayer built = Fill(go.AddComponent<MusicPlayer>());
+			built.ProgressBar.AddComponent<UISlider>();
+			built.PlaylistHandle.AddComponent<UITable>();
+			built.MusicTabTrack = tabPrefab;
+			go.SetActive(true);
+		};
+		Application.LoadLevel("FirstScene");
+		Engine.Run(1f);
+
+		Assert.Equal(music.tracks[0], music.currentTrack);
+		Assert.True(music.currentTrackAudio.isPlaying);
+		Assert.Equal(0.5f, music.currentTrackAudio.volume);
+		Assert.Equal(1, PlayerPrefs.GetInt("trackCount"));
+		Engine.Run(6.5f);
+		Assert.Equal(MusicBanner.state.Open, banner._state);
+		Assert.Equal("Title0", banner.Title_Lable.text);
+
+		MusicPlayer player = MusicPlayer.instance;
+		player.PlaylistHandle.transform.GetChild(2).SendMessage("toggle");
+		Assert.Equal(1, PlayerPrefs.GetInt("Song2Track"));
+		Assert.Equal(3, player.PlayistCount);
+		player.SendMessage("SkipTrack");
+		Engine.Run(0.2f);
+		Assert.Equal(music.tracks[1], music.currentTrack);
+		Assert.Equal("Title1", player.TrackTitleLabel.text);
+		player.SendMessage("SkipTrack");
+		Engine.Run(0.2f);
+		Assert.Equal(music.tracks[3], music.currentTrack);
+
+		GameObject sliderGO = Inactive("MusicSlider");
+		UISlider slider = sliderGO.AddComponent<UISlider>();
+		sliderGO.AddComponent<OptionsMusicSlider>();
+		sliderGO.SetActive(true);
+		Engine.Run(0.2f);
+		slider.sliderValue = 0.4f;
+		Engine.Frame();
+		Assert.Equal(0.4f, PlayerPrefs.GetFloat("MusicVol"));
+		Assert.Equal(0.2f, music.currentTrackAudio.volume, 3);
+		NoErrors();
+	}
 }
