@@ -216,6 +216,39 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
+	// J53: the tournament garage scene's input manager ends head-to-head mode (keeping it for its own two-player flag);
+	// a key bound to a button presses it when released.
+	[Fact]
+	public void GarageEndsHeadToHeadAndKeysPressButtons() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		Application.levels.AddRange(new string[] { "Boot", "FirstScene", "Empty", "Menus_Main", "Garage" });
+		InputMgr input = null;
+		Engine.Scenes["Garage"] = () => input = Inputs();
+		Application.LoadLevel("Garage");
+		Engine.Frame();
+		GameObject receiver = Inactive("MusicMgr");
+		receiver.AddComponent<MusicMgr>().tracks = new MusicTrack[0];
+		receiver.SetActive(true);
+		GameObject button = Inactive("PlayMode");
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = receiver;
+		message.functionName = "TogglePlayMode";
+		button.AddComponent<UIButtonMessageKeyStroke>().code = KeyCode.Space;
+		button.SetActive(true);
+		Input.SetKey(KeyCode.Space, true);
+		Engine.Frames(2);
+		Assert.Equal(0, PlayerPrefs.GetInt("shouldBeRandom"));
+		Input.SetKey(KeyCode.Space, false);
+		Engine.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("shouldBeRandom"));
+
+		Assert.Equal(TournamentGarageMgr.SceneNumber, Application.loadedLevel);
+		Assert.True(input._2Player);
+		Assert.Equal(0, PlayerPrefs.GetInt("H2HMode"));
+		Assert.Null(input._InputTouchMultiplayer);
+		NoErrors();
+	}
+
 	// J53: on a phone in head-to-head each player's touch buttons drive their own car once the controls are shown;
 	// car 1, held at the kick-off, turns its wheels by the buttons in button mode.
 	[Fact]
@@ -493,6 +526,31 @@ public class HudTests : GameTest {
 		Assert.True(backedOff);
 		Assert.True(braked);
 		Assert.True(car.transform.position.x > 19f);
+		NoErrors();
+	}
+
+	// J52: a nav-mesh agent sent after the point that leads the ball by its velocity, kept inside the pitch zone.
+	[Fact]
+	public void AgentRunsToTheBallsLeadInsideTheZone() {
+		GameObject ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0f, 1f, 2f);
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.rigidbody.velocity = new Vector3(8f, 4f, 0f);
+		NavMeshAgent agent = new GameObject("Agent").AddComponent<NavMeshAgent>();
+		agent.speed = 50f;
+		GameObject lead = Inactive("Lead");
+		FollowTransformInsideZone follow = lead.AddComponent<FollowTransformInsideZone>();
+		follow.inSideZone = Area(Vector3.zero, new Vector3(10f, 1f, 10f));
+		follow.targetTransform = ball.transform;
+		follow.ball = ball.rigidbody;
+		follow.withVel = true;
+		lead.AddComponent<Go2Me>()._agent = agent;
+		lead.SetActive(true);
+		Engine.Frame(0.02f);
+		Assert.Equal(new Vector3(5f, ball.transform.position.y, 2f), lead.transform.position);
+		Engine.Run(0.5f, 0.02f);
+		Assert.Equal(5f, agent.transform.position.x, 3);
+		Assert.Equal(2f, agent.transform.position.z, 3);
 		NoErrors();
 	}
 
