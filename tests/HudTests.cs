@@ -192,6 +192,21 @@ public class HudTests : GameTest {
 		return input;
 	}
 
+	// J51: a match HUD in a scene without a match manager builds only its cash top bar and switches itself off.
+	[Fact]
+	public void HudWithoutAMatchOnlyBuildsTheTopBar() {
+		MatchGUIMgr gui = Inactive("GameGUI").AddComponent<MatchGUIMgr>();
+		gui.TopBarPrefab = Prefab<TopBar>();
+		gui.gameObject.SetActive(true);
+		Engine.Frame();
+
+		Assert.False(gui.enabled);
+		Assert.Equal(gui, MatchGUIMgr.instance);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(TopBar)));
+		Assert.Null(gui._GOText);
+		NoErrors();
+	}
+
 	// J53: on a desktop the keyboard drives both cars: WSAD and E for car 1, the arrows for car 2.
 	[Fact]
 	public void KeyboardDrivesBothCars() {
