@@ -135,7 +135,7 @@ public class TournamentSetInfo : MonoBehaviour
 		description.text = Data.getDescription();
 		prizeLabel.text = "Grand Prize - $" + Data.Prize.ToString();
         matchLengthLabel.text = "Match Length - " + Data.MatchLength.ToString();
-        MatchesLabel.text = "Number of Matches - " + Data._MatchSchedule.Length.ToString();
+        MatchesLabel.text = "Number of Matches - " + (Data._MatchSchedule.Length - 1).ToString();
 		
 		string textureString = string.Empty;
 		
