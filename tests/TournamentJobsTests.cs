@@ -136,6 +136,49 @@ public class TournamentJobsTests : GameTest {
 		}
 	}
 
+	// The garage's manager with the parts its tournament screens reach, the career's pop-ups (each
+	// set's button reads its own name; the tournament won set runs step 5, the other ones step 4),
+	// the menu sounds and the cars 0, 1 and 3.
+	static TournamentGarageMgr Garage() {
+		foreach (string car in new[] { "Car_Rally_SR2", "Car_Limp_SR2", "Car_Muscle_SR2" }) {
+			Resources.Register(car, Engine.Prefab(car));
+		}
+		Add<MenuSounds>("MenuSounds");
+		GameObject go = Inactive("CareerMgr");
+		CareerMgr career = go.AddComponent<CareerMgr>();
+		career.enabled = false;
+		foreach (FieldInfo f in typeof(CareerMgr).GetFields()) {
+			if (f.FieldType == typeof(MessageSet)) {
+				MessageSet set = new GameObject(f.Name).AddComponent<MessageSet>();
+				set.Messages = new MessageGroup[] { new MessageGroup { Messages = new MessageEntry[0], ButtonString = f.Name } };
+				set.special = f.Name == "TOURNAMENT_WON" ? 5 : 4;
+				f.SetValue(career, set);
+			}
+		}
+		go.SetActive(true);
+
+		go = Inactive("MultiMessage");
+		MultiMessage message = Fill(go.AddComponent<MultiMessage>());
+		message.MessagePanelHook = message.MessagePanelTable.transform;
+		message.menuButton._MenuButtonMessage = new MenuButtonMessage { target = go, Function = "Next" };
+		go.SetActive(true);
+
+		go = Inactive("TournamentGarageMgr");
+		TournamentGarageMgr tgm = Fill(go.AddComponent<TournamentGarageMgr>());
+		tgm.GUIDisable.AddComponent<BoxCollider>();
+		tgm.StandingsCover = Add<UIColorAnimator>("StandingsCover");
+		tgm.StandingsCoverVin = Add<UIColorAnimator>("StandingsCoverVin");
+		tgm._GarageCameraController = Fill(Inactive("GarageCamera").AddComponent<GarageCameraController>());
+		tgm.Menu_CareerMain = Add<DisableList>("CareerMain");
+		tgm._MultiMessage = message;
+		go.SetActive(true);
+		return tgm;
+	}
+
+	static string Shown(MultiMessage message) {
+		return message._state == MultiMessage.state.Closed ? null : message.ButtonTitleField.text.Replace("Missing: ", "");
+	}
+
 	// J36: a set card opens on its first tournament; a tournament button previews another.
 	[Fact]
 	public void SetCardPreviewsItsTournaments() {
@@ -198,6 +241,80 @@ public class TournamentJobsTests : GameTest {
 		Engine.Run(2f);
 		Assert.Equal(1, TournamentMgr.instance.SelectedTournamentCode);
 		Assert.Equal("CUP", info.titleLable.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J37: the tabs slide in centred on the first tournament not won yet; entering asks for the car
+	// grade the tournament needs, then starts it and the tabs fly out.
+	[Fact]
+	public void TabEntersATournamentWithACarOfItsGrade() {
+		Tournament cup = Cup("Cup", 0, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" });
+		Tournament bowl = Cup("Bowl", 0, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "", "" });
+		bowl.spec = UpgradeCarNode.Spec.C_Spec;
+		PlayerPrefs.SetInt("CupwinCount", 1);
+		PlayerPrefs.SetInt("matchCon", 1);
+		TournamentGarageMgr tgm = Garage();
+		// Car 0 is E-Spec with an E part still to buy; car 1 is B-Spec.
+		UpgradeMgr upgrades = Inactive("UpgradeMgr").AddComponent<UpgradeMgr>();
+		upgrades.Cars = new UpgradeCarNode[2];
+		for (int i = 0; i < 2; i++) {
+			upgrades.Cars[i] = new GameObject("Car" + i).AddComponent<UpgradeCarNode>();
+			upgrades.Cars[i].CodeName = "Car" + i;
+			upgrades.Cars[i].startSpec = i == 0 ? UpgradeCarNode.Spec.E_Spec : UpgradeCarNode.Spec.B_Spec;
+			upgrades.Cars[i].maxSpec = i == 0 ? UpgradeCarNode.Spec.S_Spec : UpgradeCarNode.Spec.B_Spec;
+		}
+		GameObject part = new GameObject("Tires");
+		part.transform.parent = new GameObject("Engine").transform;
+		part.transform.parent.parent = upgrades.Cars[0].transform;
+		UpgradeNode tires = part.AddComponent<UpgradeNode>();
+		tires.Title = "Tires";
+		tires.spec = UpgradeNode.Spec.E_Spec;
+		tires.Setup();
+		upgrades.gameObject.SetActive(true);
+		TournamentMgr mgr = Mgr(cup, bowl);
+		mgr._TournamentTabMgr = Add<TournamentTabMgr>("Tabs");
+		mgr._TournamentTabMgr.TournamentTabs = new TournamentTab[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject go = Inactive("Tab" + i);
+			go.transform.parent = mgr._TournamentTabMgr.hookTrans;
+			TournamentTab tab = Fill(go.AddComponent<TournamentTab>());
+			tab._Tournament = i == 0 ? cup : bowl;
+			tab.unlocked = true;
+			tab.trophyGo.AddComponent<MeshRenderer>();
+			go.SetActive(true);
+			mgr._TournamentTabMgr.TournamentTabs[i] = tab;
+		}
+		TournamentDots dots = Add<TournamentDots>("Dots");
+		dots.hook.gameObject.AddComponent<UIGrid>();
+		dots.dotPrefab = Prefab<TournamentDots_Dot>("Dot");
+		Activate(mgr);
+		Engine.Frame();
+
+		// The garage's Tournaments button.
+		mgr.ShowTournaments();
+		Engine.Run(2f);
+		Assert.Equal(Vector3.zero, mgr._TournamentTabMgr.transform.localPosition);
+		Assert.Equal(1, mgr._TournamentTabMgr._UICenterOnChild.recenterNumber);
+		Assert.Equal(new[] { "TrophyStar_Filled", "TrophyStar_Outline" }, Array.ConvertAll(dots.dotsList, d => d.sprite.spriteName));
+
+		TournamentTab bowlTab = mgr._TournamentTabMgr.TournamentTabs[1];
+		bowlTab.gameObject.SendMessage("OpenTournament");
+		Engine.Run(1f);
+		Assert.Equal("TOURNAMENT_UPGRADE_CAR", Shown(tgm._MultiMessage));
+		Assert.Equal(0, PlayerPrefs.GetInt("matchCon"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TournamentStarted"));
+		tgm._MultiMessage.menuButton.gameObject.SendMessage("OnClick");
+		Engine.Run(1f);
+
+		tgm.currentCarNumber = 1;
+		bowlTab.gameObject.SendMessage("OpenTournament");
+		Engine.Run(1f);
+		Assert.Null(Shown(tgm._MultiMessage));
+		Assert.Same(bowl, mgr.SelectedTournament);
+		Assert.Equal("Bow", PlayerPrefs.GetString("TournamentSelected"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TournamentStarted"));
+		Assert.True(bowlTab == null);
+		Assert.True(mgr._TournamentTabMgr.TournamentTabs[0] == null);
 		Assert.Empty(Engine.Errors);
 	}
 }
