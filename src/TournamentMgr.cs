@@ -177,6 +177,24 @@ public class TournamentMgr : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The card's kick-off: the next match, played with the player's own car (the garage shows the
+	/// opponent's), at the round's venue. Open-air venues load "MatchScene_Stadium_" + their name, as
+	/// the tutorial's grass pitch; stadiums load "MatchScene_" + the stadium (WC_Day, as MatchMgr
+	/// tests it).
+	/// </summary>
+	public void KickOff()
+	{
+		TournamentGarageMgr.instance.DisableTouch();
+		UpdateCar2();
+		CarSetupSettings.car1_Type = DData.GetInt("currentCar");
+		CarSetupSettings.car1_AI = false;
+		CarSetupSettings.car1_OverrideSpec = false;
+		TournamentGarageMgr.instance._TextureMaker.ApplyCar1Texture();
+		string stadium = SelectedTournament._MatchSchedule[TournamentStage].GetComponent<TournamentMatchDetails>().stadium.ToString();
+		LoadingScreen.instance.LoadNewLevel("MatchScene_" + (stadium.StartsWith("Stadium_") ? stadium.Substring(8) : "Stadium_" + stadium));
+	}
+
+	/// <summary>
 	/// The card's Results tab: the last round played, or the first round before any.
 	/// </summary>
 	public void showResults()

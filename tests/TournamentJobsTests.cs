@@ -179,6 +179,20 @@ public class TournamentJobsTests : GameTest {
 		return message._state == MultiMessage.state.Closed ? null : message.ButtonTitleField.text.Replace("Missing: ", "");
 	}
 
+	// The tournament card as the garage holds it, with its card manager and a button three levels
+	// under it; the manager must be awake first.
+	static TournamentCard Card(TournamentMgr mgr, out GameObject button) {
+		mgr._TournamentCardMgr = Add<TournamentCardMgr>("Cards");
+		GameObject go = Inactive("TournamentCard");
+		TournamentCard card = Fill(go.AddComponent<TournamentCard>());
+		mgr._TournamentCardMgr.transforms = new[] { card.transform };
+		button = new GameObject("Button");
+		button.transform.parent = new GameObject("Hook").transform;
+		button.transform.parent.parent = card.MainTab;
+		go.SetActive(true);
+		return card;
+	}
+
 	// J36: a set card opens on its first tournament; a tournament button previews another.
 	[Fact]
 	public void SetCardPreviewsItsTournaments() {
@@ -316,5 +330,55 @@ public class TournamentJobsTests : GameTest {
 		Assert.True(bowlTab == null);
 		Assert.True(mgr._TournamentTabMgr.TournamentTabs[0] == null);
 		Assert.Empty(Engine.Errors);
+	}
+
+	// J38: back in the garage with a league under way and a match left unfinished, the card opens on
+	// the next match, shows the opponent's car, and its kick-off loads the round's venue with the
+	// player's own car.
+	[Fact]
+	public void CardShowsTheNextMatchAndKicksOff() {
+		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_OutDoor_Grass_Night");
+		UnityEngine.Object.DontDestroyOnLoad(BootTests.LoadingScreenInScene().gameObject);
+		PlayerPrefs.SetInt("TournamentStarted", 1);
+		PlayerPrefs.SetString("TournamentSelected", "Lea");
+		PlayerPrefs.SetInt("matchCon", 1);
+		PlayerPrefs.SetInt("currentCar", 3);
+		Tournament league = Cup("League", 2, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "Rockets", "Bears", "Cats", "Owls" });
+		league._MatchSchedule[0].GetComponent<TournamentMatchDetails>().stadium = Tournament.StadiumsAll.OutDoor_Grass_Night;
+		Texture2D grass = new Texture2D(4, 4);
+		Resources.Register("GUIExtras/NextMatch_OutdoorGrassNight", grass);
+		TournamentGarageMgr tgm = Garage();
+		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
+		TournamentMgr mgr = Mgr(league);
+		Activate(mgr);
+		GameObject button;
+		TournamentCard card = Card(mgr, out button);
+		Engine.Frames(2);
+
+		mgr._TournamentCardMgr.gameObject.SendMessage("Show", button);
+		Engine.Run(2f);
+		Assert.Equal(TournamentCard.state.Open, card._state);
+		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCardOpen, tgm._MenuState);
+		Assert.Equal("LEAGUE", card.TitleLabel.text);
+		Assert.Equal("0/2", card.progressLabel.text);
+		Assert.Equal("Group - Round 1", card.NextMatchLabel.text);
+		Assert.Equal("CONTINUE MATCH", card.NextLabel.text);
+		Assert.Equal("Rockets VS Owls", card.TeamLabel.text);
+		Assert.Equal("TournamentCard_icon_tournament", card.iconSprite.spriteName);
+		Assert.Same(grass, card.texture.mainTexture);
+		Assert.True(card.NoBoostGO.activeSelf);
+		// The player is the away side: the home side's car is shown.
+		Assert.Equal(1, tgm.currentCarNumber);
+		Assert.Equal(1, PlayerPrefs.GetInt("TournamentStarted"));
+
+		mgr.gameObject.SendMessage("KickOff");
+		Engine.Run(6f);
+		Assert.Equal(new[] { "Empty", "MatchScene_Stadium_OutDoor_Grass_Night" }, loads);
+		Assert.Equal(3, CarSetupSettings.car1_Type);
+		Assert.Equal(1, CarSetupSettings.car2_Type);
+		Assert.Equal("Owls", MatchSettings.team2NameLong);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+		CarSetupSettings.car1_Type = CarSetupSettings.car2_Type = 0;
 	}
 }
