@@ -381,4 +381,65 @@ public class TournamentJobsTests : GameTest {
 		MatchSettings.ResetSetting();
 		CarSetupSettings.car1_Type = CarSetupSettings.car2_Type = 0;
 	}
+
+	// J39: the match scene stores the player's semi-final, a rematch clears it and the replay's
+	// result stands; back in the garage the other semi-final is played out with no draw and the two
+	// winners meet in the final.
+	[Fact]
+	public void KnockoutResultIsEnteredAndTheOtherTieSimulatedWithoutADraw() {
+		UnityEngine.Object.DontDestroyOnLoad(BootTests.LoadingScreenInScene().gameObject);
+		Engine.Scenes["Menu_TournamentView"] = () => {
+			TournamentTeams[] teams = Four("Rockets", "Owls", "Bears", "Cats");
+			// Two national sides that always score 2 in 90 minutes.
+			for (int i = 2; i < 4; i++) {
+				teams[i].InterTeam = true;
+				teams[i].minGoals = 2;
+				teams[i].maxGoals = 3;
+			}
+			Activate(Mgr(Cup("Cup", 0, new[] { teams }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" })));
+		};
+		TournamentResults results = null;
+		MatchMgr matchMgr = null;
+		Engine.Scenes["MatchScene_Stadium_City_Day"] = () => {
+			GameObject go = Inactive("MatchMgr");
+			matchMgr = go.AddComponent<MatchMgr>();
+			results = go.AddComponent<TournamentResults>();
+		};
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Frames(2);
+		TournamentMgr.instance.SelectTournament(TournamentMgr.instance.TournamentSets[0].Tournaments[0].GetComponent<Tournament>());
+		Application.LoadLevel("MatchScene_Stadium_City_Day");
+		Engine.Frame();
+
+		// Full time, lost 1-3: stored as MatchMgr.GameEnded stores it, then a rematch.
+		results.team1Goals = 1;
+		results.team2Goals = 3;
+		results.NeedsProcessing = true;
+		results.SAVE();
+		matchMgr.Rematch();
+		Assert.Equal(0, PlayerPrefs.GetInt("Results_NeedsProcessing"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Results_team2"));
+		Engine.Run(6f);
+		results.team1Goals = 4;
+		results.team2Goals = 2;
+		results.NeedsProcessing = true;
+		results.SAVE();
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Frames(3);
+
+		Tournament cup = TournamentMgr.instance.SelectedTournament;
+		TournamentMatch other = Fixture(cup, 0, 1);
+		Assert.Equal(new[] { 4, 2 }, new[] { Fixture(cup, 0, 0).team1Goals, Fixture(cup, 0, 0).team2Goals });
+		Assert.Equal(5, other.team1Goals + other.team2Goals);
+		Assert.Equal(other.team1Goals, PlayerPrefs.GetInt("CupR0_1team1Goals"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CupR0_1played"));
+		TournamentMatch final = Fixture(cup, 1, 0);
+		Assert.Equal("Rockets", final.Team1.name_long);
+		Assert.Equal(other.team1Goals > other.team2Goals ? "Bears" : "Cats", final.Team2.name_long);
+		Assert.True(other.Team1.knockedOut != other.Team2.knockedOut);
+		Assert.Same(final, TournamentMgr.instance.match);
+		Assert.Equal(final.Team2.name_long, MatchSettings.team2NameLong);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
 }
