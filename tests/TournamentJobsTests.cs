@@ -193,6 +193,51 @@ public class TournamentJobsTests : GameTest {
 		return card;
 	}
 
+	// The four result tables the tournament manager fills: the card's Results and Groups tabs and
+	// the two shown after a match.
+	static void Panels(TournamentMgr mgr) {
+		mgr.ResultsPanel = Results("ResultsPanel");
+		mgr.ResultsResultsPanel = Results("ResultsResultsPanel");
+		mgr.GroupPanel = Groups("GroupPanel");
+		mgr.GroupResultsPanel = Groups("GroupResultsPanel");
+	}
+
+	static TournamentMatchResultsPanel Results(string name) {
+		GameObject go = Inactive(name);
+		TournamentMatchResultsPanel panel = Fill(go.AddComponent<TournamentMatchResultsPanel>());
+		panel.Tab = Prefab<TournamentMatchResultsPanelTab>("ResultTab");
+		panel.MatchesHook.gameObject.AddComponent<UITable>();
+		go.SetActive(true);
+		return panel;
+	}
+
+	// Rows sort by name, one a line.
+	static TournamentGroupResultsPanel Groups(string name) {
+		GameObject go = Inactive(name);
+		TournamentGroupResultsPanel panel = Fill(go.AddComponent<TournamentGroupResultsPanel>());
+		panel.Tab = Prefab<TournamentGroupResultsPanelTab>("GroupTab", true);
+		panel.Tab.GetComponent<TournamentGroupResultsPanelTab>().backBar.AddComponent<UIColorAnimator>();
+		UITable table = panel.TeamsHook.gameObject.AddComponent<UITable>();
+		table.sorted = true;
+		table.columns = 1;
+		go.SetActive(true);
+		return panel;
+	}
+
+	// The group table's rows from the top.
+	static List<TournamentGroupResultsPanelTab> Rows(TournamentGroupResultsPanel panel) {
+		List<TournamentGroupResultsPanelTab> rows = new List<TournamentGroupResultsPanelTab>(panel.TeamsHook.GetComponentsInChildren<TournamentGroupResultsPanelTab>());
+		rows.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
+		return rows;
+	}
+
+	// A national side that always scores the same.
+	static void Scores(TournamentTeams team, int goals) {
+		team.InterTeam = true;
+		team.minGoals = goals;
+		team.maxGoals = goals + 1;
+	}
+
 	// J36: a set card opens on its first tournament; a tournament button previews another.
 	[Fact]
 	public void SetCardPreviewsItsTournaments() {
@@ -439,6 +484,56 @@ public class TournamentJobsTests : GameTest {
 		Assert.True(other.Team1.knockedOut != other.Team2.knockedOut);
 		Assert.Same(final, TournamentMgr.instance.match);
 		Assert.Equal(final.Team2.name_long, MatchSettings.team2NameLong);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
+
+	// J40: back from the last group round, the garage shows the round's results, then the group
+	// table moving from the standings before the round to those after it: the rows re-sort after
+	// 6 s, the teams out turn red and the player's name green; then the card shows the knockout match.
+	[Fact]
+	public void GroupTableMovesToTheNewStandings() {
+		PlayerPrefs.SetInt("TournamentStarted", 1);
+		PlayerPrefs.SetString("TournamentSelected", "Gro");
+		PlayerPrefs.SetInt("Results_NeedsProcessing", 1);
+		PlayerPrefs.SetInt("Results_team1", 3);
+		TournamentTeams[] a = Four("Rockets", "Owls", "Bears", "Cats");
+		TournamentTeams[] b = Four("Lions", "Wolves", "Foxes", "Hawks");
+		Scores(a[2], 1);
+		Scores(a[3], 0);
+		Scores(b[0], 2);
+		Scores(b[1], 0);
+		Scores(b[2], 2);
+		Scores(b[3], 1);
+		Tournament cup = Cup("Groups", 1, new[] { a, b }, new[] { "Rockets", "Owls", "Bears", "Cats", "Lions", "Wolves", "Foxes", "Hawks" }, new[] { "", "", "", "" }, new[] { "", "" });
+		TournamentGarageMgr tgm = Garage();
+		TournamentMgr mgr = Mgr(cup);
+		Panels(mgr);
+		Activate(mgr);
+		GameObject button;
+		TournamentCard card = Card(mgr, out button);
+		Engine.Run(5f);
+		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsProcessingResults1, tgm._MenuState);
+		Assert.Equal(4, mgr.ResultsResultsPanel.MatchesHook.childCount);
+		List<TournamentGroupResultsPanelTab> rows = Rows(mgr.GroupResultsPanel);
+		Assert.Equal(new[] { "Bears", "Cats", "Owls", "Rockets" }, rows.ConvertAll(r => r.team.name_long));
+		Assert.Equal("0", rows[3].GoalPts_Score.text);
+		Assert.Equal("+3", rows[3].GoalPts_ScoreAdd.text);
+
+		Engine.Run(6f);
+		rows = Rows(mgr.GroupResultsPanel);
+		Assert.Equal("GROUP A", mgr.GroupResultsPanel.label.text);
+		Assert.Equal(new[] { "Rockets", "Bears", "Cats", "Owls" }, rows.ConvertAll(r => r.team.name_long));
+		Assert.Equal(new[] { "3", "3", "0", "0" }, rows.ConvertAll(r => r.GoalPts_Score.text));
+		Assert.Equal(new[] { "3", "1", "-1", "-3" }, rows.ConvertAll(r => r.GoalDif_Score.text));
+		Assert.Equal(Color.green, rows[0].teamName.GetComponent<UIColorAnimator>().color);
+		Assert.Equal(Color.white, rows[1].teamName.GetComponent<UIColorAnimator>().color);
+
+		Engine.Run(2f);
+		Assert.Equal(new Color(0.5f, 0.1f, 0.1f).ToString(), rows[3].teamName.GetComponent<UIColorAnimator>().color.ToString());
+		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCardOpen, tgm._MenuState);
+		Assert.Equal(TournamentCard.state.Open, card._state);
+		Assert.Equal("Rockets VS Foxes", card.TeamLabel.text);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
