@@ -119,6 +119,8 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 	{	
 		if(label != null && TournamentMgr.instance.SelectedTournament)
 		{
+			// The title follows the group shown, which TournamentMgr also sets.
+			tempCode = TournamentMgr.instance.SelectedTournament._TournamentGroups.IndexOf(_group);
 			if(TournamentMgr.instance.SelectedTournament.isWC)
 			{
 				switch(tempCode)
@@ -196,13 +198,13 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 	
 	public void updateInfoWithGroup(GameObject GO)
 	{
-		// The flag stays set until SwitchDone2 runs, so clicks during the slide are ignored. If
-		// the object has no group button, the method returns with the flag still set.
+		// The flag stays set until SwitchDone2 runs, so clicks during the slide are ignored. An
+		// object with no group button is ignored.
 		if(groupSwitching) return;
-		groupSwitching = true;
 		
 		TournamentCardGroupButton g = GO.GetComponent<TournamentCardGroupButton>();
 		if(!g) return;
+		groupSwitching = true;
 		
 		if(label != null && TournamentMgr.instance.SelectedTournament)
 		{
@@ -279,11 +281,14 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 		DDebugger.Log(tempCode);
 		
 		
-		// Codes 0 to 3 touch only buttons A to D, so buttons E to H keep their highlight when you
-		// move back to an earlier group.
+		// Buttons E to H are unlit first: codes 0 to 3 set only buttons A to D.
 		if(card != null)
 		{
 			
+			card.GroupE_Button.UnHighLight();
+			card.GroupF_Button.UnHighLight();
+			card.GroupG_Button.UnHighLight();
+			card.GroupH_Button.UnHighLight();
 			switch(tempCode)
 			{
 				case 0:	
@@ -362,9 +367,8 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 		}
 		
 		
-		// This replaces the open/close sequence, so its OnRewinded and OnComplete callbacks no
-		// longer run for this sequence after a group switch.
-		sequence = new Sequence( new SequenceParms().AutoKill(false) );
+		// A sequence of its own: the open/close sequence stays for Hide.
+		Sequence sequence = new Sequence( new SequenceParms().AutoKill(false) );
 		sequence.Insert(0, HOTween.To(this, .01f, new TweenParms().Prop("tempEnd", 1).Ease(EaseType.EaseInOutExpo)) );
 		// Slide-out stage. The group list moves up by 400 while the label fades to clear. The two
 		// tweens run together for 0.51 seconds, then the tail step calls SwitchDone.
@@ -450,7 +454,7 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 		
 		// Slide-in stage. The list returns to its rest position and the label fades back to white.
 		// Then SwitchDone2 allows another switch.
-		sequence = new Sequence( new SequenceParms().AutoKill(false) );
+		Sequence sequence = new Sequence( new SequenceParms().AutoKill(false) );
 		sequence.Insert(0, HOTween.To(this, .01f, new TweenParms().Prop("tempEnd", 1).Ease(EaseType.EaseInOutExpo)) );
 		sequence.Insert(0, HOTween.To(hook, .51f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo)) );
 		sequence.Insert(0, HOTween.To(label, .51f, new TweenParms().Prop("color", Color.white).Ease(EaseType.Linear)) );

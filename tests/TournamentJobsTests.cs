@@ -186,6 +186,10 @@ public class TournamentJobsTests : GameTest {
 		GameObject go = Inactive("TournamentCard");
 		TournamentCard card = Fill(go.AddComponent<TournamentCard>());
 		mgr._TournamentCardMgr.transforms = new[] { card.transform };
+		foreach (char g in "ABCDEFGH") {
+			((MenuButton)typeof(TournamentCard).GetField("Group" + g + "_Button").GetValue(card)).icon.AddComponent<UISprite>();
+		}
+		card.TournamentCardGroupButtonHook.gameObject.AddComponent<UITable>();
 		button = new GameObject("Button");
 		button.transform.parent = new GameObject("Hook").transform;
 		button.transform.parent.parent = card.MainTab;
@@ -229,6 +233,13 @@ public class TournamentJobsTests : GameTest {
 		List<TournamentGroupResultsPanelTab> rows = new List<TournamentGroupResultsPanelTab>(panel.TeamsHook.GetComponentsInChildren<TournamentGroupResultsPanelTab>());
 		rows.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
 		return rows;
+	}
+
+	// The teams in the group table.
+	static string[] Shown(TournamentGroupResultsPanel panel) {
+		List<string> names = Rows(panel).ConvertAll(r => r.team.name_long);
+		names.Sort();
+		return names.ToArray();
 	}
 
 	// A national side that always scores the same.
@@ -534,6 +545,63 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCardOpen, tgm._MenuState);
 		Assert.Equal(TournamentCard.state.Open, card._state);
 		Assert.Equal("Rockets VS Foxes", card.TeamLabel.text);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
+
+	// The card's group buttons switch its table, with only the chosen group's button lit; a message
+	// from an object that is no group button is ignored; after a switch the table still closes, and
+	// the Groups tab opened anew shows the first group under its own title.
+	[Fact]
+	public void GroupButtonsSwitchTheGroupTable() {
+		TournamentTeams[][] groups = new TournamentTeams[8][];
+		string[] fixtures = new string[16];
+		for (int g = 0; g < 8; g++) {
+			groups[g] = new[] { Team("A" + g, g == 0), Team("B" + g) };
+			fixtures[2 * g] = "A" + g;
+			fixtures[2 * g + 1] = "B" + g;
+		}
+		Tournament cup = Cup("World", 1, groups, fixtures);
+		Garage();
+		TournamentMgr mgr = Mgr(cup);
+		Panels(mgr);
+		Activate(mgr);
+		GameObject button;
+		TournamentCard card = Card(mgr, out button);
+		TournamentGroupResultsPanel panel = mgr.GroupPanel;
+		panel.card = card;
+		Engine.Frame();
+		mgr.SelectTournament(cup);
+		Engine.Run(2f);
+		card.OpenGroups();
+		Engine.Run(2f);
+		Assert.Equal(new[] { "A0", "B0" }, Shown(panel));
+
+		GameObject[] buttons = new GameObject[5];
+		for (int g = 0; g < 5; g += 4) {
+			buttons[g] = new GameObject("Group" + g);
+			buttons[g].AddComponent<TournamentCardGroupButton>().code = g;
+		}
+		panel.gameObject.SendMessage("updateInfoWithGroup", new GameObject("NoGroupButton"));
+		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[4]);
+		Engine.Run(2f);
+		Assert.Equal("GROUP E", panel.label.text);
+		Assert.Equal(new[] { "A4", "B4" }, Shown(panel));
+		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[0]);
+		Engine.Run(2f);
+		Assert.True(card.GroupA_Button.Hightlighted);
+		Assert.False(card.GroupE_Button.Hightlighted);
+		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[4]);
+		Engine.Run(2f);
+
+		card.OpenNextMatch();
+		Engine.Run(2f);
+		card.OpenGroups();
+		Engine.Run(2f);
+		Assert.Equal(TournamentGroupResultsPanel.state.Open, panel._state);
+		Assert.Equal("GROUP A", panel.label.text);
+		Assert.Equal(new[] { "A0", "B0" }, Shown(panel));
+		Assert.Equal(Vector3.zero, panel.hook.localPosition);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
