@@ -116,7 +116,7 @@ public class TournamentJobsTests : GameTest {
 		return cup._MatchSchedule[round].transform.GetChild(number).GetComponent<TournamentMatch>();
 	}
 
-	static TournamentTeams[] Four(params string[] names) {
+	static TournamentTeams[] Teams(params string[] names) {
 		return Array.ConvertAll(names, n => Team(n, n == "Rockets"));
 	}
 
@@ -252,8 +252,8 @@ public class TournamentJobsTests : GameTest {
 	// J36: a set card opens on its first tournament; a tournament button previews another.
 	[Fact]
 	public void SetCardPreviewsItsTournaments() {
-		Tournament league = Cup("League", 1, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" });
-		Tournament cup = Cup("Cup", 0, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" });
+		Tournament league = Cup("League", 1, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" });
+		Tournament cup = Cup("Cup", 0, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" });
 		cup.Prize = 9000;
 		cup._MatchSchedule[0].GetComponent<TournamentMatchDetails>().stadium = Tournament.StadiumsAll.Stadium_Ice;
 		Texture2D ice = new Texture2D(4, 4);
@@ -318,8 +318,8 @@ public class TournamentJobsTests : GameTest {
 	// grade the tournament needs, then starts it and the tabs fly out.
 	[Fact]
 	public void TabEntersATournamentWithACarOfItsGrade() {
-		Tournament cup = Cup("Cup", 0, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" });
-		Tournament bowl = Cup("Bowl", 0, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "", "" });
+		Tournament cup = Cup("Cup", 0, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" }, new[] { "", "" });
+		Tournament bowl = Cup("Bowl", 0, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "", "" });
 		bowl.spec = UpgradeCarNode.Spec.C_Spec;
 		PlayerPrefs.SetInt("CupwinCount", 1);
 		PlayerPrefs.SetInt("matchCon", 1);
@@ -399,7 +399,7 @@ public class TournamentJobsTests : GameTest {
 		PlayerPrefs.SetString("TournamentSelected", "Lea");
 		PlayerPrefs.SetInt("matchCon", 1);
 		PlayerPrefs.SetInt("currentCar", 3);
-		Tournament league = Cup("League", 2, new[] { Four("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "Rockets", "Bears", "Cats", "Owls" });
+		Tournament league = Cup("League", 2, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "Rockets", "Bears", "Cats", "Owls" });
 		league._MatchSchedule[0].GetComponent<TournamentMatchDetails>().stadium = Tournament.StadiumsAll.OutDoor_Grass_Night;
 		Texture2D grass = new Texture2D(4, 4);
 		Resources.Register("GUIExtras/NextMatch_OutdoorGrassNight", grass);
@@ -445,7 +445,7 @@ public class TournamentJobsTests : GameTest {
 	public void KnockoutResultIsEnteredAndTheOtherTieSimulatedWithoutADraw() {
 		UnityEngine.Object.DontDestroyOnLoad(BootTests.LoadingScreenInScene().gameObject);
 		Engine.Scenes["Menu_TournamentView"] = () => {
-			TournamentTeams[] teams = Four("Rockets", "Owls", "Bears", "Cats");
+			TournamentTeams[] teams = Teams("Rockets", "Owls", "Bears", "Cats");
 			// Two national sides that always score 2 in 90 minutes.
 			for (int i = 2; i < 4; i++) {
 				teams[i].InterTeam = true;
@@ -508,8 +508,8 @@ public class TournamentJobsTests : GameTest {
 		PlayerPrefs.SetString("TournamentSelected", "Gro");
 		PlayerPrefs.SetInt("Results_NeedsProcessing", 1);
 		PlayerPrefs.SetInt("Results_team1", 3);
-		TournamentTeams[] a = Four("Rockets", "Owls", "Bears", "Cats");
-		TournamentTeams[] b = Four("Lions", "Wolves", "Foxes", "Hawks");
+		TournamentTeams[] a = Teams("Rockets", "Owls", "Bears", "Cats");
+		TournamentTeams[] b = Teams("Lions", "Wolves", "Foxes", "Hawks");
 		Scores(a[2], 1);
 		Scores(a[3], 0);
 		Scores(b[0], 2);
@@ -602,6 +602,81 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal("GROUP A", panel.label.text);
 		Assert.Equal(new[] { "A0", "B0" }, Shown(panel));
 		Assert.Equal(Vector3.zero, panel.hook.localPosition);
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
+
+	// J41: with the quarter-finals played, the card's Results tab lists them, the losers in red and
+	// the player in green; its Fixtures tab has a page a round with "??" for the places still open
+	// and scores once played; the overview menu lists the fixtures and the group, and its fixtures
+	// card lists every round.
+	[Fact]
+	public void ResultsAndFixturesShowEveryRound() {
+		string[] names = { "Rockets", "Owls", "Bears", "Cats", "Lions", "Wolves", "Foxes", "Hawks" };
+		int[] goals = { 2, 1, 0, 3, 1, 0, 2, 4 };
+		for (int i = 0; i < 4; i++) {
+			PlayerPrefs.SetInt("CupR0_" + i + "team1Goals", goals[2 * i]);
+			PlayerPrefs.SetInt("CupR0_" + i + "team2Goals", goals[2 * i + 1]);
+			PlayerPrefs.SetInt("CupR0_" + i + "played", 1);
+		}
+		PlayerPrefs.SetInt("TournamentStarted", 1);
+		PlayerPrefs.SetString("TournamentSelected", "Cup");
+		Tournament cup = Cup("Cup", 0, new[] { Teams(names) }, names, new[] { "", "", "", "" }, new[] { "", "" });
+		Garage();
+		TournamentMgr mgr = Mgr(cup);
+		Panels(mgr);
+		TournamentOverViewMenu menu = Add<TournamentOverViewMenu>("OverView");
+		menu.Title.AddComponent<UILabel>();
+		menu.TableGO.AddComponent<UITable>();
+		TournamentOverViewCard fixtures = Add<TournamentOverViewCard>("FixturesCard");
+		fixtures.hook.gameObject.AddComponent<UITable>();
+		fixtures.Setup.MatchPrefab = Prefab<TournamentOverviewCardMatch>("Match");
+		fixtures.Setup.DividerPrefab = Prefab<TournamentOverviewCardDivider>("Divider");
+		fixtures.transform.localPosition = Vector3.right * 2000;
+		menu.Setup = new TournamentOverViewMenuSetup { _TournamentOverViewMenuCard = fixtures, ButtonPrefab = Prefab<TournamentOverviewMenuButton>("MenuButton") };
+		mgr.Setup._TournamentOverViewMenu = menu;
+		mgr.Setup.TournamentOverViewMenuCard = fixtures.gameObject;
+		Activate(mgr);
+		GameObject button;
+		TournamentCard card = Card(mgr, out button);
+		TournamentOverViewTable table = card._TournamentOverViewTable = Add<TournamentOverViewTable>("Table");
+		table.TournamentOverViewTablePageHook.gameObject.AddComponent<UITable>();
+		table.TournamentOverViewTablePagePrefab = Prefab<TournamentOverViewTablePage>("Page");
+		table.TournamentOverViewTablePagePrefab.GetComponent<TournamentOverViewTablePage>().hook.gameObject.AddComponent<UITable>();
+		table.TournamentOverViewTableResultsPrefab = mgr.ResultsPanel.Tab;
+		Engine.Frames(2);
+		mgr._TournamentCardMgr.gameObject.SendMessage("Show", button);
+		Engine.Run(2f);
+
+		card.OpenResults();
+		Engine.Run(3f);
+		TournamentMatchResultsPanelTab[] rows = mgr.ResultsPanel.MatchesHook.GetComponentsInChildren<TournamentMatchResultsPanelTab>();
+		Assert.Equal(new[] { "Rockets", "Bears", "Lions", "Foxes" }, Array.ConvertAll(rows, r => r.Team1Lable.text));
+		Assert.Equal(new[] { "2", "1" }, new[] { rows[0].Score1Lable.text, rows[0].Score2Lable.text });
+		Assert.Equal(Color.green, rows[0].Team1Lable.color);
+		Assert.Equal(Color.red, rows[0].Team2Lable.color);
+		Assert.Equal(Color.red, rows[1].Team1Lable.color);
+		Assert.Equal(Color.white, rows[1].Team2Lable.color);
+
+		card.OpenFixtures();
+		Engine.Run(2f);
+		TournamentOverViewTablePage[] pages = table.TournamentOverViewTablePageHook.GetComponentsInChildren<TournamentOverViewTablePage>();
+		Assert.Equal(new[] { "Round 1", "Round 2", "Round 3" }, Array.ConvertAll(pages, p => p.title.text));
+		TournamentMatchResultsPanelTab[] semis = pages[1].hook.GetComponentsInChildren<TournamentMatchResultsPanelTab>();
+		Assert.Equal(new[] { "Rockets", "Cats", "" }, new[] { semis[0].Team1Lable.text, semis[0].Team2Lable.text, semis[0].Score1Lable.text });
+		Assert.Equal("Lions", semis[1].Team1Lable.text);
+		TournamentMatchResultsPanelTab final = pages[2].hook.GetComponentInChildren<TournamentMatchResultsPanelTab>();
+		Assert.Equal(new[] { "??", "??" }, new[] { final.Team1Lable.text, final.Team2Lable.text });
+		Assert.Equal(TournamentCardInfo.state.Open, card.FixturesInfo._state);
+
+		Transform entries = menu.TableGO.transform;
+		Assert.Equal(new[] { "Fixtures & Results", "Group A" }, new[] { entries.GetChild(0).GetComponent<TournamentOverviewMenuButton>().LableName.text, entries.GetChild(1).GetComponent<TournamentOverviewMenuButton>().LableName.text });
+		menu.gameObject.SendMessage("ShowCard", entries.GetChild(0).gameObject);
+		Engine.Run(1f);
+		Assert.Equal(Vector3.zero, fixtures.transform.localPosition);
+		Assert.False(menu.menuDisabled);
+		Assert.Equal(10, fixtures.hook.childCount);
+		Assert.Equal("??", fixtures.hook.Find("02_00").GetComponent<TournamentOverviewCardMatch>().Team1Lable.text);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
