@@ -680,4 +680,64 @@ public class TournamentJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
+
+	// J42: the final won, the garage pays the prize (golden balls with the first win only), shows
+	// the results and the win message; its button brings the spinning trophy and the prize; a tap
+	// banks it and the garage returns to its main menu.
+	[Theory]
+	[InlineData(0, 2)]
+	[InlineData(1, 0)]
+	public void WinningTheFinalBringsTheTrophyAndItsPrize(int wonBefore, int balls) {
+		PlayerPrefs.SetInt("FinwinCount", wonBefore);
+		PlayerPrefs.SetInt("TournamentStarted", 1);
+		PlayerPrefs.SetString("TournamentSelected", "Fin");
+		PlayerPrefs.SetInt("Results_NeedsProcessing", 1);
+		PlayerPrefs.SetInt("Results_team1", 2);
+		Tournament final = Cup("Final", 0, new[] { Teams("Rockets", "Owls") }, new[] { "Rockets", "Owls" });
+		final.trophyID = 1;
+		TournamentGarageMgr tgm = Garage();
+		tgm._CashButton = Add<CashButton>("CashButton");
+		tgm._TrophyMgr = Add<TrophyMgr>("TrophyMgr");
+		GameObject trophy = Engine.Prefab("Trophy");
+		trophy.AddComponent<MeshRenderer>();
+		tgm._TrophyMgr.trophys = new[] { new Trophy(), new Trophy { TrophyPrefab = trophy } };
+		GameObject go = Inactive("TrophyScreen");
+		TrophyScreen screen = tgm._TrophyScreen = Fill(go.AddComponent<TrophyScreen>());
+		screen._CoinMessage = Add<CashMessage>("Coins");
+		screen._BallMessage = Add<CashMessage>("Balls");
+		foreach (CashMessage cash in new[] { screen._CoinMessage, screen._BallMessage }) {
+			new GameObject("Sparks", typeof(ParticleSystem)).transform.parent = cash.sprite.transform;
+		}
+		go.SetActive(true);
+		TournamentMgr mgr = Mgr(final);
+		Panels(mgr);
+		Activate(mgr);
+		GameObject button;
+		TournamentCard card = Card(mgr, out button);
+		Engine.Run(6f);
+		Assert.Equal(5000, CashMgr.getTotalCash());
+		Assert.Equal(balls, CashMgr.getTotalBalls());
+		Assert.Equal(wonBefore + 1, PlayerPrefs.GetInt("FinwinCount"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TournamentStarted"));
+		Assert.Equal("TOURNAMENT_WON", Shown(tgm._MultiMessage));
+
+		tgm._MultiMessage.menuButton.gameObject.SendMessage("OnClick");
+		Engine.Run(6f);
+		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCollectingTrophy, tgm._MenuState);
+		Assert.Equal("x5000", screen._CoinMessage.label.text);
+		Assert.Equal("x" + balls, screen._BallMessage.label.text);
+		Assert.Equal(balls > 0, screen.BallGo.activeSelf);
+		Assert.StartsWith("Trophy", tgm._TrophyMgr.spinner.GetChild(0).name);
+		Assert.True(tgm._TrophyMgr.trophyCam.enabled);
+		Assert.Equal(TournamentCard.state.Closed, card._state);
+
+		screen.gameObject.SendMessage("Tap");
+		Engine.Run(4f);
+		Assert.True(screen.trophyCollected);
+		Assert.Equal(TournamentGarageMgr.MenuState.Main, tgm._MenuState);
+		Assert.False(tgm._TrophyMgr.trophyCam.enabled);
+		Assert.Equal(5000, CashMgr.getTotalCash());
+		Assert.Empty(Engine.Errors);
+		MatchSettings.ResetSetting();
+	}
 }
