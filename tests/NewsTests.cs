@@ -1,0 +1,674 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+// J60-J65: news, remote settings, promo codes, head-to-head and the debug and test tools.
+public class NewsTests : GameTest {
+	// A server on 127.0.0.1 that the game's placeholder hosts reach through the HTTP proxy setting (as in
+	// EngineTests); it answers each GET with the page named by its path, or 404, and lists the paths asked.
+	sealed class Server : IDisposable {
+		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		readonly IWebProxy proxy = HttpClient.DefaultProxy;
+		public readonly ConcurrentQueue<string> asked = new ConcurrentQueue<string>();
+
+		public Server(Dictionary<string, string> pages) {
+			listener.Start();
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+			Task.Run(() => {
+				try {
+					while (true) {
+						TcpClient client = listener.AcceptTcpClient();
+						Task.Run(() => Answer(client, pages));
+					}
+				} catch (SocketException) {
+				} catch (ObjectDisposedException) {
+				}
+			});
+		}
+
+		void Answer(TcpClient client, Dictionary<string, string> pages) {
+			using (client) {
+				NetworkStream stream = client.GetStream();
+				StreamReader reader = new StreamReader(stream, Encoding.Latin1);
+				string path = new Uri(reader.ReadLine().Split(' ')[1]).AbsolutePath;
+				while (!string.IsNullOrEmpty(reader.ReadLine())) {
+				}
+				string page;
+				bool found = pages.TryGetValue(path, out page);
+				byte[] body = Encoding.UTF8.GetBytes(page ?? "");
+				stream.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+				stream.Write(body);
+				asked.Enqueue(path);
+			}
+		}
+
+		public void Dispose() {
+			HttpClient.DefaultProxy = proxy;
+			listener.Stop();
+		}
+	}
+
+	// Runs frames until done holds, or 10 s of real time have passed.
+	static void Until(Func<bool> done) {
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && clock.ElapsedMilliseconds < 10000) {
+			Engine.Frame();
+			System.Threading.Thread.Sleep(1);
+		}
+	}
+
+	// A part of a prefab (itself an asset).
+	static GameObject Part(GameObject prefab, string name) {
+		GameObject go = Engine.Prefab(name);
+		go.transform.parent = prefab.transform;
+		return go;
+	}
+
+	const string Settings = "<RemoteSettings>" +
+		"<RemoteSettings><title>NewsCount</title><ios>3</ios></RemoteSettings>" +
+		"<RemoteSettings><title>RMC</title><value>12</value></RemoteSettings>" +
+		"<RemoteSettings><title>BD</title><value>75</value></RemoteSettings>" +
+		"</RemoteSettings>";
+
+	// J60: the menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
+	// news XML becomes posts (an empty post is skipped) with their texts and images.
+	[Fact]
+	public void NewerNewsCountShowsTheTabAndBuildsThePosts() {
+		GameObject root = Inactive("MainMenuMgr");
+		MainMenuMgr menu = MenuTests.Menu(root);
+		LoadXML xml = Inactive("LoadXML").AddComponent<LoadXML>();
+		xml._MainMenuMgr = menu;
+		xml._tab = menu._tab;
+		xml.NewContentTable = new GameObject("NewContent").transform;
+		xml.NewsPostPrefab = Engine.Prefab("NewsPost");
+		NewsPost post = xml.NewsPostPrefab.AddComponent<NewsPost>();
+		post.PostTitle = Part(xml.NewsPostPrefab, "Title");
+		post.PostTitle.AddComponent<UILabel>();
+		post.PostContentHandle = Part(xml.NewsPostPrefab, "Content").transform;
+		post.Background = Part(xml.NewsPostPrefab, "Background").transform;
+		xml.bodyTextPrefab = Engine.Prefab("Body");
+		xml.bodyTextPrefab.AddComponent<UILabel>();
+		xml.imageLoaderPrefab = Engine.Prefab("Image");
+		NewsImageLoader image = xml.imageLoaderPrefab.AddComponent<NewsImageLoader>();
+		image.texture = Part(xml.imageLoaderPrefab, "Texture").AddComponent<UITexture>();
+		image.TempBox = Part(xml.imageLoaderPrefab, "Box");
+		image.TempBox.AddComponent<UISprite>();
+		image.TempLoading = Part(xml.imageLoaderPrefab, "Loading");
+		image.TempLoading.AddComponent<UILabel>();
+		foreach (Transform part in xml.imageLoaderPrefab.transform) {
+			part.gameObject.AddComponent<UIColorAnimator>();
+		}
+		menu.xmler = xml;
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRally.xml", Settings },
+			{ "/AppSettings/soccerRally2_News.xml", "<NewsPosts><post><title>Cup</title><bodyText>A new cup</bodyText>" +
+				"<image><link>http://images.example/cup.png</link></image></post><post/>" +
+				"<post><title>Cars</title><bodyText>Two cars</bodyText></post></NewsPosts>" },
+			{ "/cup.png", "PNG" },
+		};
+		using (new Server(pages)) {
+			root.SetActive(true);
+			xml.gameObject.SetActive(true);
+			Input.SetKey("space", true);
+			Engine.Frame();
+			Input.SetKey("space", false);
+			Until(() => {
+				NewsImageLoader shown = (NewsImageLoader)UnityEngine.Object.FindObjectOfType(typeof(NewsImageLoader));
+				return shown != null && shown.TempLoading.GetComponent<UILabel>().text == "Done";
+			});
+		}
+		Engine.Run(2f);
+
+		Assert.True(xml.loaded);
+		Assert.Equal(Vector3.zero, menu._tab.transform.localPosition);
+		Assert.Equal(NewsTab.state.Open, menu._tab._state);
+		Assert.Equal(2, xml.NewContentTable.childCount);
+		NewsPost cup = xml.NewContentTable.GetChild(0).GetComponent<NewsPost>();
+		Assert.Equal("Cup", cup.PostTitle.GetComponent<UILabel>().text);
+		Assert.Equal("A new cup", cup.PostContentHandle.Find("1").GetComponent<UILabel>().text);
+		NewsImageLoader loaded = cup.PostContentHandle.Find("2").GetComponent<NewsImageLoader>();
+		Assert.Same(loaded.newTexture, loaded.texture.mainTexture);
+		Assert.Equal(Color.clear, loaded.TempBox.GetComponent<UISprite>().color);
+		Assert.Equal("Cars", xml.NewContentTable.GetChild(1).GetComponent<NewsPost>().PostTitle.GetComponent<UILabel>().text);
+		Assert.NotNull(cup.GetComponent<BoxCollider>());
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J61: the boot scene's persistent settings: a saved value stands where the download has none, downloaded ones
+	// replace the defaults and are saved; the legal switch's XML sends the game to the "legal" scene.
+	[Fact]
+	public void RemoteSettingsAreSavedAndTheLegalSwitchLoadsItsScene() {
+		PlayerPrefs.SetInt("BBPS", 1);
+		PlayerPrefs.SetInt("BBP", 7);
+		LoadingScreen screen = BootTests.LoadingScreenInScene();
+		GameObject settings = new GameObject("RemoteSettings");
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRally.xml", Settings },
+			{ "/legal.xml", "<RemoteSettings><RemoteSettings><title>text</title><value>Closed</value></RemoteSettings></RemoteSettings>" },
+		};
+		try {
+			using (new Server(pages)) {
+				settings.AddComponent<RemoteSettings>();
+				new GameObject("Legal").AddComponent<Legal>();
+				Engine.Frame();
+				Assert.Equal(7, RemoteSettings.BoostBasePrice);
+				Until(() => PlayerPrefs.GetInt("RMCS") == 1 && Application.loadedLevelName == "legal");
+			}
+			Assert.Equal(12, RemoteSettings.RematchCost);
+			Assert.Equal(0.75f, RemoteSettings.BoostDiscount);
+			Assert.Equal(7, RemoteSettings.BoostBasePrice);
+			Assert.Equal(12, PlayerPrefs.GetInt("RMC"));
+			Assert.Equal(0.75f, PlayerPrefs.GetFloat("BD"));
+			Assert.Equal(180f, PlayerPrefs.GetFloat("CBRT"));
+			Assert.Equal("Closed", Legal._text);
+			Assert.True(screen == null);
+			Assert.True(settings != null);
+			Assert.Empty(Engine.Errors);
+		} finally {
+			RemoteSettings.BoostBasePrice = 5;
+			RemoteSettings.BoostDiscount = 0.8f;
+			RemoteSettings.RematchCost = 10;
+		}
+	}
+
+	// The promo screen's objects: the code checker and the menu's entry field, title and box.
+	static MainMenuMgr CodeMenu() {
+		GameObject root = Inactive("MainMenuMgr");
+		MainMenuMgr menu = MenuTests.Menu(root);
+		menu.codeChecker = new GameObject("CodeChecker").AddComponent<CodeChecker>();
+		menu.codeChecker._MainMenuMgr = menu;
+		menu.CodeEnterTitle = new GameObject("CodeTitle").AddComponent<UILabel>();
+		menu.CodeEnter = new GameObject("CodeEnter").AddComponent<UILabel>();
+		menu.CodeEnterGo = new GameObject("CodeBox");
+		menu.CodeEnterGo.SetActive(false);
+		root.SetActive(true);
+		return menu;
+	}
+
+	static string Submit(MainMenuMgr menu, string text) {
+		menu.CodeEnter.text = text;
+		menu.SendMessage("OnSubmit");
+		return menu.CodeEnterTitle.text;
+	}
+
+	// J62: with the lists fetched, the e-mail (the caret '|' the field may leave is dropped) and then the code
+	// are accepted; the code's coins, balls, car and server key are given once.
+	[Fact]
+	public void PromoCodeIsCheckedAfterTheEmailAndGivenOnce() {
+		Dictionary<string, string> pages = new Dictionary<string, string> {
+			{ "/AppSettings/soccerRallyID.xml", "<Users><User><title>fan@example.com</title><admin>0</admin></User></Users>" },
+			{ "/AppSettings/soccerRallyUnlock.xml", "<Unlocks><Unlock><id>KICKOFF</id><coins>500</coins><balls>5</balls>" +
+				"<onlyOnce>1</onlyOnce><car_ID>Van</car_ID><keyValues><kv><key>careerStage</key><value>4</value></kv></keyValues></Unlock></Unlocks>" },
+		};
+		MainMenuMgr menu;
+		using (new Server(pages)) {
+			menu = CodeMenu();
+			Until(() => menu.codeChecker.Users.Count > 0 && menu.codeChecker.Unlocks.Count > 0);
+		}
+		menu.SendMessage("showCodeEnter");
+		Assert.Equal("ENTER EMAIL", menu.CodeEnterTitle.text);
+		Assert.True(menu.CodeEnterGo.activeSelf);
+		Assert.Equal("EMAIL INVALID", Submit(menu, "nobody@example.com"));
+		Assert.Equal("EMAIL VALID - ENTER CODE", Submit(menu, "fan@example.com|"));
+		Assert.Equal("CODE INVALID", Submit(menu, "FREEBIE"));
+		Assert.Equal("CODE VALID :)", Submit(menu, "KICKOFF"));
+		Assert.Equal(500m, Unibiller.GetCurrencyBalance("silver"));
+		Assert.Equal(5m, Unibiller.GetCurrencyBalance("gold"));
+		Assert.Equal(1, PlayerPrefs.GetInt("VanPurcased"));
+		Assert.Equal(4, PlayerPrefs.GetInt("careerStage"));
+		Assert.Equal(1, PlayerPrefs.GetInt("KICKOFF"));
+		Assert.Equal("CODE ALREADY USED", Submit(menu, "KICKOFF"));
+		Assert.Equal(500m, Unibiller.GetCurrencyBalance("silver"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// With the server missing its files: saved settings and defaults stay, no news is fetched, the legal switch
+	// stays off, and the code screen tells that its lists could not be fetched.
+	[Fact]
+	public void MissingRemoteFilesLeaveTheGameAsItWas() {
+		MainMenuMgr menu;
+		LoadXML xml = Inactive("LoadXML").AddComponent<LoadXML>();
+		using (Server server = new Server(new Dictionary<string, string>())) {
+			menu = CodeMenu();
+			xml._MainMenuMgr = menu;
+			xml.gameObject.SetActive(true);
+			new GameObject("RemoteSettings").AddComponent<RemoteSettings>();
+			new GameObject("Legal").AddComponent<Legal>();
+			Until(() => server.asked.Count >= 5);
+			System.Threading.Thread.Sleep(300);
+			Engine.Run(6f);
+		}
+		menu.SendMessage("showCodeEnter");
+		Assert.Equal("DATABASE CONNECTION FAIL", menu.CodeEnterTitle.text);
+		Assert.False(xml.loaded);
+		Assert.Equal(0, PlayerPrefs.GetInt("RMCS"));
+		Assert.Equal(10, RemoteSettings.RematchCost);
+		Assert.NotEqual("legal", Application.loadedLevelName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J63: in the H2H paint menus each player's flag list disables the team that the other player chose, and the
+	// car's special paints are listed; in the match scene the teams' flags come from Flags/<name> and the music
+	// banner sits at the bottom.
+	[Fact]
+	public void H2HFlagMenusDisableTheOtherPlayersTeamAndTheMatchShowsTheFlags() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		PlayerPrefs.SetString("H2H_p1_Team", "Brazil");
+		PlayerPrefs.SetString("H2H_p2_Team", "Italy");
+		// The garage manager only as the menu state holder (its car spawn is not on this path).
+		GameObject garage = Inactive("TournamentGarageMgr");
+		TournamentGarageMgr tgm = garage.AddComponent<TournamentGarageMgr>();
+		tgm.BackTrans = new GameObject("Back").transform;
+		tgm.SelectTrans = new GameObject("Select").transform;
+		tgm.enabled = false;
+		garage.SetActive(true);
+		GameObject paint = Inactive("PaintMgr");
+		PaintMgr mgr = paint.AddComponent<PaintMgr>();
+		mgr.Cars = new GameObject[] { new GameObject("Car", typeof(PaintCarSet)) };
+		mgr.ColorMenuHook = new GameObject("Colors", typeof(UITable)).transform;
+		mgr.interTeams = new GameObject("InterTeams").transform;
+		foreach (string name in new[] { "Brazil", "Italy", "Japan" }) {
+			GameObject team = new GameObject(name);
+			team.AddComponent<TournamentTeams>().name_long = name;
+			team.transform.parent = mgr.interTeams;
+		}
+		mgr.FlagButton = Engine.Prefab("FlagButton");
+		PaintColorButton button = mgr.FlagButton.AddComponent<PaintColorButton>();
+		button.label = Part(mgr.FlagButton, "Label").AddComponent<UILabel>();
+		button.sprite2 = Part(mgr.FlagButton, "Flag").AddComponent<UISprite>();
+		MenuButton menuButton = mgr.FlagButton.AddComponent<MenuButton>();
+		menuButton.MenuButtonColors = new MenuButtonColor[0];
+		menuButton.MenuButtonScales = new MenuButtonScale[0];
+		paint.SetActive(true);
+
+		foreach (TournamentGarageMgr.MenuState state in new[] { TournamentGarageMgr.MenuState.H2HSelectPaint2Car, TournamentGarageMgr.MenuState.H2HSelectPaint1Car }) {
+			tgm._MenuState = state;
+			mgr.AddInterMenu(0);
+			Engine.Frame();
+			Assert.Equal(3, mgr.ColorMenuHook.childCount);
+			string taken = state == TournamentGarageMgr.MenuState.H2HSelectPaint2Car ? "Brazil" : "Italy";
+			foreach (Transform flag in mgr.ColorMenuHook) {
+				Assert.Equal(flag.name == taken, flag.GetComponent<MenuButton>().Disabled);
+				Assert.Equal(flag.name, flag.GetComponent<PaintColorButton>().sprite2.spriteName);
+				Assert.Equal(flag.name, flag.GetComponent<PaintColorButton>().skinName);
+			}
+		}
+
+		// The special paints of the car, listed in the same menu.
+		PaintCarSet carPaint = mgr.Cars[0].GetComponent<PaintCarSet>();
+		carPaint.Specials = new GameObject("Specials").transform;
+		PaintSet special = new GameObject("Special1").AddComponent<PaintSet>();
+		special.transform.parent = carPaint.Specials;
+		special.graphicName = "Gold";
+		special.DisplayName = "Golden";
+		mgr.SpecialButton = mgr.FlagButton;
+		mgr.AddSpecialMenu(0);
+		Engine.Frame();
+		PaintColorButton gold = mgr.ColorMenuHook.GetChild(0).GetComponent<PaintColorButton>();
+		Assert.Equal(1, mgr.ColorMenuHook.childCount);
+		Assert.Equal(new[] { "Golden", "Gold", "Special1" }, new[] { gold.label.text, gold.sprite2.spriteName, gold.skinName });
+
+		Texture2D brazil = new Texture2D(4, 4);
+		Texture2D italy = new Texture2D(4, 4);
+		Resources.Register("Flags/Brazil", brazil);
+		Resources.Register("Flags/Italy", italy);
+		MatchSettings.team1NameLongFlag = "Brazil";
+		MatchSettings.team2NameLongFlag = "Italy";
+		GameObject flagsGO = Inactive("MatchFlags");
+		MatchFlags flags = flagsGO.AddComponent<MatchFlags>();
+		flags.flag1 = new Material((Shader)null);
+		flags.flagBig1 = new Material((Shader)null);
+		flags.flag2 = new Material((Shader)null);
+		flags.flagBig2 = new Material((Shader)null);
+		flagsGO.SetActive(true);
+		GameObject bannerGO = Inactive("MusicBanner");
+		MusicBanner banner = bannerGO.AddComponent<MusicBanner>();
+		banner.cam = bannerGO.AddComponent<Camera>();
+		banner.panel = bannerGO.AddComponent<UIPanel>();
+		banner.Title_Lable = bannerGO.AddComponent<UILabel>();
+		banner.Band_Lable = new GameObject("Band").AddComponent<UILabel>();
+		banner.BannerTransform = new GameObject("Banner").transform;
+		banner.TopTransform = new GameObject("Top").transform;
+		banner.BottomTransform = new GameObject("Bottom").transform;
+		banner.LeftTransform = new GameObject("Left").transform;
+		banner.LeftTransformHook = new GameObject("LeftHook").transform;
+		bannerGO.SetActive(true);
+		new GameObject("SceneSettings").AddComponent<SceneSettings>();
+		Engine.Frame();
+
+		Assert.Same(brazil, flags.flag1.mainTexture);
+		Assert.Same(brazil, flags.flagBig1.mainTexture);
+		Assert.Same(italy, flags.flag2.mainTexture);
+		Assert.Same(italy, flags.flagBig2.mainTexture);
+		Assert.Same(banner.BottomTransform, banner.BannerTransform.parent);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static T Slider<T>(string pref, float saved) where T : MonoBehaviour {
+		PlayerPrefs.SetFloat(pref, saved);
+		GameObject go = Inactive(pref);
+		go.AddComponent<UISlider>();
+		T slider = go.AddComponent<T>();
+		typeof(T).GetField("_value").SetValue(slider, go.AddComponent<UILabel>());
+		go.SetActive(true);
+		return slider;
+	}
+
+	// J65: the debug sliders start from their saved values (a ball drag of 0 counts as unset) and a move saves
+	// the value and sets the tuning static; the test-scene override takes the match type and cars from the
+	// scene's challenge; the handling tester times a car to 100 km/h and back to a stop.
+	[Fact]
+	public void DebugSlidersOverridesAndHandlingTestsTuneTheMatch() {
+		Slider<DebugPowerSlider>("DebugPowerSlider", 0.3f);
+		Slider<DebugTurnInSlider>("DebugTurnInSlider", 0.2f);
+		Slider<DebugFWDGripSlider>("DebugFWDGripSlider", 0.1f);
+		DebugBallDragSlider drag = Slider<DebugBallDragSlider>("DebugBallDragSlider", 0f);
+		DebugLessMassSlider mass = Slider<DebugLessMassSlider>("DebugLessMassSlider", 0f);
+		Assert.Equal(0.3f, DebugOptions.ExtraPower);
+		Assert.Equal(0.2f, DebugOptions.ExtraTurnIn);
+		Assert.Equal(0.1f, DebugOptions.ExtraFWDGrip);
+		Assert.Equal(0.4f, drag.GetComponent<UISlider>().sliderValue);
+		Assert.Equal(0.4f, PlayerPrefs.GetFloat("DebugBallDragSlider"));
+		mass.GetComponent<UISlider>().sliderValue = 0.5f;
+		Assert.Equal(50f, DebugOptions.ExtraLessMass);
+		Assert.Equal("50", mass._value.text);
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("DebugLessMassSlider"));
+
+		Challenge challenge = new GameObject("C1S1N1").AddComponent<Challenge>();
+		challenge._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
+		challenge._AICar = new AICar();
+		GameObject overrides = Inactive("SettingsOverride");
+		SettingsOverride settings = overrides.AddComponent<SettingsOverride>();
+		settings.Car1 = new CarOverrider { Spec = CarOverrider.CarSpec.C_Spec };
+		overrides.SetActive(true);
+		Assert.Equal(1, MatchSettings.MatchType);
+		Assert.Equal(-1, CarSetupSettings.car2_Type);
+		Assert.True(CarSetupSettings.car1_OverrideSpec);
+		Assert.Equal(3, CarSetupSettings.car1_Spec);
+
+		GameObject car = new GameObject("Car");
+		car.AddComponent<Rigidbody>().mass = 1000f;
+		car.rigidbody.useGravity = false;
+		car.AddComponent<Axles>();
+		car.AddComponent<Drivetrain>();
+		car.AddComponent<CarDynamics>();
+		car.AddComponent<CarInput>().enabled = false;
+		GameObject parked = new GameObject("Parked");
+		parked.SetActive(false);
+		GameObject testerGO = Inactive("SR2CarTester");
+		SR2CarTester tester = testerGO.AddComponent<SR2CarTester>();
+		tester.cars = new GameObject[] { null, parked, car };
+		tester.CarTesters = new CarTester[] { new CarTester(), new CarTester() };
+		tester.follow = testerGO.AddComponent<FollowInZone>();
+		tester.follow.enabled = false;
+		testerGO.SetActive(true);
+		Engine.Frame();
+		Assert.Equal(new[] { car.transform }, tester.follow.targetTranforms);
+		testerGO.SendMessage("StartAccelerationBreakingTest");
+		Engine.Run(12f, 0.02f);
+		CarTester run = tester.CarTesters[0];
+		Assert.InRange(run.accelerationTestDelta, 3f, 8f);
+		Assert.InRange(run.breakTestDelta, 2.5f, 3f);
+		Assert.InRange(Vector3.Distance(run.BreakStart, run.BreakEnd), 30f, 45f);
+		Assert.Equal(1f, run.input.CarHandBreak);
+		Assert.Null(tester.CarTesters[1].trans);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A test scene's override left in a scene that the game reaches through its loading screen removes itself
+	// and leaves the game's settings alone.
+	[Fact]
+	public void SettingsOverrideStandsAsideInTheRealGame() {
+		MatchSettings.MatchType = 0;
+		new GameObject("LoadingScreen").tag = "LoadingScreen";
+		new GameObject("C1S1N1").AddComponent<Challenge>()._AICar = new AICar();
+		GameObject overrides = new GameObject("SettingsOverride", typeof(SettingsOverride));
+		Engine.Frame();
+		Assert.True(overrides == null);
+		Assert.Equal(0, MatchSettings.MatchType);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The runtime debug tools in their test scenes: a grid of copies, nudges, a ray's hit, the triangle angles
+	// printed, a tracker between the ball and a line end, particles at the locators, swapped materials, and the
+	// alert button (clicked with the mouse) popping the Android alert; the memory checker and audio trigger only
+	// log through DDebugger, which this build (no UNITY_EDITOR/UNITY_DEBUG) keeps silent, so they only run.
+	[Fact]
+	public void RuntimeDebugToolsDoTheirWork() {
+		List<string> log = new List<string>();
+		Debug.Listener = (type, line) => log.Add(line);
+		GameObject stress = Inactive("StressTester");
+		StressTester copies = stress.AddComponent<StressTester>();
+		copies.testOBJ = Engine.Prefab("Cube");
+		copies.count = 3;
+		copies.spread = 2f;
+		stress.SetActive(true);
+		NudgeMe nudge = new GameObject("Nudged").AddComponent<NudgeMe>();
+		GameObject wall = new GameObject("Wall", typeof(BoxCollider));
+		wall.transform.position = Vector3.forward * 5f;
+		PerFrameRaycast ray = new GameObject("Ray").AddComponent<PerFrameRaycast>();
+		GameObject triangle = Inactive("Triangle");
+		TriangleMathTester angles = triangle.AddComponent<TriangleMathTester>();
+		angles.A = new GameObject("A").transform;
+		angles.A.position = Vector3.right;
+		angles.B = new GameObject("B").transform;
+		angles.B.position = Vector3.forward;
+		angles.C = new GameObject("C").transform;
+		angles.C.position = Vector3.up;
+		triangle.SetActive(true);
+		GameObject ball = new GameObject("Ball");
+		ball.tag = "ball";
+		ball.transform.position = new Vector3(4f, 0f, 2f);
+		GameObject trackerGO = Inactive("Tracker");
+		BallTracker tracker = trackerGO.AddComponent<BallTracker>();
+		tracker.startTransform = new GameObject("Start").transform;
+		tracker.EndTransform = new GameObject("End").transform;
+		tracker.EndTransform.position = Vector3.back * 10f;
+		tracker.LockX = true;
+		trackerGO.SetActive(true);
+		GameObject pfx = Inactive("PFXTest2");
+		PFXTest2 emitter = pfx.AddComponent<PFXTest2>();
+		emitter.emitter = pfx.AddComponent<ParticleEmitter>();
+		emitter.go = new GameObject("Rig");
+		GameObject arm = new GameObject("Arm");
+		arm.transform.parent = emitter.go.transform;
+		new GameObject("locator_1").transform.parent = emitter.go.transform;
+		new GameObject("locator_2").transform.parent = arm.transform;
+		pfx.SetActive(true);
+		MaterialSwapper swapper = new GameObject("Swapper", typeof(MeshRenderer)).AddComponent<MaterialSwapper>();
+		swapper.materialList = new[] { new Material((Shader)null), new Material((Shader)null) };
+		swapper.materialList_slow = new[] { new Material((Shader)null), new Material((Shader)null) };
+		new GameObject("MemChecker").AddComponent<MemChecker>();
+		GameObject audioTrigger = new GameObject("AudioTrigger", typeof(AudioTrigger));
+		audioTrigger.AddComponent<BoxCollider>().isTrigger = true;
+		Application.platform = RuntimePlatform.Android;
+		Screen.width = 800;
+		Screen.height = 600;
+		new GameObject("TestAlertBox").AddComponent<TestAlertBox>();
+		Engine.Frame();
+
+		List<Vector3> grid = new List<Vector3>();
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform))) {
+			if (t.name == "Cube(Clone)") {
+				grid.Add(t.position);
+			}
+		}
+		Assert.Equal(9, grid.Count);
+		Assert.Contains(new Vector3(-4f, 0f, 4f), grid);
+		Assert.Equal(0.02f, nudge.transform.localPosition.z, 4);
+		Assert.Same(wall.collider, ray.GetHitInfo().collider);
+		Assert.Contains("angle180", log);
+		tracker.enabled = true;
+		Engine.Frame();
+		Assert.Equal(new Vector3(2f, 0f, -4f), tracker.getTracker().position);
+		Assert.Equal(2, emitter.emitter.particleCount);
+		swapper.setMaterial(1);
+		Assert.Same(swapper.materialList_slow[1], swapper.renderer.sharedMaterials[0]);
+		swapper.slow = false;
+		swapper.setMaterial(0);
+		Assert.Same(swapper.materialList[0], swapper.renderer.sharedMaterials[0]);
+		Assert.Equal(0, swapper.getMaterial());
+		Rigidbody body = new GameObject("Passing", typeof(BoxCollider)).AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.transform.position = Vector3.left * 3f;
+		body.velocity = Vector3.right * 10f;
+		nudge.nudgeNow = true;
+		Engine.Run(6.5f);
+		Assert.Equal(0.06f, nudge.transform.localPosition.z, 4);
+		Assert.DoesNotContain("Alert: Hello: World", log);
+		Input.mousePosition = new Vector3(400f, 300f, 0f);
+		Input.mouseButtons[0] = true;
+		Engine.Frame();
+		Input.mouseButtons[0] = false;
+		Engine.Frame();
+		Assert.Contains("Alert: Hello: World", log);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Fills each empty GameObject field of a screen with a part of it (a frame, bar or label), as its prefab holds.
+	static void Parts(Component screen) {
+		foreach (System.Reflection.FieldInfo f in screen.GetType().GetFields()) {
+			if (f.FieldType == typeof(GameObject) && f.GetValue(screen) == null) {
+				GameObject part = Part(screen.gameObject, f.Name);
+				part.AddComponent<UILabel>();
+				part.AddComponent<UIColorAnimator>();
+				f.SetValue(screen, part);
+			}
+		}
+	}
+
+	static T Flashes<T>(string name) where T : Component {
+		GameObject prefab = Engine.Prefab(name);
+		T screen = prefab.AddComponent<T>();
+		Parts(screen);
+		return screen;
+	}
+
+	// The H2H stadium: the match manager with its intro camera, ball and two cars, the match HUD parts that a
+	// local match reaches (as the GUI manager's start-up would make them), and the rounds keeper.
+	static MatchMgr Stadium() {
+		GameObject input = Inactive("InputMgr");
+		input.AddComponent<InputMgr>().enabled = false;
+		input.SetActive(true);
+		new GameObject("Camera", typeof(Camera)).tag = "MainCamera";
+		new GameObject("EndCover", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover";
+		new GameObject("EndCoverVin", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover_Vin";
+		new GameObject("Anchor_Bottem").tag = "Anchor_Bottem";
+		GameObject hud = new GameObject("GameGUI");
+		MatchGUIMgr gui = hud.AddComponent<MatchGUIMgr>();
+		gui.enabled = false;
+		MatchGUIMgr.instance = gui;
+		gui.Anchor_Center = gui.Anchor_Right = hud.transform;
+		gui.ScreenCover = hud.AddComponent<UISprite>();
+		gui._H2HScoreBoard = new GameObject("ScoreBoard").AddComponent<H2HScoreBoard>();
+		gui._H2HScoreBoard.TimeLabel = gui._H2HScoreBoard.gameObject.AddComponent<UILabel>();
+		gui._GOText = UnityEngine.Object.Instantiate(Flashes<GOText>("GOText")) as GOText;
+		gui._FullTimeText = UnityEngine.Object.Instantiate(Flashes<FullTimeText>("FullTime")) as FullTimeText;
+		gui._PauseButton = new GameObject("PauseButton").AddComponent<PauseButton>();
+		gui._PauseButton.ButtonGO = new GameObject("Button");
+		gui.extraTimePrefab = Flashes<ExtraTimeText>("ExtraTime").gameObject;
+		H2HMatchWinScreen end = Flashes<H2HMatchWinScreen>("H2HMatchWinScreen");
+		end.Panel.AddComponent<UIPanel>();
+		end.Panel.AddComponent<UIDraggablePanel>();
+		end.Grid.AddComponent<UIGrid>();
+		end.Team1Total = Part(end.gameObject, "Team1Total").AddComponent<UILabel>();
+		end.Team2Total = Part(end.gameObject, "Team2Total").AddComponent<UILabel>();
+		end.totalTable = end.gameObject.AddComponent<UITable>();
+		gui.H2HMatchWinScreenPrefab = end.gameObject;
+		gui.ContinuePrefab = Engine.Prefab("Continue");
+		GameObject rounds = Inactive("H2HResultsMgr");
+		rounds.AddComponent<H2HResultsMgr>().ResultPrefab = Engine.Prefab("H2HResult");
+		rounds.GetComponent<H2HResultsMgr>().ResultPrefab.AddComponent<H2HResult>();
+		rounds.SetActive(true);
+
+		GameObject m = Inactive("MatchMgr");
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		IntroCameraController intro = m.AddComponent<IntroCameraController>();
+		intro.cameraTransform = match.cameraTransform = GameObject.FindWithTag("MainCamera").transform;
+		intro.cover = gui.ScreenCover;
+		match.mainCamera = match.cameraTransform.camera;
+		match.cameraPositionsMulti_Mobile = new GameObject("CameraMulti").transform;
+		match.balls = new string[] { "Ball" };
+		match.matchLayouts = new MatchLayout[0];
+		GameObject powerUps = Inactive("PowerUps");
+		match._GoldenBallMgr = powerUps.AddComponent<GoldenBallMgr>();
+		match._TwoXBallMgr = powerUps.AddComponent<TwoXBallMgr>();
+		match._PickUpMgr = powerUps.AddComponent<PickUpMgr>();
+		match.team1Spawn = new GameObject("Spawn1").transform;
+		match.team2Spawn = new GameObject("Spawn2").transform;
+		match.car1Transform = new GameObject("_Car_Team1", typeof(Rigidbody)).transform;
+		match.car2Transform = new GameObject("_Car_Team2", typeof(Rigidbody)).transform;
+		match.car1Input = match.car1Transform.gameObject.AddComponent<CarInput>();
+		match.car2Input = match.car2Transform.gameObject.AddComponent<CarInput>();
+		match.car1Input.enabled = match.car2Input.enabled = false;
+		m.SetActive(true);
+		return match;
+	}
+
+	// J64: a head-to-head match is the AI match type turned local: 0-0 with a running clock, then at full time
+	// the end screen lists the round in the rounds table (team 2 won 1:2) and the retry button plays the same
+	// stadium again, where a draw at full time goes to extra time and the table keeps round 1.
+	[Fact]
+	public void H2HMatchEndsInTheRoundsTableAndARetryPlaysAgain() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		MatchSettings.ResetSetting();
+		MatchSettings.matchLength = 10f;
+		MatchSettings.team1NameLong = "Red";
+		MatchSettings.team2NameLong = "Blue";
+		GameObject ballPrefab = Engine.Prefab("Ball");
+		ballPrefab.AddComponent<SphereCollider>();
+		ballPrefab.AddComponent<Rigidbody>().useGravity = false;
+		ballPrefab.AddComponent<ballScript>();
+		Resources.Register("Balls/Ball", ballPrefab);
+		GameObject row = Engine.Prefab("H2HResultslTab");
+		H2HResultslTab tab = row.AddComponent<H2HResultslTab>();
+		tab.Team1Lable = Part(row, "Team1").AddComponent<UILabel>();
+		tab.Team2Lable = Part(row, "Team2").AddComponent<UILabel>();
+		tab.Score1Lable = Part(row, "Score1").AddComponent<UILabel>();
+		tab.Score2Lable = Part(row, "Score2").AddComponent<UILabel>();
+		tab.RoundLable = Part(row, "Round").AddComponent<UILabel>();
+		Resources.Register("H2HResultslTab", row);
+		BootTests.LoadingScreenInScene();
+		MatchMgr match = null;
+		Engine.Scenes["Stadium"] = () => match = Stadium();
+		Application.LoadLevel("Stadium");
+		Engine.Run(7f);
+
+		Assert.Equal(-1, match.matchType);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.False(match.car1Input.Disabled);
+		Assert.Equal(Vector3.one, MatchGUIMgr.instance._H2HScoreBoard.transform.localScale);
+		Assert.StartsWith("0:0", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		match.matchScoreTeam1 = 1;
+		match.matchScoreTeam2 = 2;
+		Engine.Run(18f, 0.05f);
+		Assert.Equal("0:00", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		Assert.True(match.car2Input.Disabled);
+		Assert.True(match.car1Input.MatchEnded);
+		H2HMatchWinScreen end = MatchGUIMgr.instance._H2HMatchWinScreen;
+		Assert.Equal("1 - 2", end.Lable_Score.GetComponent<UILabel>().text);
+		Assert.EndsWith(" 1", end.Lable_Tournament_Round.GetComponent<UILabel>().text);
+		H2HResult result = GameObject.Find("H2HResultsMgr").GetComponentInChildren<H2HResult>();
+		Assert.Equal(new object[] { "Red", "Blue", 1, 2, 1 }, new object[] { result.team1, result.team2, result.team1Score, result.team2Score, result.round });
+		H2HResultslTab shown = end.Grid.transform.Find("1").GetComponent<H2HResultslTab>();
+		Assert.Equal("Blue", shown.Team2Lable.text);
+		Assert.Equal("2", shown.Score2Lable.text);
+		Assert.Equal("0", end.Team1Total.text);
+		Assert.Equal("1", end.Team2Total.text);
+
+		MatchGUIMgr.instance.H2HRetry();
+		Engine.Run(40f, 0.05f);
+		Assert.Equal(MatchMgr.GameStateID.OverTime, match._state);
+		Assert.Equal("Extra Time", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
+		Assert.Equal(1, GameObject.Find("H2HResultsMgr").transform.childCount);
+		Assert.Empty(Engine.Errors);
+	}
+}
