@@ -180,12 +180,14 @@ public class TournamentMgr : MonoBehaviour
 	/// The card's kick-off: the next match, played with the player's own car (the garage shows the
 	/// opponent's), at the round's venue. Open-air venues load "MatchScene_Stadium_" + their name, as
 	/// the tutorial's grass pitch; stadiums load "MatchScene_" + the stadium (WC_Day, as MatchMgr
-	/// tests it).
+	/// tests it). The last match's score is cleared, as a rematch clears it.
 	/// </summary>
 	public void KickOff()
 	{
 		TournamentGarageMgr.instance.DisableTouch();
 		UpdateCar2();
+		MatchSettings.matchScoreTeam1 = 0;
+		MatchSettings.matchScoreTeam2 = 0;
 		CarSetupSettings.car1_Type = DData.GetInt("currentCar");
 		CarSetupSettings.car1_AI = false;
 		CarSetupSettings.car1_OverrideSpec = false;

@@ -427,12 +427,14 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal(1, tgm.currentCarNumber);
 		Assert.Equal(1, PlayerPrefs.GetInt("TournamentStarted"));
 
+		MatchSettings.matchScoreTeam1 = 3;
 		mgr.gameObject.SendMessage("KickOff");
 		Engine.Run(6f);
 		Assert.Equal(new[] { "Empty", "MatchScene_Stadium_OutDoor_Grass_Night" }, loads);
 		Assert.Equal(3, CarSetupSettings.car1_Type);
 		Assert.Equal(1, CarSetupSettings.car2_Type);
 		Assert.Equal("Owls", MatchSettings.team2NameLong);
+		Assert.Equal(0, MatchSettings.matchScoreTeam1);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 		CarSetupSettings.car1_Type = CarSetupSettings.car2_Type = 0;
