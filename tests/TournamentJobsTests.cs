@@ -179,9 +179,17 @@ public class TournamentJobsTests : GameTest {
 		return message._state == MultiMessage.state.Closed ? null : message.ButtonTitleField.text.Replace("Missing: ", "");
 	}
 
-	// The tournament card as the garage holds it, with its card manager and a button three levels
-	// under it; the manager must be awake first.
-	static TournamentCard Card(TournamentMgr mgr, out GameObject button) {
+	// A card's button, three levels under the card.
+	static GameObject Button(Transform tab) {
+		GameObject button = new GameObject("Button");
+		button.transform.parent = new GameObject("Hook").transform;
+		button.transform.parent.parent = tab;
+		return button;
+	}
+
+	// The tournament card as the garage holds it, with its card manager; the tournament manager must
+	// be awake first.
+	static TournamentCard Card(TournamentMgr mgr) {
 		mgr._TournamentCardMgr = Add<TournamentCardMgr>("Cards");
 		GameObject go = Inactive("TournamentCard");
 		TournamentCard card = Fill(go.AddComponent<TournamentCard>());
@@ -190,9 +198,6 @@ public class TournamentJobsTests : GameTest {
 			((MenuButton)typeof(TournamentCard).GetField("Group" + g + "_Button").GetValue(card)).icon.AddComponent<UISprite>();
 		}
 		card.TournamentCardGroupButtonHook.gameObject.AddComponent<UITable>();
-		button = new GameObject("Button");
-		button.transform.parent = new GameObject("Hook").transform;
-		button.transform.parent.parent = card.MainTab;
 		go.SetActive(true);
 		return card;
 	}
@@ -273,10 +278,6 @@ public class TournamentJobsTests : GameTest {
 		}
 		TeamsMgr teams = Add<TeamsMgr>("Teams");
 		teams._button = Prefab<ButtonTournamentTeam>("TeamButton");
-		Transform button = new GameObject("Button").transform;
-		button.parent = new GameObject("Hook").transform;
-		button.parent.parent = new GameObject("Tab").transform;
-		button.parent.parent.parent = card.transform;
 		Engine.Frame();
 		List<string> names = new List<string>();
 		foreach (Transform t in teams.parentToMe) {
@@ -285,7 +286,7 @@ public class TournamentJobsTests : GameTest {
 		names.Sort();
 		Assert.Equal(new[] { "Bears", "Cats", "Owls", "Rockets" }, names);
 
-		cards.gameObject.SendMessage("Show", button.gameObject);
+		cards.gameObject.SendMessage("Show", Button(card.MainTab));
 		Engine.Run(2f);
 		Assert.Equal(TournamentSetCard.state.Open, card._state);
 		Assert.Equal("LEAGUE", info.titleLable.text);
@@ -407,11 +408,10 @@ public class TournamentJobsTests : GameTest {
 		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
 		TournamentMgr mgr = Mgr(league);
 		Activate(mgr);
-		GameObject button;
-		TournamentCard card = Card(mgr, out button);
+		TournamentCard card = Card(mgr);
 		Engine.Frames(2);
 
-		mgr._TournamentCardMgr.gameObject.SendMessage("Show", button);
+		mgr._TournamentCardMgr.gameObject.SendMessage("Show", Button(card.MainTab));
 		Engine.Run(2f);
 		Assert.Equal(TournamentCard.state.Open, card._state);
 		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCardOpen, tgm._MenuState);
@@ -523,8 +523,7 @@ public class TournamentJobsTests : GameTest {
 		TournamentMgr mgr = Mgr(cup);
 		Panels(mgr);
 		Activate(mgr);
-		GameObject button;
-		TournamentCard card = Card(mgr, out button);
+		TournamentCard card = Card(mgr);
 		Engine.Run(5f);
 		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsProcessingResults1, tgm._MenuState);
 		Assert.Equal(4, mgr.ResultsResultsPanel.MatchesHook.childCount);
@@ -568,8 +567,7 @@ public class TournamentJobsTests : GameTest {
 		TournamentMgr mgr = Mgr(cup);
 		Panels(mgr);
 		Activate(mgr);
-		GameObject button;
-		TournamentCard card = Card(mgr, out button);
+		TournamentCard card = Card(mgr);
 		TournamentGroupResultsPanel panel = mgr.GroupPanel;
 		panel.card = card;
 		Engine.Frame();
@@ -579,21 +577,20 @@ public class TournamentJobsTests : GameTest {
 		Engine.Run(2f);
 		Assert.Equal(new[] { "A0", "B0" }, Shown(panel));
 
-		GameObject[] buttons = new GameObject[5];
-		for (int g = 0; g < 5; g += 4) {
-			buttons[g] = new GameObject("Group" + g);
-			buttons[g].AddComponent<TournamentCardGroupButton>().code = g;
-		}
+		GameObject groupA = new GameObject("GroupA");
+		groupA.AddComponent<TournamentCardGroupButton>();
+		GameObject groupE = new GameObject("GroupE");
+		groupE.AddComponent<TournamentCardGroupButton>().code = 4;
 		panel.gameObject.SendMessage("updateInfoWithGroup", new GameObject("NoGroupButton"));
-		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[4]);
+		panel.gameObject.SendMessage("updateInfoWithGroup", groupE);
 		Engine.Run(2f);
 		Assert.Equal("GROUP E", panel.label.text);
 		Assert.Equal(new[] { "A4", "B4" }, Shown(panel));
-		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[0]);
+		panel.gameObject.SendMessage("updateInfoWithGroup", groupA);
 		Engine.Run(2f);
 		Assert.True(card.GroupA_Button.Hightlighted);
 		Assert.False(card.GroupE_Button.Hightlighted);
-		panel.gameObject.SendMessage("updateInfoWithGroup", buttons[4]);
+		panel.gameObject.SendMessage("updateInfoWithGroup", groupE);
 		Engine.Run(2f);
 
 		card.OpenNextMatch();
@@ -639,15 +636,14 @@ public class TournamentJobsTests : GameTest {
 		mgr.Setup._TournamentOverViewMenu = menu;
 		mgr.Setup.TournamentOverViewMenuCard = fixtures.gameObject;
 		Activate(mgr);
-		GameObject button;
-		TournamentCard card = Card(mgr, out button);
+		TournamentCard card = Card(mgr);
 		TournamentOverViewTable table = card._TournamentOverViewTable = Add<TournamentOverViewTable>("Table");
 		table.TournamentOverViewTablePageHook.gameObject.AddComponent<UITable>();
 		table.TournamentOverViewTablePagePrefab = Prefab<TournamentOverViewTablePage>("Page");
 		table.TournamentOverViewTablePagePrefab.GetComponent<TournamentOverViewTablePage>().hook.gameObject.AddComponent<UITable>();
 		table.TournamentOverViewTableResultsPrefab = mgr.ResultsPanel.Tab;
 		Engine.Frames(2);
-		mgr._TournamentCardMgr.gameObject.SendMessage("Show", button);
+		mgr._TournamentCardMgr.gameObject.SendMessage("Show", Button(card.MainTab));
 		Engine.Run(2f);
 
 		card.OpenResults();
@@ -714,8 +710,7 @@ public class TournamentJobsTests : GameTest {
 		TournamentMgr mgr = Mgr(final);
 		Panels(mgr);
 		Activate(mgr);
-		GameObject button;
-		TournamentCard card = Card(mgr, out button);
+		TournamentCard card = Card(mgr);
 		Engine.Run(6f);
 		Assert.Equal(5000, CashMgr.getTotalCash());
 		Assert.Equal(balls, CashMgr.getTotalBalls());
