@@ -126,8 +126,11 @@ public class MatchPlayTests : GameTest {
 		MatchSettings.team1NameLong = "Rally Club";
 		MatchSettings.team2NameLong = "Limp United";
 		CarSetupSettings.car1_Type = 0;
+		CarSetupSettings.car1_AI = false;
+		CarSetupSettings.car1_OverrideSpec = false;
 		CarSetupSettings.car2_Type = 1;
 		CarSetupSettings.car2_AI = true;
+		CarSetupSettings.car2_OverrideSpec = false;
 		if (matchType == 1) {
 			// A time-attack challenge: car 1 alone, no match ball, the challenge and its setup from the menus.
 			MatchSettings.requiresMatchBall = false;
@@ -581,7 +584,6 @@ public class MatchPlayTests : GameTest {
 		Engine.Run(5f);
 		MatchMgr match = s.match;
 		CashMgr.addBall(12, false);
-		RemoteSettings.RematchCost = 8;
 		match.matchScoreTeam1 = 1;
 		match.matchTime = 0.01f;
 		Engine.Run(1f);
@@ -599,13 +601,18 @@ public class MatchPlayTests : GameTest {
 		AdColony.TestFinishVideo(false);
 		Assert.Equal(1f, MusicMgr.instance.adVolumeTarget);
 		Assert.Equal(1, PlayerPrefs.GetInt("Results_team1"));
-		box.SendMessage("UseGoldenBalls");
+		// The remote settings set the cost.
+		RemoteSettings.RematchCost = 8;
+		try {
+			box.SendMessage("UseGoldenBalls");
+		} finally {
+			RemoteSettings.RematchCost = 10;
+		}
 		Assert.Equal(4, CashMgr.getTotalBalls());
 		Engine.Run(0.6f);
 		Assert.Equal(0, PlayerPrefs.GetInt("Results_team1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Results_NeedsProcessing"));
 		Engine.Run(3f);
-		RemoteSettings.RematchCost = 10;
 		Assert.Equal("MatchScene_City_Day", Application.loadedLevelName);
 		Assert.NotSame(match, MatchMgr.instance);
 		Assert.Empty(Engine.Errors);
