@@ -95,22 +95,16 @@ public class MatchPlayTests : GameTest {
 	static UpgradeCarNode UpgradeCar(string name, float mass) {
 		GameObject go = Inactive(name);
 		UpgradeCarNode node = go.AddComponent<UpgradeCarNode>();
-		CarUpgradeSetup setup = go.AddComponent<CarUpgradeSetup>();
-		setup.BaseSpec = new CarUpgradeSpec { RigidBody_Mass_Current = mass, RigidBody_Mass_Target = mass };
-		setup.PurcasedSpec = new CarUpgradeSpec();
-		setup.AveragedSpec = new CarUpgradeSpec();
-		setup.FSpec = new CarUpgradeSpec { specUsed = true, RigidBody_Mass_Target = mass * 2f };
-		setup.ESpec = new CarUpgradeSpec();
-		setup.DSpec = new CarUpgradeSpec();
-		setup.CSpec = new CarUpgradeSpec();
-		setup.BSpec = new CarUpgradeSpec();
-		setup.ASpec = new CarUpgradeSpec();
+		CarUpgradeSetup setup = Parts(go.AddComponent<CarUpgradeSetup>(), false);
+		setup.BaseSpec.RigidBody_Mass_Current = setup.BaseSpec.RigidBody_Mass_Target = mass;
+		setup.FSpec.specUsed = true;
+		setup.FSpec.RigidBody_Mass_Target = mass * 2f;
 		go.SetActive(true);
 		return node;
 	}
 
-	// The match scene of an AI match (type 0): HUD, match manager with its power-ups, cars spawned by the
-	// car spawner from the car settings, goals, cameras and the podium set.
+	// The match scene of an AI match (type 0) or a time-attack challenge (type 1): HUD, match manager with its
+	// power-ups, cars spawned by the car spawner from the car settings, goals, cameras and the podium set.
 	class Scene {
 		public MatchMgr match;
 		public MatchGUIMgr gui;
