@@ -1,0 +1,248 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The challenge jobs: the card menu in the garage, the node that the match scene hosts, each challenge kind to its
+// end, and the end's medals, best and prize.
+public class ChallengeTests : GameTest {
+	// A prefab as its scene holds it: every empty reference field of the component gets a part of its own (a child
+	// with the widgets, colour animator, slider and table that the prefab's code reaches for), game parts in turn;
+	// managers are found in the scene, not held as parts.
+	static T Rig<T>(string name) where T : Component {
+		GameObject go = Engine.Prefab(name);
+		T c = go.AddComponent<T>();
+		Fill(c, 4);
+		return c;
+	}
+
+	static void Fill(Component c, int depth) {
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			Type t = f.FieldType;
+			object v = f.GetValue(c);
+			if (t.IsArray) {
+				if (v == null) {
+					f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				}
+				continue;
+			}
+			if (!typeof(Object).IsAssignableFrom(t) || (v as Object) != null || t == typeof(Object)) {
+				continue;
+			}
+			if (t == typeof(Material)) {
+				f.SetValue(c, new Material((Shader)null));
+				continue;
+			}
+			// Managers are found in the scene, not held as parts.
+			if (t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t.Name.EndsWith("Mgr"))) {
+				continue;
+			}
+			GameObject part = Engine.Prefab(f.Name);
+			part.transform.parent = c.transform;
+			Component added = t == typeof(GameObject) || t == typeof(Transform) ? null : part.AddComponent(t);
+			part.AddComponent<UIFilledSprite>();
+			part.AddComponent<UILabel>();
+			part.AddComponent<UIColorAnimator>();
+			part.AddComponent<UISlider>();
+			part.AddComponent<UITable>();
+			if (added is AudioSource) {
+				((AudioSource)added).clip = new AudioClip();
+			} else if (added is MonoBehaviour && t.Assembly == typeof(MatchMgr).Assembly && depth > 0) {
+				Fill(added, depth - 1);
+			}
+			f.SetValue(c, t == typeof(GameObject) ? (object)part : t == typeof(Transform) ? part.transform : added);
+		}
+	}
+
+	static GameObject Tagged(string tag) {
+		GameObject go = new GameObject(tag);
+		go.tag = tag;
+		return go;
+	}
+
+	static Transform Spot(string name, float x) {
+		Transform t = new GameObject(name).transform;
+		t.position = new Vector3(x, 0f, 0f);
+		return t;
+	}
+
+	// A challenge node as ChallengeNodes/<name> holds it; its setup (the objects that run the kind) is the baked
+	// prefab ChallengeNodes/<name>_SetupBaked.
+	static Challenge Node(string name, Challenge.ChallengeStyle style, GameObject setup) {
+		GameObject node = Engine.Prefab(name);
+		Challenge challenge = node.AddComponent<Challenge>();
+		challenge._ChallengeStyle = style;
+		challenge._PrizeTargets = new PrizeTargets();
+		challenge._CashPrizes = new CashPrizes();
+		challenge._AICar = new AICar();
+		Resources.Register("ChallengeNodes/" + name, node);
+		if (setup != null) {
+			Resources.Register("ChallengeNodes/" + name + "_SetupBaked", setup);
+		}
+		return challenge;
+	}
+
+	static GameObject Child(GameObject parent, string name, float x) {
+		GameObject go = Engine.Prefab(name);
+		go.transform.parent = parent.transform;
+		go.transform.position = new Vector3(x, 0f, 0f);
+		return go;
+	}
+
+	static GameObject BallPrefab(string name) {
+		GameObject ball = Engine.Prefab(name);
+		ball.layer = 9;
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		ball.AddComponent<ballScript>();
+		return ball;
+	}
+
+	// The match scene as the garage loads it for a challenge: the GUI with its prefabs, the match manager with the
+	// player's car (and the AI car of an AI match), the goals, cameras and covers that the challenge code finds by tag.
+	static MatchMgr Stadium(Challenge node) {
+		MatchSettings.ResetSetting();
+		MatchSettings.MatchType = node.getChallengeMode();
+		MatchSettings._ChallengeSetup = node.gameObject;
+		MatchSettings.requiresMatchBall = MatchSettings.MatchType == 4;
+		Resources.Register("Balls/Ball", BallPrefab("Ball"));
+		Camera guiCamera = Tagged("GUICamera").AddComponent<Camera>();
+		Camera mainCamera = Tagged("MainCamera").AddComponent<Camera>();
+		Tagged("EndCover").AddComponent<UISprite>();
+		Tagged("EndCover_Vin").AddComponent<UISprite>();
+		Tagged("Anchor_Bottem");
+		Tagged("SceneSettings");
+		foreach (string goal in new[] { "goal1", "goal2" }) {
+			GameObject g = Tagged(goal);
+			g.transform.position = new Vector3(goal == "goal1" ? -20f : 20f, 0f, 0f);
+			g.transform.localScale = new Vector3(2f, 4f, 8f);
+			g.AddComponent<BoxCollider>().isTrigger = true;
+			g.AddComponent<goalTrigger>();
+		}
+		GameObject input = Inactive("InputMgr");
+		input.AddComponent<InputMgr>().enabled = false;
+		input.SetActive(true);
+
+		GameObject guiGO = Inactive("GameGUI");
+		guiGO.tag = "GameGUI";
+		MatchGUIMgr gui = guiGO.AddComponent<MatchGUIMgr>();
+		gui.GUICamera = guiCamera;
+		gui.Anchor_Center = gui.Anchor_Top = gui.Anchor_TopLeft = gui.Anchor_TopRight = gui.popUpHook = guiGO.transform;
+		gui.ScreenCover = guiGO.AddComponent<UISprite>();
+		gui.cashMessageLabel = guiGO.AddComponent<UILabel>();
+		gui.CashMessageFollow = guiGO.AddComponent<UIFollowTarget>();
+		gui.TopBarPrefab = Rig<TopBar>("TopBar").gameObject;
+		gui.GoTextPrefab = Rig<GOText>("GOText").gameObject;
+		gui.PauseButtonPrefab = Rig<PauseButton>("PauseButton").gameObject;
+		gui.QuickRetryButtonPrefab = Rig<QuickRetryButton>("QuickRetry").gameObject;
+		gui.GoldTextPrefab = Rig<GoldText>("GoldText").gameObject;
+		gui.SilverTextPrefab = Rig<SilverText>("SilverText").gameObject;
+		gui.BronzeTextPrefab = Rig<BronzeText>("BronzeText").gameObject;
+		gui.ChallengeScoreBoardPrefab = Rig<ChallengeScoreBoard>("ChallengeScoreBoard").gameObject;
+		gui.TimeAttackScoreBoardPrefab = Rig<TimeAttackScoreBoard>("TimeAttackScoreBoard").gameObject;
+		gui.GoalAttackScoreBoardPrefab = Rig<GoalAttackScoreBoard>("GoalAttackScoreBoard").gameObject;
+		gui.CanonScoreBoardPrefab = Rig<CanonScoreBoard>("CanonScoreBoard").gameObject;
+		MultiballScoreBoard multi = Rig<MultiballScoreBoard>("MultiballScoreBoard");
+		multi.BallTabPrefab = Rig<BallTab>("BallTab").gameObject;
+		gui.MultiballScoreBoardPrefab = multi.gameObject;
+		gui.H2HScoreBoardPrefab = Rig<H2HScoreBoard>("H2HScoreBoard").gameObject;
+		gui.GoalTextPrefab = Rig<GoalText>("GoalText").gameObject;
+		guiGO.SetActive(true);
+
+		GameObject m = Inactive("MatchMgr");
+		m.tag = "MatchMgr";
+		IntroCameraController intro = m.AddComponent<IntroCameraController>();
+		intro.cameraTransform = mainCamera.transform;
+		MatchMgr match = m.AddComponent<MatchMgr>();
+		match.balls = new string[] { "Ball" };
+		match.matchLayouts = new MatchLayout[0];
+		match.cameraTransform = mainCamera.transform;
+		match.mainCamera = mainCamera;
+		match.team1Spawn = Spot("Team1Spawn", -10f);
+		match.team2Spawn = Spot("Team2Spawn", 10f);
+		match.car1Transform = Car("Car1").transform;
+		match.car1Input = match.car1Transform.GetComponent<CarInput>();
+		if (MatchSettings.MatchType == 4) {
+			match.car2Transform = Car("Car2").transform;
+			match.car2Input = match.car2Transform.GetComponent<CarInput>();
+		}
+		GameObject powerUps = Inactive("PowerUps");
+		match._GoldenBallMgr = powerUps.AddComponent<GoldenBallMgr>();
+		match._TwoXBallMgr = powerUps.AddComponent<TwoXBallMgr>();
+		match._PickUpMgr = powerUps.AddComponent<PickUpMgr>();
+		m.SetActive(true);
+		return match;
+	}
+
+	static GameObject Car(string name) {
+		GameObject car = Inactive(name);
+		car.layer = 10;
+		car.AddComponent<BoxCollider>();
+		car.AddComponent<Rigidbody>().useGravity = false;
+		car.AddComponent<CarInput>().enabled = false;
+		car.SetActive(true);
+		return car;
+	}
+
+	// Runs the intro, the tutorial-free start and the GO lights until play is on.
+	static void Kickoff(MatchMgr match) {
+		for (int i = 0; i < 900 && match._state != MatchMgr.GameStateID.inPlay; i++) {
+			Engine.Frame();
+		}
+		Assert.Empty(Engine.Errors);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+	}
+
+	// J29: the car drives through the checkpoints in name order; a cone it knocks adds 2 s; the last one ends it.
+	[Fact]
+	public void CheckpointTrialCountsNodesInOrderAndEndsAtTheLast() {
+		GameObject setup = Engine.Prefab("C1S1N1_SetupBaked");
+		WaypointMgr waypoints = setup.AddComponent<WaypointMgr>();
+		Fill(waypoints, 0);
+		UIFollowTarget plus = Rig<UIFollowTarget>("ConeHit");
+		plus.gameObject.AddComponent<UISprite>();
+		plus.gameObject.AddComponent<UIColorAnimator>();
+		waypoints.coneHitIndicator = plus.gameObject;
+		foreach (string wp in new[] { "wp3", "wp1", "wp2" }) {
+			GameObject node = Child(setup, wp, 10f * (wp[2] - '0'));
+			node.tag = "waypoint";
+			node.AddComponent<SphereCollider>().isTrigger = true;
+			node.AddComponent<WaypointNode>();
+		}
+		GameObject cone = Child(setup, "Cone", 50f);
+		cone.AddComponent<Rigidbody>().useGravity = false;
+		cone.AddComponent<MeshRenderer>();
+		cone.AddComponent<ConeNode>();
+		Challenge node1 = Node("C1S1N1", Challenge.ChallengeStyle.Waypoint, setup);
+		MatchMgr match = Stadium(node1);
+		Kickoff(match);
+		WaypointMgr mgr = WaypointMgr.instance;
+		Assert.Equal(new[] { "wp1", "wp2", "wp3" }, Array.ConvertAll(mgr.waypoints, w => w.name));
+
+		// The second node is not live until the first is passed.
+		Transform car = match.car1Transform;
+		car.position = mgr.waypoints[1].transform.position;
+		Engine.Frame();
+		Assert.Equal(0, mgr.waypointCount);
+		car.position = mgr.waypoints[0].transform.position;
+		Engine.Frame();
+		car.position = mgr.waypoints[1].transform.position;
+		Engine.Frame();
+		Assert.Equal(2, mgr.waypointCount);
+
+		float before = match.matchTime;
+		Assert.True(before > 0.05f);
+		GameObject.Find("Cone").rigidbody.velocity = new Vector3(2f, 0f, 0f);
+		Engine.Frame();
+		Assert.InRange(match.matchTime - before, 2f, 2.1f);
+		Assert.Equal("Plus2", GameObject.Find("ConeHit(Clone)").GetComponent<UISprite>().spriteName);
+
+		car.position = mgr.waypoints[2].transform.position;
+		Engine.Frame();
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.True(MatchSettings.challengeFinished);
+		Assert.Empty(Engine.Errors);
+	}
+}
