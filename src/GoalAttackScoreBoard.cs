@@ -118,13 +118,13 @@ public class GoalAttackScoreBoard : MonoBehaviour {
 		}else{
             return;
         }
-		if(TimeRing_Gold_sprite){
+		if(TimeRing_Gold){
 		TimeRing_Gold_sprite=TimeRing_Gold.GetComponent<UIFilledSprite>();
 		}
-		if(TimeRing_Silver_sprite){
+		if(TimeRing_Silver){
 		TimeRing_Silver_sprite=TimeRing_Silver.GetComponent<UIFilledSprite>();
 		}
-		if(TimeRing_Bronze_sprite){
+		if(TimeRing_Bronze){
 		TimeRing_Bronze_sprite=TimeRing_Bronze.GetComponent<UIFilledSprite>();
 		}
 			// The targets are read once at start. Later changes to the challenge's prize targets

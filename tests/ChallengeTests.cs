@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -140,7 +141,11 @@ public class ChallengeTests : GameTest {
 		gui.GoldTextPrefab = Rig<GoldText>("GoldText").gameObject;
 		gui.SilverTextPrefab = Rig<SilverText>("SilverText").gameObject;
 		gui.BronzeTextPrefab = Rig<BronzeText>("BronzeText").gameObject;
-		gui.ChallengeScoreBoardPrefab = Rig<ChallengeScoreBoard>("ChallengeScoreBoard").gameObject;
+		ChallengeScoreBoard board = Rig<ChallengeScoreBoard>("ChallengeScoreBoard");
+		foreach (CashMessage cash in board.GetComponentsInChildren<CashMessage>(true)) {
+			Child(cash.sprite.gameObject, "Sparks", 0f).AddComponent<ParticleSystem>();
+		}
+		gui.ChallengeScoreBoardPrefab = board.gameObject;
 		gui.TimeAttackScoreBoardPrefab = Rig<TimeAttackScoreBoard>("TimeAttackScoreBoard").gameObject;
 		gui.GoalAttackScoreBoardPrefab = Rig<GoalAttackScoreBoard>("GoalAttackScoreBoard").gameObject;
 		gui.CanonScoreBoardPrefab = Rig<CanonScoreBoard>("CanonScoreBoard").gameObject;
@@ -243,6 +248,88 @@ public class ChallengeTests : GameTest {
 		Engine.Frame();
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
 		Assert.True(MatchSettings.challengeFinished);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J35: a first run inside the gold time stores the best and every medal, and the board banks all three
+	// prizes once it shows; Continue leaves for the garage.
+	[Fact]
+	public void ChallengeEndStoresBestAndMedalsAndBanksNewPrizes() {
+		List<string> loads = BootTests.Record("Empty", "Menu_TournamentView");
+		BootTests.LoadingScreenInScene();
+		Challenge node = Node("C1S1N1", Challenge.ChallengeStyle.Waypoint, null);
+		node._PrizeTargets.Gold = 25f;
+		node._PrizeTargets.Silver = 30f;
+		node._PrizeTargets.Bronze = 40f;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		while (match.matchTime < 20f) {
+			Engine.Frame();
+		}
+		float time = match.matchTime;
+		match._challenge.ChallengeEnd();
+		Assert.Equal(time, PlayerPrefs.GetFloat("C1S1N1BestScore"));
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N1passedGold"));
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N1passedBronze"));
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N1played"));
+		Assert.True(MatchSettings.JustPassedGold && MatchSettings.BestImproved);
+		Assert.Equal(0m, Unibiller.GetCurrencyBalance("silver"));
+		Engine.Run(12f);
+		Assert.Equal(600m, Unibiller.GetCurrencyBalance("silver"));
+		ChallengeScoreBoard board = MatchGUIMgr.instance._ChallengeScoreBoard;
+		Assert.StartsWith("00:20:", board.YourTimes_Lable_Best_lable.text);
+		Assert.Equal("00:25:000", board.Targets_Gold_TargetLable.GetComponent<UILabel>().text);
+		Assert.NotEqual("cross", board.Targets_Gold_Pass.GetComponent<UISprite>().spriteName);
+		MatchGUIMgr.instance.gameObject.SendMessage("challengeNext");
+		Engine.Run(6f);
+		Assert.Equal(new[] { "Empty", "Menu_TournamentView" }, loads);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J30: two balls take turns from the nodes; each goal the player shoots counts, fills the medal rings and puts
+	// the other ball on the next node; the time limit ends the run with the score as its result.
+	[Fact]
+	public void GoalScorerCountsGoalsUntilTheTimeLimit() {
+		GameObject setup = Engine.Prefab("C1S1N2_SetupBaked");
+		GoalScorerMgr scorer = setup.AddComponent<GoalScorerMgr>();
+		scorer.Ball1 = BallPrefab("Ball1");
+		scorer.Ball2 = BallPrefab("Ball2");
+		for (int i = 1; i <= 3; i++) {
+			GameObject wp = Child(setup, "wp" + i, 0f);
+			wp.transform.position = new Vector3(0f, 0f, i);
+			wp.tag = "waypoint";
+			wp.AddComponent<GoalScorerNode>();
+		}
+		Challenge node = Node("C1S1N2", Challenge.ChallengeStyle.GoalScorer, setup);
+		node.timeLimit = 20f;
+		node._PrizeTargets.Gold = 3f;
+		node._PrizeTargets.Silver = 2f;
+		node._PrizeTargets.Bronze = 1f;
+		// The rings' sprites are found on the ring objects when the board starts.
+		GoalAttackScoreBoard boardPrefab = Rig<GoalAttackScoreBoard>("GoalAttackScoreBoard");
+		boardPrefab.TimeRing_Gold_sprite = boardPrefab.TimeRing_Silver_sprite = boardPrefab.TimeRing_Bronze_sprite = null;
+		MatchMgr match = Stadium(node);
+		((MatchGUIMgr)Object.FindObjectOfType(typeof(MatchGUIMgr))).GoalAttackScoreBoardPrefab = boardPrefab.gameObject;
+		Kickoff(match);
+		GoalScorerMgr mgr = GameObject.Find("C1S1N2_Setup").GetComponent<GoalScorerMgr>();
+		Assert.Equal(new Vector3(0f, 0f, 1f), mgr.Ball1.transform.position);
+		mgr.Ball1.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(new Vector3(0f, 0f, 2f), mgr.Ball2.transform.position);
+		mgr.Ball2.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(2, mgr.goalsScored);
+		Assert.Equal(new Vector3(0f, 0f, 3f), mgr.Ball1.transform.position);
+		Engine.Run(0.5f);
+		GoalAttackScoreBoard board = MatchGUIMgr.instance._GoalAttackScoreBoard;
+		Assert.Equal("2", board.GoalLable_Lable.text);
+		Assert.Equal(1f, board.TimeRing_Silver_sprite.fillAmount, 3);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Engine.Run(20f);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(2f, PlayerPrefs.GetFloat("C1S1N2BestScore"));
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N2passedSilver"));
+		Assert.Equal(0, PlayerPrefs.GetInt("C1S1N2passedGold"));
 		Assert.Empty(Engine.Errors);
 	}
 }
