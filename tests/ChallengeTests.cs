@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 public class ChallengeTests : GameTest {
 	// A prefab as its scene holds it: every empty reference field of the component gets a part of its own (a child
 	// with the widgets, colour animator, slider and table that the prefab's code reaches for), game parts in turn;
-	// managers are found in the scene, not held as parts.
+	// managers, score boards and the challenge are found in the scene, not held as parts.
 	static T Rig<T>(string name) where T : Component {
 		GameObject go = Engine.Prefab(name);
 		T c = go.AddComponent<T>();
@@ -35,8 +35,7 @@ public class ChallengeTests : GameTest {
 				f.SetValue(c, new Material((Shader)null));
 				continue;
 			}
-			// Managers are found in the scene, not held as parts.
-			if (t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t.Name.EndsWith("Mgr"))) {
+			if (t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t.Name.EndsWith("Mgr") || t.Name.EndsWith("Board") || t == typeof(Challenge))) {
 				continue;
 			}
 			GameObject part = Engine.Prefab(f.Name);
@@ -48,7 +47,7 @@ public class ChallengeTests : GameTest {
 			part.AddComponent<UISlider>();
 			part.AddComponent<UITable>();
 			if (added is AudioSource) {
-				((AudioSource)added).clip = new AudioClip();
+				((AudioSource)added).clip = new AudioClip { length = 0.5f };
 			} else if (added is MonoBehaviour && t.Assembly == typeof(MatchMgr).Assembly && depth > 0) {
 				Fill(added, depth - 1);
 			}
@@ -148,9 +147,12 @@ public class ChallengeTests : GameTest {
 		gui.ChallengeScoreBoardPrefab = board.gameObject;
 		gui.TimeAttackScoreBoardPrefab = Rig<TimeAttackScoreBoard>("TimeAttackScoreBoard").gameObject;
 		gui.GoalAttackScoreBoardPrefab = Rig<GoalAttackScoreBoard>("GoalAttackScoreBoard").gameObject;
-		gui.CanonScoreBoardPrefab = Rig<CanonScoreBoard>("CanonScoreBoard").gameObject;
+		GameObject tab = Rig<BallTab>("BallTab").gameObject;
+		CanonScoreBoard canon = Rig<CanonScoreBoard>("CanonScoreBoard");
+		canon.BallTabPrefab = tab;
+		gui.CanonScoreBoardPrefab = canon.gameObject;
 		MultiballScoreBoard multi = Rig<MultiballScoreBoard>("MultiballScoreBoard");
-		multi.BallTabPrefab = Rig<BallTab>("BallTab").gameObject;
+		multi.BallTabPrefab = tab;
 		gui.MultiballScoreBoardPrefab = multi.gameObject;
 		gui.H2HScoreBoardPrefab = Rig<H2HScoreBoard>("H2HScoreBoard").gameObject;
 		gui.GoalTextPrefab = Rig<GoalText>("GoalText").gameObject;
@@ -330,6 +332,41 @@ public class ChallengeTests : GameTest {
 		Assert.Equal(2f, PlayerPrefs.GetFloat("C1S1N2BestScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N2passedSilver"));
 		Assert.Equal(0, PlayerPrefs.GetInt("C1S1N2passedGold"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J31: after the intro the cannon reloads, aims its laser at the target, warns and fires; a shot that hits no
+	// board for 3.5 s is saved, and the last shot ends the challenge.
+	[Fact]
+	public void CannonShotNotHittingTheBoardIsSavedAndTheLastEndsIt() {
+		GameObject setup = Engine.Prefab("C1S1N3_SetupBaked");
+		setup.AddComponent<LauncherMgr>();
+		GameObject cannon = Child(setup, "Launcher1", 0f);
+		Launcher2 launcher = cannon.AddComponent<Launcher2>();
+		launcher.ball1 = BallPrefab("CannonBall1");
+		launcher.ball2 = BallPrefab("CannonBall2");
+		launcher.textPopup = Rig<HUDText>("Popup").gameObject;
+		launcher.textPopup.AddComponent<UIFollowTarget>();
+		launcher.textPopup.AddComponent<UISprite>();
+		launcher.textPopup.AddComponent<UIColorAnimator>();
+		Fill(launcher, 0);
+		GameObject target = Child(setup, "wp1", 15f);
+		target.tag = "waypoint";
+		target.AddComponent<LaucherTarget>();
+		Challenge node = Node("C1S1N3", Challenge.ChallengeStyle.CannonDefence, setup);
+		node.timeLimit = 60f;
+		node._PrizeTargets.Gold = 1f;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		Assert.False(GameObject.FindGameObjectWithTag("goal1") != null);
+		Launcher2 live = GameObject.Find("Launcher1").GetComponent<Launcher2>();
+		Assert.Equal(new Vector3(15f, 0f, 0f), live.LaserTarget);
+		Assert.True(live.laser.enabled);
+		Engine.Run(6f);
+		Assert.Equal(1, MatchGUIMgr.instance.ChallengeScore);
+		Assert.True(MatchGUIMgr.instance._CanonScoreBoard.balls[0].tick.gameObject.activeSelf);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N3passedGold"));
 		Assert.Empty(Engine.Errors);
 	}
 }
