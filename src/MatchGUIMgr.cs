@@ -377,7 +377,7 @@ public class MatchGUIMgr : MonoBehaviour
 //==========================================MULTIBALL
 		if(MatchSettings.MatchType==4){
 			// Type 4 also falls into the else branch above, so it gets medal banners as well as
-			// the H2H board and goal text.
+			// the H2H board, goal text, boost gauge and ball timer that its goals reach.
 			GameObject go1 = (GameObject)Instantiate(H2HScoreBoardPrefab);
 			go1.transform.parent = Anchor_Top; go1.transform.localScale = Vector3.one; go1.transform.localPosition = Vector3.zero;
 			_H2HScoreBoard = go1.GetComponent<H2HScoreBoard>();
@@ -387,6 +387,9 @@ public class MatchGUIMgr : MonoBehaviour
 			GameObject go2 = (GameObject)Instantiate(GoalTextPrefab);
 			go2.transform.parent = Anchor_Center; go2.transform.localScale = Vector3.one; go2.transform.localPosition = Vector3.zero;
 			_GoalText = go2.GetComponent<GoalText>();
+
+			CreateBoostGauge();
+			CreateBallTimer();
 		}
 
 

@@ -1862,6 +1862,7 @@ public class MatchMgr : MonoBehaviour
         }
         if (matchType == 4)
         {
+            MatchGUIMgr.instance.ChallengeScore = matchScoreTeam1;
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Score_value_final = MatchGUIMgr.instance.ChallengeScore;
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable.GetComponent<UILabel>().text = Language.Get("YOUR_SCORE", "MAIN_MENU") + " :";
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Best.GetComponent<UILabel>().text = Language.Get("BEST_SCORE", "MAIN_MENU") + " :";
@@ -1873,7 +1874,7 @@ public class MatchMgr : MonoBehaviour
                     print("Best Improved");
                     MatchGUIMgr.instance._ChallengeScoreBoard.BestTimeImproved = true;
                     MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Best_value_final = MatchGUIMgr.instance.ChallengeScore;
-                    _challenge.BestScore = matchTime;
+                    _challenge.BestScore = MatchGUIMgr.instance.ChallengeScore;
                     MatchSettings.BestImproved = true;
                 }
                 else
@@ -1886,7 +1887,7 @@ public class MatchMgr : MonoBehaviour
             else
             {
                 print("FIRST BEST SET");
-                _challenge.BestScore = matchTime;
+                _challenge.BestScore = MatchGUIMgr.instance.ChallengeScore;
                 MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Best_value_final = MatchGUIMgr.instance.ChallengeScore;
                 MatchSettings.BestImproved = true;
 

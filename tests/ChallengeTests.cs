@@ -156,6 +156,8 @@ public class ChallengeTests : GameTest {
 		gui.MultiballScoreBoardPrefab = multi.gameObject;
 		gui.H2HScoreBoardPrefab = Rig<H2HScoreBoard>("H2HScoreBoard").gameObject;
 		gui.GoalTextPrefab = Rig<GoalText>("GoalText").gameObject;
+		gui.BoostGaugePrefab = Rig<BoostGauge>("BoostGauge").gameObject;
+		gui.BallTimerPrefab = Rig<BallTimer>("BallTimer").gameObject;
 		guiGO.SetActive(true);
 
 		GameObject m = Inactive("MatchMgr");
@@ -367,6 +369,49 @@ public class ChallengeTests : GameTest {
 		Assert.True(MatchGUIMgr.instance._CanonScoreBoard.balls[0].tick.gameObject.activeSelf);
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
 		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N3passedGold"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J32: the AI match starts from the challenge's score and counts down its time; a lead at the end wins gold,
+	// and the goals scored are the best kept.
+	[Fact]
+	public void AIChallengeMatchWonAtFullTimeTakesGold() {
+		Challenge node = Node("C1S2N1", Challenge.ChallengeStyle.AIMatchChallenge, null);
+		node.startScoreTeam1 = 1;
+		node.timeLimit = 3f;
+		node._AICar.UseAICar = true;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.False(match.car2Input.Disabled);
+		Engine.Run(3.2f);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S2N1passedGold"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("C1S2N1BestScore"));
+		Assert.Equal(1f, MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Score_value_final);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A draw at the AI match's full time goes to extra time, where the first goal decides it.
+	[Fact]
+	public void AIChallengeDrawGoesToExtraTimeWhereTheFirstGoalDecides() {
+		Challenge node = Node("C1S2N2", Challenge.ChallengeStyle.AIMatchChallenge, null);
+		node.timeLimit = 2f;
+		node._AICar.UseAICar = true;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		Engine.Run(2.2f);
+		Assert.Equal(MatchMgr.GameStateID.OverTimeTriggered, match._state);
+		Assert.False(MatchSettings.challengeFinished);
+		for (int i = 0; i < 900 && match._state != MatchMgr.GameStateID.OverTime; i++) {
+			Engine.Frame();
+		}
+		match.ball.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Empty(Engine.Errors);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S2N2passedGold"));
 		Assert.Empty(Engine.Errors);
 	}
 }
