@@ -147,7 +147,10 @@ public class ChallengeTests : GameTest {
 		gui.ChallengeScoreBoardPrefab = board.gameObject;
 		gui.TimeAttackScoreBoardPrefab = Rig<TimeAttackScoreBoard>("TimeAttackScoreBoard").gameObject;
 		gui.GoalAttackScoreBoardPrefab = Rig<GoalAttackScoreBoard>("GoalAttackScoreBoard").gameObject;
-		GameObject tab = Rig<BallTab>("BallTab").gameObject;
+		BallTab tabRig = Rig<BallTab>("BallTab");
+		tabRig.tick.gameObject.SetActive(false);
+		tabRig.cross.gameObject.SetActive(false);
+		GameObject tab = tabRig.gameObject;
 		CanonScoreBoard canon = Rig<CanonScoreBoard>("CanonScoreBoard");
 		canon.BallTabPrefab = tab;
 		gui.CanonScoreBoardPrefab = canon.gameObject;
@@ -412,6 +415,90 @@ public class ChallengeTests : GameTest {
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
 		Assert.Equal(1, match.matchScoreTeam1);
 		Assert.Equal(1, PlayerPrefs.GetInt("C1S2N2passedGold"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J33: a ball waits on each node; the clock runs up and drains the medal rings, and each ball that goes in
+	// ticks its tab; the last one ends the run.
+	[Fact]
+	public void MultiBallTicksEachBallInAndEndsAtTheLast() {
+		GameObject setup = Engine.Prefab("C1S3N1_SetupBaked");
+		setup.AddComponent<MultiBallMgr>().Ball1 = BallPrefab("MultiBall");
+		Child(setup, "Spawn1", 0f).AddComponent<GoalScorerNode>();
+		Child(setup, "Spawn2", 5f).AddComponent<GoalScorerNode>();
+		Challenge node = Node("C1S3N1", Challenge.ChallengeStyle.MultiBall, setup);
+		node._PrizeTargets.Gold = 1f;
+		node._PrizeTargets.Silver = 30f;
+		node._PrizeTargets.Bronze = 60f;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		Engine.Run(2f);
+		MultiballScoreBoard board = MatchGUIMgr.instance._MultiballScoreBoard;
+		Assert.Equal("Medal_Silver", board.TimeRingsMedal_sprite.spriteName);
+		Assert.Equal(2, board.balls.Length);
+		MultiBallMgr mgr = GameObject.Find("C1S3N1_Setup").GetComponent<MultiBallMgr>();
+		mgr.ballArray[0].rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.True(board.balls[0].tick.gameObject.activeSelf);
+		Assert.False(board.balls[1].tick.gameObject.activeSelf);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		mgr.ballArray[1].rigidbody.velocity = new Vector3(-60f, 0f, 0f);
+		Engine.Run(0.5f);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S3N1passedSilver"));
+		Assert.Equal(0, PlayerPrefs.GetInt("C1S3N1passedGold"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J34: red and blue balls wait on their spawns with the match ball and goals off; a ball counts only in the
+	// target of its colour, pausing freezes the balls and resuming gives them back their speed, and the last
+	// ball sorted ends the run.
+	[Fact]
+	public void BallSorterCountsRightColoursAndEndsWhenAllAreSorted() {
+		GameObject setup = Engine.Prefab("C1S3N2_SetupBaked");
+		BallSorterMgr sorter = setup.AddComponent<BallSorterMgr>();
+		sorter.Ball1 = BallPrefab("SortBall");
+		sorter.Target = Engine.Prefab("Marker");
+		sorter.Target.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		BallSorterBallSpawn.ballColor[] spawns = { BallSorterBallSpawn.ballColor.RED, BallSorterBallSpawn.ballColor.BLUE };
+		for (int i = 0; i < 2; i++) {
+			GameObject spawn = Child(setup, "Spawn" + i, 0f);
+			spawn.transform.position = new Vector3(0f, 0f, 5f * i);
+			spawn.tag = "waypoint";
+			spawn.AddComponent<BallSorterBallSpawn>()._color = spawns[i];
+			GameObject goal = Child(setup, "Target" + i, 10f);
+			goal.transform.position = new Vector3(10f, 0f, 5f * i);
+			goal.AddComponent<SphereCollider>().isTrigger = true;
+			BallSorterTarget target = goal.AddComponent<BallSorterTarget>();
+			target._color = (BallSorterTarget.ballColor)i;
+			target.Blocker = Child(goal, "Blocker", 10f);
+		}
+		Challenge node = Node("C1S3N2", Challenge.ChallengeStyle.BallSorter, setup);
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		Assert.False(GameObject.FindGameObjectWithTag("goal1").GetComponent<goalTrigger>().enabled);
+		BallSorterMgr mgr = GameObject.Find("C1S3N2_Setup").GetComponent<BallSorterMgr>();
+		GameObject red = mgr.ballArray[0], blue = mgr.ballArray[1];
+		Assert.Equal(24, red.layer);
+		MultiballScoreBoard board = MatchGUIMgr.instance._MultiballScoreBoard;
+		red.transform.position = new Vector3(10f, 0f, 5f);
+		Engine.Frame();
+		Assert.False(board.balls[0].activated);
+		red.transform.position = new Vector3(10f, 0f, 0f);
+		Engine.Frame();
+		Assert.True(board.balls[0].activated);
+		Assert.False(board.balls[1].activated);
+
+		blue.rigidbody.velocity = new Vector3(3f, 0f, 0f);
+		match.PAUSE();
+		Assert.True(blue.rigidbody.isKinematic);
+		match.UNPAUSE();
+		Assert.Equal(new Vector3(3f, 0f, 0f), blue.rigidbody.velocity);
+		blue.transform.position = new Vector3(10f, 0f, 5f);
+		Engine.Frame();
+		Assert.True(board.balls[1].activated);
+		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
+		Assert.True(PlayerPrefs.GetFloat("C1S3N2BestScore") > 0f);
 		Assert.Empty(Engine.Errors);
 	}
 }
