@@ -167,10 +167,12 @@ public class ChallengeTests : GameTest {
 		m.tag = "MatchMgr";
 		IntroCameraController intro = m.AddComponent<IntroCameraController>();
 		intro.cameraTransform = mainCamera.transform;
+		intro.cover = guiCamera.gameObject.AddComponent<UISprite>();
 		MatchMgr match = m.AddComponent<MatchMgr>();
 		match.balls = new string[] { "Ball" };
 		match.matchLayouts = new MatchLayout[0];
 		match.cameraTransform = mainCamera.transform;
+		match.cameraPositionsSingle = Spot("CameraHook", 0f);
 		match.mainCamera = mainCamera;
 		match.team1Spawn = Spot("Team1Spawn", -10f);
 		match.team2Spawn = Spot("Team2Spawn", 10f);
@@ -499,6 +501,34 @@ public class ChallengeTests : GameTest {
 		Assert.True(board.balls[1].activated);
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
 		Assert.True(PlayerPrefs.GetFloat("C1S3N2BestScore") > 0f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J28: the match scene hosts the node the garage picked: the node loads its baked setup and lightmaps, flies
+	// the intro through its camera set, puts the car on its spawn and registers with the match.
+	[Fact]
+	public void MatchSceneHostsTheChallengeNode() {
+		Texture2D lightmap = new Texture2D(4, 4);
+		Resources.Register("ChallengeNodes/C2S1N1_1", lightmap);
+		LightmapSettings.lightmaps = new LightmapData[] { new LightmapData(), new LightmapData() };
+		GameObject setup = Engine.Prefab("C2S1N1_SetupBaked");
+		Child(setup, "SpawnOveride", 7f);
+		GameObject shot = Child(Child(setup, "ChallengeAnimSet", 0f), "Shot", 0f);
+		Child(shot, "From", 30f);
+		Child(shot, "To", 40f);
+		Challenge node = Node("C2S1N1", Challenge.ChallengeStyle.MultiBall, setup);
+		node.findCameraAnimation = true;
+		MatchMgr match = Stadium(node);
+		Engine.Frames(3);
+		Assert.Equal("C2S1N1", match._challenge.name);
+		Assert.Equal(5, match.matchType);
+		Assert.NotNull(GameObject.Find("C2S1N1_Setup"));
+		Assert.Same(lightmap, LightmapSettings.lightmaps[1].lightmapFar);
+		Assert.Equal(new Vector3(7f, 1f, 0f), match.car1Transform.position);
+		Assert.InRange(match.cameraTransform.position.x, 30f, 31f);
+		Assert.False(match.GetComponent<IntroCameraController>().IntroIsDone);
+		Kickoff(match);
+		Assert.Same(match.cameraPositionsSingle, match.cameraTransform.parent);
 		Assert.Empty(Engine.Errors);
 	}
 }
