@@ -1862,14 +1862,14 @@ public class MatchMgr : MonoBehaviour
         }
         if (matchType == 4)
         {
-            MatchGUIMgr.instance.ChallengeScore = matchScoreTeam1;
+            MatchGUIMgr.instance.ChallengeScore = matchScoreTeam1 - matchScoreTeam2;
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable_Score_value_final = MatchGUIMgr.instance.ChallengeScore;
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Lable.GetComponent<UILabel>().text = Language.Get("YOUR_SCORE", "MAIN_MENU") + " :";
             MatchGUIMgr.instance._ChallengeScoreBoard.YourTimes_Best.GetComponent<UILabel>().text = Language.Get("BEST_SCORE", "MAIN_MENU") + " :";
             if (_challenge.BestScore != 0f)
             {
 
-                if (matchScoreTeam1 > _challenge.BestScore)
+                if (MatchGUIMgr.instance.ChallengeScore > _challenge.BestScore)
                 {
                     print("Best Improved");
                     MatchGUIMgr.instance._ChallengeScoreBoard.BestTimeImproved = true;

@@ -378,16 +378,17 @@ public class ChallengeTests : GameTest {
 	}
 
 	// J32: the AI match starts from the challenge's score and counts down its time; a lead at the end wins gold,
-	// and the goals scored are the best kept.
+	// and the goal difference is the best kept.
 	[Fact]
 	public void AIChallengeMatchWonAtFullTimeTakesGold() {
 		Challenge node = Node("C1S2N1", Challenge.ChallengeStyle.AIMatchChallenge, null);
-		node.startScoreTeam1 = 1;
+		node.startScoreTeam1 = 2;
+		node.startScoreTeam2 = 1;
 		node.timeLimit = 3f;
 		node._AICar.UseAICar = true;
 		MatchMgr match = Stadium(node);
 		Kickoff(match);
-		Assert.Equal(1, match.matchScoreTeam1);
+		Assert.Equal(2, match.matchScoreTeam1);
 		Assert.False(match.car2Input.Disabled);
 		Engine.Run(3.2f);
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
