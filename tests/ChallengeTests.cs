@@ -9,16 +9,17 @@ using Object = UnityEngine.Object;
 // end, and the end's medals, best and prize.
 public class ChallengeTests : GameTest {
 	// A prefab as its scene holds it: every empty reference field of the component gets a part of its own (a child
-	// with the widgets, colour animator, slider and table that the prefab's code reaches for), game parts in turn;
+	// with the widgets, colour animator, table or slider that the prefab's code reaches for), game parts in turn,
+	// and serialized classes an instance, as the engine's serializer gives them;
 	// managers, score boards and the challenge are found in the scene, not held as parts.
 	static T Rig<T>(string name) where T : Component {
 		GameObject go = Engine.Prefab(name);
 		T c = go.AddComponent<T>();
-		Fill(c, 4);
+		Fill(c);
 		return c;
 	}
 
-	static void Fill(Component c, int depth) {
+	static void Fill(Component c, int depth = 4) {
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 			Type t = f.FieldType;
 			object v = f.GetValue(c);
@@ -26,6 +27,10 @@ public class ChallengeTests : GameTest {
 				if (v == null) {
 					f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 				}
+				continue;
+			}
+			if (v == null && t.IsClass && t.IsSerializable && t.Assembly == typeof(MatchMgr).Assembly) {
+				f.SetValue(c, Activator.CreateInstance(t));
 				continue;
 			}
 			if (!typeof(Object).IsAssignableFrom(t) || (v as Object) != null || t == typeof(Object)) {
@@ -41,11 +46,17 @@ public class ChallengeTests : GameTest {
 			GameObject part = Engine.Prefab(f.Name);
 			part.transform.parent = c.transform;
 			Component added = t == typeof(GameObject) || t == typeof(Transform) ? null : part.AddComponent(t);
-			part.AddComponent<UIFilledSprite>();
-			part.AddComponent<UILabel>();
-			part.AddComponent<UIColorAnimator>();
-			part.AddComponent<UISlider>();
-			part.AddComponent<UITable>();
+			if (added == null || added is UIWidget || added is UIColorAnimator) {
+				part.AddComponent<UIFilledSprite>();
+				part.AddComponent<UILabel>();
+				part.AddComponent<UIColorAnimator>();
+			}
+			if (t == typeof(Transform) || added is UpdateTable) {
+				part.AddComponent<UITable>();
+			}
+			if (f.Name.Contains("Slider")) {
+				part.AddComponent<UISlider>();
+			}
 			if (added is AudioSource) {
 				((AudioSource)added).clip = new AudioClip { length = 0.5f };
 			} else if (added is MonoBehaviour && t.Assembly == typeof(MatchMgr).Assembly && depth > 0) {
@@ -214,7 +225,7 @@ public class ChallengeTests : GameTest {
 	public void CheckpointTrialCountsNodesInOrderAndEndsAtTheLast() {
 		GameObject setup = Engine.Prefab("C1S1N1_SetupBaked");
 		WaypointMgr waypoints = setup.AddComponent<WaypointMgr>();
-		Fill(waypoints, 0);
+		Fill(waypoints);
 		UIFollowTarget plus = Rig<UIFollowTarget>("ConeHit");
 		plus.gameObject.AddComponent<UISprite>();
 		plus.gameObject.AddComponent<UIColorAnimator>();
@@ -356,7 +367,7 @@ public class ChallengeTests : GameTest {
 		launcher.textPopup.AddComponent<UIFollowTarget>();
 		launcher.textPopup.AddComponent<UISprite>();
 		launcher.textPopup.AddComponent<UIColorAnimator>();
-		Fill(launcher, 0);
+		Fill(launcher);
 		GameObject target = Child(setup, "wp1", 15f);
 		target.tag = "waypoint";
 		target.AddComponent<LaucherTarget>();
@@ -530,6 +541,132 @@ public class ChallengeTests : GameTest {
 		Assert.False(match.GetComponent<IntroCameraController>().IntroIsDone);
 		Kickoff(match);
 		Assert.Same(match.cameraPositionsSingle, match.cameraTransform.parent);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static T Button<T>(GameObject card, string name) where T : Component {
+		GameObject go = Child(card, name, 0f);
+		Fill(go.AddComponent<MenuButton>());
+		go.AddComponent<UICheckbox>();
+		T button = go.AddComponent<T>();
+		Fill(button);
+		return button;
+	}
+
+	static ChallengeMini Mini(string code, int mode) {
+		Node(code, (Challenge.ChallengeStyle)new[] { 0, 1, 3, 2, 0, 4, 5 }[mode], null);
+		return new ChallengeMini { code = code, Set = true, mode = mode };
+	}
+
+	// The challenge menu in the garage: the manager with its groups, the card prefab with its info panel and
+	// buttons, the card rail, the menu sounds and the garage's message box.
+	static ChallengeMgr ChallengeMenu() {
+		GameObject tgmGO = Inactive("TournamentGarageMgr");
+		TournamentGarageMgr tgm = tgmGO.AddComponent<TournamentGarageMgr>();
+		tgm.enabled = false;
+		tgm.BackTrans = tgm.SelectTrans = tgmGO.transform;
+		tgm.GUIDisable = new GameObject("GUIDisable");
+		tgm.GUIDisable.AddComponent<BoxCollider>();
+		tgm._GarageMessageBox = (GarageMessageBox)Object.Instantiate(Rig<GarageMessageBox>("GarageMessageBox"));
+		tgmGO.SetActive(true);
+		Object.Instantiate(Rig<MenuSounds>("MenuSounds"));
+		ChallengeCardMgr rail = Tagged("ChallengeCardMgr").AddComponent<ChallengeCardMgr>();
+		rail.targetHook = rail.othersHook = rail.transform;
+
+		ChallengeCard card = Engine.Prefab("ChallengeCard").AddComponent<ChallengeCard>();
+		card.CardInfo = Child(card.gameObject, "CardInfo", 0f);
+		card.CardInfo.AddComponent<UITable>();
+		ChallengeCardInfo_Challenge detail = card.CardInfo.AddComponent<ChallengeCardInfo_Challenge>();
+		card._ChallengeCardInfo = card.CardInfo.AddComponent<ChallengeCardInfo>();
+		card._ChallengeCardInfo._ChallengeCardInfo_Challenge = detail;
+		Fill(detail);
+		Fill(card._ChallengeCardInfo);
+		card.stageButtons = new ChallengeCardStageButton[4];
+		card.challengeButtons = new ChallengeCardChallengeButton[4];
+		for (int i = 0; i < 4; i++) {
+			card.stageButtons[i] = Button<ChallengeCardStageButton>(card.gameObject, "Stage" + i);
+			card.stageButtons[i].menuButton = card.stageButtons[i].GetComponent<MenuButton>();
+			card.challengeButtons[i] = Button<ChallengeCardChallengeButton>(card.gameObject, "Challenge" + i);
+			card.challengeButtons[i].menuButton = card.challengeButtons[i].GetComponent<MenuButton>();
+		}
+		Fill(card);
+
+		GameObject go = Inactive("ChallengeMgr");
+		go.tag = "ChallengeMgr";
+		ChallengeMgr mgr = go.AddComponent<ChallengeMgr>();
+		mgr._CardPrefab = card.gameObject;
+		mgr.FinalChallengeGroups = new FinalChallengeGroup[2];
+		mgr.CallengeSets = new CallengeGroup[2];
+		for (int c = 0; c < 2; c++) {
+			int stages = c == 0 ? 3 : 1;
+			mgr.FinalChallengeGroups[c] = new FinalChallengeGroup { requiredCars = new[] { 0 }, textureName = "Card" + c, StageGroups = new FinalStageGroup[stages] };
+			mgr.CallengeSets[c] = new CallengeGroup { StageGroups = new StageGroup[stages] };
+			for (int st = 0; st < stages; st++) {
+				string stage = "C" + (c + 1) + "S" + (st + 1);
+				mgr.FinalChallengeGroups[c].StageGroups[st] = new FinalStageGroup { ChallengeMinis = new[] { Mini(stage + "N1", 1), Mini(stage + "N2", 2) } };
+				mgr.CallengeSets[c].StageGroups[st] = new StageGroup { Challenges = new[] { Engine.Prefab("N1"), Engine.Prefab("N2") } };
+			}
+		}
+		go.SetActive(true);
+		Engine.Frames(6);
+		return mgr;
+	}
+
+	static void Medals(string code, int count) {
+		string[] medals = { "passedBronze", "passedSilver", "passedGold" };
+		for (int i = 0; i < count; i++) {
+			PlayerPrefs.SetInt(code + medals[i], 1);
+		}
+		PlayerPrefs.SetInt(code + "played", 1);
+	}
+
+	// J27: a card for each group shows its medal share; opening one goes to the first stage not yet cleared;
+	// a stage opens once the stage before has a bronze on each challenge, else a message tells what is
+	// missing; picking a challenge shows its best, targets, prizes and medals.
+	[Fact]
+	public void ChallengeCardsShowMedalsGateStagesAndDetailTheChallenge() {
+		Medals("C1S1N1", 3);
+		Medals("C1S1N2", 1);
+		PlayerPrefs.SetFloat("C1S1N2BestScore", 42.5f);
+		ChallengeMgr mgr = ChallengeMenu();
+		ChallengeCard[] cards = ChallengeCardMgr.instance.ChallengeCards;
+		Assert.Equal(2, cards.Length);
+		Assert.Equal("22.2%", cards[0].percentLabel.text);
+		Assert.Equal("1/6", cards[0].GoldLabel.text);
+		Assert.Equal("2/6", cards[0].BronzeLabel.text);
+		Assert.Equal("0.0%", cards[1].percentLabel.text);
+
+		ChallengeCardMgr.instance.Show(cards[1].gameObject);
+		Assert.Equal(1, PlayerPrefs.GetInt("CardPlayed"));
+		ChallengeCardMgr.instance.Show(cards[1].gameObject);
+		Engine.Run(2f);
+		ChallengeCardMgr.instance.Show(cards[0].gameObject);
+		Engine.Run(2f);
+		Assert.Same(cards[0], mgr.currentCard);
+		Assert.Equal(1, mgr.currentStageNumber);
+		Assert.True(cards[0].stageButtons[1].unlocked);
+		Assert.False(cards[0].stageButtons[2].unlocked);
+		Assert.Equal("Medal_None_half", cards[0].challengeButtons[0].medalSprite.spriteName);
+		Assert.Equal("ChallengeTab_GoalScorer", cards[0].challengeButtons[1].icon.spriteName);
+
+		GameObject info = cards[0].CardInfo;
+		info.SendMessage("ChangeStage", cards[0].stageButtons[2].gameObject);
+		Assert.Equal(1, mgr.currentStageNumber);
+		GarageMessageBox box = TournamentGarageMgr.instance._GarageMessageBox;
+		Assert.Contains("2", box.MessageText.text);
+		Assert.True(box.singleButton.activeSelf);
+		info.SendMessage("ChangeStage", cards[0].stageButtons[0].gameObject);
+		Engine.Run(2f);
+		Assert.Equal(0, mgr.StagePlayed);
+		Assert.Equal("Medal_Gold_half", cards[0].challengeButtons[0].medalSprite.spriteName);
+		Assert.Equal("Medal_Bronze_half", cards[0].challengeButtons[1].medalSprite.spriteName);
+		info.SendMessage("ChangeChallenge", cards[0].challengeButtons[1].gameObject);
+		Engine.Run(1f);
+		ChallengeCardInfo_Challenge detail = info.GetComponent<ChallengeCardInfo_Challenge>();
+		Assert.Equal("42", detail.bestScoreLable.text);
+		Assert.Equal("x300", detail.GoldPrizeLable.text);
+		Assert.Equal("tick", detail.BronzeTick.spriteName);
+		Assert.Equal("cross", detail.SilverTick.spriteName);
 		Assert.Empty(Engine.Errors);
 	}
 }
