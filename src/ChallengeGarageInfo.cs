@@ -53,7 +53,7 @@ public class ChallengeGarageInfo : MonoBehaviour {
 		
 		// This dummy tween on tempFloat refreshes the text when opening starts and marks the panel
 		// Closed once rewound.
-		sequence.Insert(0, HOTween.To(tempFloat, 0.75f, new TweenParms().Prop ("tempFloat", 23).Ease(EaseType.EaseInOutExpo)	.OnStart(updateInfo)
+		sequence.Insert(0, HOTween.To(this, 0.75f, new TweenParms().Prop ("tempFloat", 23).Ease(EaseType.EaseInOutExpo)	.OnStart(updateInfo)
 		                         																										.OnRewinded(setClosed)));
 		
 		sequence.Insert (0, HOTween.To(transform, 0.75f, new TweenParms().Prop ("localPosition", Vector3.zero).Ease(EaseType.EaseInOutExpo)

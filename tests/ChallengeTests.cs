@@ -564,12 +564,19 @@ public class ChallengeTests : GameTest {
 		GameObject tgmGO = Inactive("TournamentGarageMgr");
 		TournamentGarageMgr tgm = tgmGO.AddComponent<TournamentGarageMgr>();
 		tgm.enabled = false;
-		tgm.BackTrans = tgm.SelectTrans = tgmGO.transform;
+		tgm.BackTrans = tgm.SelectTrans = tgm.MainPanel = tgm.ChallengesTrans = tgmGO.transform;
+		tgm.Menu_CareerMain = tgmGO.AddComponent<DisableList>();
+		tgm.Menu_CareerMain.list = new GameObject[0];
 		tgm.GUIDisable = new GameObject("GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>();
 		tgm._GarageMessageBox = (GarageMessageBox)Object.Instantiate(Rig<GarageMessageBox>("GarageMessageBox"));
 		tgmGO.SetActive(true);
 		Object.Instantiate(Rig<MenuSounds>("MenuSounds"));
+		UpgradeMgr upgrades = Inactive("UpgradeMgr").AddComponent<UpgradeMgr>();
+		upgrades.enabled = false;
+		upgrades.Cars = new[] { new GameObject("Rally").AddComponent<UpgradeCarNode>() };
+		upgrades.Cars[0].CodeName = "Rally";
+		upgrades.gameObject.SetActive(true);
 		ChallengeCardMgr rail = Tagged("ChallengeCardMgr").AddComponent<ChallengeCardMgr>();
 		rail.targetHook = rail.othersHook = rail.transform;
 
@@ -667,6 +674,76 @@ public class ChallengeTests : GameTest {
 		Assert.Equal("x300", detail.GoldPrizeLable.text);
 		Assert.Equal("tick", detail.BronzeTick.spriteName);
 		Assert.Equal("cross", detail.SilverTick.spriteName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Back from a played challenge, the garage opens the challenges at the card that was played, once.
+	[Fact]
+	public void ReturnFromAChallengeReopensThePlayedCardOnce() {
+		PlayerPrefs.SetInt("PlayedChallenge", 1);
+		PlayerPrefs.SetInt("CardPlayed", 1);
+		PlayerPrefs.SetInt("challengesOpened", 1);
+		PlayerPrefs.SetInt("RallyPurcased", 1);
+		ChallengeMgr mgr = ChallengeMenu();
+		Engine.Run(2f);
+		Assert.Equal(TournamentGarageMgr.MenuState.ChallengeOpen, TournamentGarageMgr.instance._MenuState);
+		Assert.Same(ChallengeCardMgr.instance.ChallengeCards[1], mgr.currentCard);
+		Assert.Equal(ChallengeCard.state.Open, mgr.currentCard._state);
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayedChallenge"));
+		Assert.Equal(2, PlayerPrefs.GetInt("challengesOpened"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A slower run than the best keeps the best, and medals won before pay nothing again.
+	[Fact]
+	public void SlowerRunKeepsTheBestAndOldMedalsPayNothing() {
+		Medals("C1S1N1", 2);
+		PlayerPrefs.SetFloat("C1S1N1BestScore", 25f);
+		Challenge node = Node("C1S1N1", Challenge.ChallengeStyle.Waypoint, null);
+		node._PrizeTargets.Gold = 10f;
+		MatchMgr match = Stadium(node);
+		Kickoff(match);
+		while (match.matchTime < 28f) {
+			Engine.Frame();
+		}
+		match._challenge.ChallengeEnd();
+		Engine.Run(8f);
+		Assert.Equal(25f, PlayerPrefs.GetFloat("C1S1N1BestScore"));
+		Assert.False(MatchSettings.BestImproved || MatchSettings.JustPassedSilver);
+		Assert.Equal(0, PlayerPrefs.GetInt("C1S1N1passedGold"));
+		Assert.Equal(0m, Unibiller.GetCurrencyBalance("silver"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The group menu's detail panel fills in the challenge as it slides in, and a new pick reopens it.
+	[Fact]
+	public void GarageInfoPanelFillsInEachPickedChallenge() {
+		ChallengeGarageInfo info = (ChallengeGarageInfo)Object.Instantiate(Rig<ChallengeGarageInfo>("ChallengeGarageInfo"));
+		info._challenge = Node("C1S1N1", Challenge.ChallengeStyle.GoalScorer, null);
+		Engine.Frame();
+		info.Show();
+		Engine.Run(1.5f);
+		Assert.Equal("Asphalt", info.Surface.text);
+		info._challenge = Node("C1S1N2", Challenge.ChallengeStyle.GoalScorer, null);
+		info._challenge._Stadiums = Challenge.Stadiums.OutDoor_Grass_Day;
+		info.Show();
+		Engine.Run(3f);
+		Assert.Equal(ChallengeGarageInfo.state.Open, info._state);
+		Assert.Equal("Grass", info.Surface.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The start button with no node behind the picked challenge starts nothing.
+	[Fact]
+	public void StartWithoutANodeStartsNothing() {
+		List<string> loads = BootTests.Record("Empty");
+		ChallengeMgr mgr = ChallengeMenu();
+		mgr.currentCard = ChallengeCardMgr.instance.ChallengeCards[0];
+		mgr.currentChallengeNumber = 3;
+		mgr.gameObject.SendMessage("StartChallenge", mgr.gameObject);
+		Engine.Run(1f);
+		Assert.Empty(loads);
+		Assert.Equal(0, mgr.PlayedChallenge);
 		Assert.Empty(Engine.Errors);
 	}
 }
