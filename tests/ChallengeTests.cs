@@ -10,8 +10,8 @@ using Object = UnityEngine.Object;
 public class ChallengeTests : GameTest {
 	// A prefab as its scene holds it: every empty reference field of the component gets a part of its own (a child
 	// with the widgets, colour animator, table or slider that the prefab's code reaches for), game parts in turn,
-	// and serialized classes an instance, as the engine's serializer gives them;
-	// managers, score boards and the challenge are found in the scene, not held as parts.
+	// and serialized classes an instance, as the engine's serializer gives them. Managers, score boards and the
+	// challenge are found in the scene, not held as parts.
 	static T Rig<T>(string name) where T : Component {
 		GameObject go = Engine.Prefab(name);
 		T c = go.AddComponent<T>();
