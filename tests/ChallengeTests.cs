@@ -211,13 +211,18 @@ public class ChallengeTests : GameTest {
 		return car;
 	}
 
-	// Runs the intro, the tutorial-free start and the GO lights until play is on.
-	static void Kickoff(MatchMgr match) {
-		for (int i = 0; i < 900 && match._state != MatchMgr.GameStateID.inPlay; i++) {
+	// Runs frames until the condition holds (at most a minute of play).
+	static void Until(Func<bool> done) {
+		for (int i = 0; i < 3600 && !done(); i++) {
 			Engine.Frame();
 		}
+		Assert.True(done());
+	}
+
+	// Runs the intro, the tutorial-free start and the GO lights until play is on.
+	static void Kickoff(MatchMgr match) {
+		Until(() => match._state == MatchMgr.GameStateID.inPlay || Engine.Errors.Count > 0);
 		Assert.Empty(Engine.Errors);
-		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
 	}
 
 	// J29: the car drives through the checkpoints in name order; a cone it knocks adds 2 s; the last one ends it.
@@ -283,9 +288,7 @@ public class ChallengeTests : GameTest {
 		node._PrizeTargets.Bronze = 40f;
 		MatchMgr match = Stadium(node);
 		Kickoff(match);
-		while (match.matchTime < 20f) {
-			Engine.Frame();
-		}
+		Until(() => match.matchTime >= 20f);
 		float time = match.matchTime;
 		match._challenge.ChallengeEnd();
 		Assert.Equal(time, PlayerPrefs.GetFloat("C1S1N1BestScore"));
@@ -307,7 +310,8 @@ public class ChallengeTests : GameTest {
 	}
 
 	// J30: two balls take turns from the nodes; each goal the player shoots counts, fills the medal rings and puts
-	// the other ball on the next node; the time limit ends the run with the score as its result.
+	// the other ball on the next node, as a miss does without the count; the time limit ends the run with the
+	// score as its result.
 	[Fact]
 	public void GoalScorerCountsGoalsUntilTheTimeLimit() {
 		GameObject setup = Engine.Prefab("C1S1N2_SetupBaked");
@@ -340,7 +344,15 @@ public class ChallengeTests : GameTest {
 		Engine.Run(0.5f);
 		Assert.Equal(2, mgr.goalsScored);
 		Assert.Equal(new Vector3(0f, 0f, 3f), mgr.Ball1.transform.position);
-		Engine.Run(0.5f);
+		// A shot into the wall is a miss: the score stays and the other ball comes on the first node again.
+		GameObject wall = new GameObject("Wall");
+		wall.layer = 15;
+		wall.transform.position = new Vector3(0f, 0f, 8f);
+		wall.AddComponent<BoxCollider>();
+		mgr.Ball1.rigidbody.velocity = new Vector3(0f, 0f, 30f);
+		Engine.Run(0.8f);
+		Assert.Equal(2, mgr.goalsScored);
+		Assert.Equal(new Vector3(0f, 0f, 1f), mgr.Ball2.transform.position);
 		GoalAttackScoreBoard board = MatchGUIMgr.instance._GoalAttackScoreBoard;
 		Assert.Equal("2", board.GoalLable_Lable.text);
 		Assert.Equal(1f, board.TimeRing_Silver_sprite.fillAmount, 3);
@@ -353,10 +365,10 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J31: after the intro the cannon reloads, aims its laser at the target, warns and fires; a shot that hits no
-	// board for 3.5 s is saved, and the last shot ends the challenge.
+	// J31: after the intro the cannon reloads, aims its laser at each target in turn, warns and fires; a shot that
+	// hits the board is missed, one that hits nothing for 3.5 s is saved, and the last shot ends the defence.
 	[Fact]
-	public void CannonShotNotHittingTheBoardIsSavedAndTheLastEndsIt() {
+	public void CannonShotsHittingTheBoardAreMissedOthersSavedAndTheLastEndsIt() {
 		GameObject setup = Engine.Prefab("C1S1N3_SetupBaked");
 		setup.AddComponent<LauncherMgr>();
 		GameObject cannon = Child(setup, "Launcher1", 0f);
@@ -368,23 +380,35 @@ public class ChallengeTests : GameTest {
 		launcher.textPopup.AddComponent<UISprite>();
 		launcher.textPopup.AddComponent<UIColorAnimator>();
 		Fill(launcher);
-		GameObject target = Child(setup, "wp1", 15f);
-		target.tag = "waypoint";
-		target.AddComponent<LaucherTarget>();
+		for (int i = 1; i <= 2; i++) {
+			GameObject target = Child(setup, "wp" + i, 10f * i);
+			target.tag = "waypoint";
+			target.AddComponent<LaucherTarget>();
+		}
+		// The goal's board swings on its hinge when a shot hits it.
+		GameObject boardGO = Child(setup, "GoalBoard", 0f);
+		boardGO.AddComponent<BoxCollider>();
+		boardGO.AddComponent<HingeJoint>().useSpring = true;
+		boardGO.AddComponent<LauncherTargetBoard>().hinge = boardGO.GetComponent<HingeJoint>();
 		Challenge node = Node("C1S1N3", Challenge.ChallengeStyle.CannonDefence, setup);
-		node.timeLimit = 60f;
-		node._PrizeTargets.Gold = 1f;
+		node._PrizeTargets.Gold = 2f;
+		node._PrizeTargets.Silver = 1f;
 		MatchMgr match = Stadium(node);
 		Kickoff(match);
-		Assert.False(GameObject.FindGameObjectWithTag("goal1") != null);
+		Assert.Null(GameObject.FindGameObjectWithTag("goal1"));
 		Launcher2 live = GameObject.Find("Launcher1").GetComponent<Launcher2>();
-		Assert.Equal(new Vector3(15f, 0f, 0f), live.LaserTarget);
+		Assert.Equal(new Vector3(10f, 0f, 0f), live.LaserTarget);
 		Assert.True(live.laser.enabled);
-		Engine.Run(6f);
+		CanonScoreBoard board = MatchGUIMgr.instance._CanonScoreBoard;
+		Until(() => board.balls[0].cross.gameObject.activeSelf);
+		GameObject.Find("GoalBoard").transform.position = new Vector3(0f, 50f, 0f);
+		Assert.Equal(new Vector3(20f, 0f, 0f), live.LaserTarget);
+		Engine.Run(9f);
+		Assert.True(board.balls[1].tick.gameObject.activeSelf);
 		Assert.Equal(1, MatchGUIMgr.instance.ChallengeScore);
-		Assert.True(MatchGUIMgr.instance._CanonScoreBoard.balls[0].tick.gameObject.activeSelf);
 		Assert.Equal(MatchMgr.GameStateID.Ended, match._state);
-		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N3passedGold"));
+		Assert.Equal(1, PlayerPrefs.GetInt("C1S1N3passedSilver"));
+		Assert.Equal(0, PlayerPrefs.GetInt("C1S1N3passedGold"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -420,9 +444,7 @@ public class ChallengeTests : GameTest {
 		Engine.Run(2.2f);
 		Assert.Equal(MatchMgr.GameStateID.OverTimeTriggered, match._state);
 		Assert.False(MatchSettings.challengeFinished);
-		for (int i = 0; i < 900 && match._state != MatchMgr.GameStateID.OverTime; i++) {
-			Engine.Frame();
-		}
+		Until(() => match._state == MatchMgr.GameStateID.OverTime);
 		match.ball.rigidbody.velocity = new Vector3(60f, 0f, 0f);
 		Engine.Run(0.5f);
 		Assert.Empty(Engine.Errors);
@@ -703,9 +725,7 @@ public class ChallengeTests : GameTest {
 		node._PrizeTargets.Gold = 10f;
 		MatchMgr match = Stadium(node);
 		Kickoff(match);
-		while (match.matchTime < 28f) {
-			Engine.Frame();
-		}
+		Until(() => match.matchTime >= 28f);
 		match._challenge.ChallengeEnd();
 		Engine.Run(8f);
 		Assert.Equal(25f, PlayerPrefs.GetFloat("C1S1N1BestScore"));

@@ -88,6 +88,11 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return parentField; }
 			set {
+				// As in the engine, a transform is never put under itself or one of its children.
+				if (value != null && value.IsChildOf(this)) {
+					Debug.LogError("Cannot make " + name + " a child of itself or of one of its children");
+					return;
+				}
 				Vector3 p = position;
 				Quaternion r = rotation;
 				Vector3 s = lossyScale;
