@@ -153,7 +153,7 @@ public class Match_AI : MonoBehaviour
 
     void Update()
     {
-        if(MatchMgr.instance.matchType != MatchMgr.MatchType.NormalMatch)
+        if(MatchMgr.instance.matchType != MatchMgr.MatchType.NormalMatch && MatchMgr.instance.matchType != 4)
             return;
         if (!CAR)
             return;

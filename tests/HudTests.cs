@@ -505,6 +505,11 @@ public class HudTests : GameTest {
 		Engine.Frame(0.02f);
 		Assert.True(car.DontThrottle);
 		MatchSettings.ThrottleLimit = 1f;
+		// The AI challenge match (type 4) plays against the same AI.
+		match.matchType = 4;
+		ai.finalPos.position = Vector3.right * 100f;
+		Engine.Run(0.5f, 0.02f);
+		Assert.InRange(ai.finalPos.position.x, -4.5f, -1.5f);
 		NoErrors();
 	}
 
