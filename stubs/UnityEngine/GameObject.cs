@@ -107,6 +107,7 @@ namespace UnityEngine {
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			Cloner.InitSerialized(c, 0);
 			c.Attach(this);
 			Engine.Added(c);
 			return c;

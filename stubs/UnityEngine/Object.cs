@@ -251,6 +251,34 @@ namespace UnityEngine {
 			}
 		}
 
+		// What the engine's serializer gives a new script of the game: an empty string, array or list, and an
+		// instance of each serializable class, wherever a serialized field has no value of its own.
+		internal static void InitSerialized(object target, int depth) {
+			for (Type t = target.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(Fields)) {
+					if (f.IsInitOnly || f.IsLiteral || !IsSerialized(f) || f.GetValue(target) != null) {
+						continue;
+					}
+					Type type = f.FieldType;
+					object value = null;
+					if (type == typeof(string)) {
+						value = "";
+					} else if (type.IsArray) {
+						value = Array.CreateInstance(type.GetElementType(), 0);
+					} else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) {
+						value = Activator.CreateInstance(type);
+					} else if (!type.IsValueType && type.IsSerializable && !typeof(Object).IsAssignableFrom(type)
+						&& type.Assembly != typeof(Object).Assembly && depth < 7 && type.GetConstructor(Type.EmptyTypes) != null) {
+						value = Activator.CreateInstance(type);
+						InitSerialized(value, depth + 1);
+					}
+					if (value != null) {
+						f.SetValue(target, value);
+					}
+				}
+			}
+		}
+
 		static bool IsSerialized(FieldInfo f) {
 			if (f.IsNotSerialized) {
 				return false;
