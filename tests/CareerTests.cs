@@ -7,43 +7,6 @@ using Xunit;
 // J08-J11: career progression on each garage load, the career pop-up's rewards and steps, the tutorial match and
 // its explainer slides, the profile card and lifetime stats.
 public class CareerTests : GameTest {
-	static GameObject Kid(Component parent, string name, bool prefab = false) {
-		GameObject go = prefab ? Engine.Prefab(name) : new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(Component parent, string name, bool prefab = false) where T : Component {
-		return Kid(parent, name, prefab).AddComponent<T>();
-	}
-
-	// Gives every empty object field of a part a child object (with that component), as its scene holds it.
-	static T Fill<T>(T part, bool prefab = false) where T : Component {
-		foreach (FieldInfo f in part.GetType().GetFields()) {
-			Type type = f.FieldType;
-			if (f.IsStatic || type.IsAbstract || f.GetValue(part) != null) {
-				continue;
-			}
-			if (type == typeof(GameObject)) {
-				f.SetValue(part, Kid(part, f.Name, prefab));
-			} else if (type == typeof(Transform)) {
-				f.SetValue(part, Kid(part, f.Name, prefab).transform);
-			} else if (typeof(Component).IsAssignableFrom(type)) {
-				GameObject go = Kid(part, f.Name, prefab);
-				f.SetValue(part, type == typeof(MenuButton) ? Button(go) : go.AddComponent(type));
-			}
-		}
-		return part;
-	}
-
-	static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
-		MenuButton button = go.AddComponent<MenuButton>();
-		button.MenuButtonColors = new MenuButtonColor[0];
-		button.MenuButtonScales = new MenuButtonScale[0];
-		button._MenuButtonMessage = new MenuButtonMessage { target = target, Function = function };
-		return button;
-	}
-
 	// A one-page pop-up whose button reads its own name (a missing text key reads "Missing: <key>").
 	static MessageSet Set(string name, params MessageEntry[] entries) {
 		MessageSet set = new GameObject(name).AddComponent<MessageSet>();
@@ -68,9 +31,9 @@ public class CareerTests : GameTest {
 		GameObject coins = Engine.Prefab("Coins");
 		coins.transform.parent = go.transform;
 		CashMessage cash = Fill(coins.AddComponent<CashMessage>(), true);
-		Kid(cash.sprite, "PFX", true).AddComponent<ParticleSystem>();
+		Child(cash.sprite, "PFX", true).AddComponent<ParticleSystem>();
 		message.MessageType_Coins = coins;
-		message.menuButton = Button(Kid(message, "Button"), go, "Next");
+		message.menuButton = Button(Child(message, "Button"), go, "Next");
 		go.SetActive(true);
 		return message;
 	}
@@ -98,23 +61,23 @@ public class CareerTests : GameTest {
 		UpgradeCarNode rally = new GameObject("Rally").AddComponent<UpgradeCarNode>();
 		rally.CodeName = rally.Name = "Rally";
 		rally.cost = 9000;
-		Transform engine = Kid(rally, "Engine").transform;
-		UpgradeNode brakes = Kid(engine, "Brakes").AddComponent<UpgradeNode>();
+		Transform engine = Child(rally, "Engine").transform;
+		UpgradeNode brakes = Child(engine, "Brakes").AddComponent<UpgradeNode>();
 		brakes.Title = "Brakes";
 		brakes.Setup();
 		GameObject go = Inactive("TournamentGarageMgr");
 		TournamentGarageMgr tgm = go.AddComponent<TournamentGarageMgr>();
-		tgm.BackTrans = Kid(tgm, "Back").transform;
-		tgm.SelectTrans = Kid(tgm, "Select").transform;
-		tgm.MainPanel = Kid(tgm, "MainPanel").transform;
-		tgm.CarHook = Kid(tgm, "CarHook").transform;
-		tgm.GUIDisable = Kid(tgm, "GUIDisable");
+		tgm.BackTrans = Child(tgm, "Back").transform;
+		tgm.SelectTrans = Child(tgm, "Select").transform;
+		tgm.MainPanel = Child(tgm, "MainPanel").transform;
+		tgm.CarHook = Child(tgm, "CarHook").transform;
+		tgm.GUIDisable = Child(tgm, "GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
-		tgm._CashButton = Fill(Add<CashButton>(tgm, "CashButton"));
+		tgm._CashButton = Fill(Add<CashButton>(tgm, "CashButton"), false, typeof(UIColorAnimator));
 		tgm._MultiMessage = Popup();
 		tgm._MenuButtons = new MenuButtons();
 		foreach (FieldInfo f in typeof(MenuButtons).GetFields()) {
-			f.SetValue(tgm._MenuButtons, Button(Kid(tgm, f.Name)));
+			f.SetValue(tgm._MenuButtons, Button(Child(tgm, f.Name)));
 		}
 		GameObject camera = Inactive("GarageCamera");
 		tgm._GarageCameraController = Fill(camera.AddComponent<GarageCameraController>());
@@ -124,6 +87,7 @@ public class CareerTests : GameTest {
 		tgm._CarBuyMenu = Add<CarBuyMenu>(tgm, "CarBuyMenu");
 		tgm._CarBuyMenu._GarageCameraController = tgm._GarageCameraController;
 		tgm._CarBuyMenu._GarageCarInfo = Inactive("CarInfo").AddComponent<GarageCarInfo>();
+		tgm._CarBuyMenu.car = Add<UpgradeCarNode>(tgm._CarBuyMenu, "car");
 		Fill(tgm._CarBuyMenu);
 		tgm._CarSpecBar = Fill(Add<CarSpecBar>(tgm, "CarSpecBar"));
 		tgm.StandingsCover = Add<UIColorAnimator>(tgm, "Cover");
@@ -146,9 +110,9 @@ public class CareerTests : GameTest {
 		tournaments.SetActive(true);
 
 		ChallengeCard card = Engine.Prefab("Card").AddComponent<ChallengeCard>();
-		card.MainTab = Kid(card, "MainTab", true).transform;
-		card.stageTabs = Kid(card, "StageTabs", true).transform;
-		card.challengeTab = Kid(card, "ChallengeTab", true).transform;
+		card.MainTab = Child(card, "MainTab", true).transform;
+		card.stageTabs = Child(card, "StageTabs", true).transform;
+		card.challengeTab = Child(card, "ChallengeTab", true).transform;
 		card.stage_panel = Add<UIPanel>(card, "StagePanel", true);
 		card.challenge_panel = Add<UIPanel>(card, "ChallengePanel", true);
 		card.TitleLabel = card.percentLabel = card.GoldLabel = card.SilverLabel = card.BronzeLabel = Add<UILabel>(card, "Label", true);
@@ -181,9 +145,9 @@ public class CareerTests : GameTest {
 
 	// A camera fly-through of one shot, from its start pose to its end pose.
 	static Transform Shots(Transform set) {
-		Transform shot = Kid(set, "Shot").transform;
-		Kid(shot, "Start");
-		Kid(shot, "End").transform.position = Vector3.forward;
+		Transform shot = Child(set, "Shot").transform;
+		Child(shot, "Start");
+		Child(shot, "End").transform.position = Vector3.forward;
 		return set;
 	}
 
@@ -437,7 +401,7 @@ public class CareerTests : GameTest {
 		TutorialSet stage = Add<TutorialSet>(tutorial, objective, true);
 		stage.ObjectiveText = objective;
 		stage.useStartLights = stage.enableCar = true;
-		stage.carSpawn = Kid(stage, "Spawn", true).transform;
+		stage.carSpawn = Child(stage, "Spawn", true).transform;
 		stage.carSpawn.position = new Vector3(x, 0f, 0f);
 		stage.PassMessages = new Message[] { new Message { title = "WELL DONE", StartMessage = "TUTORIAL_DONE" } };
 		return stage;
@@ -482,8 +446,8 @@ public class CareerTests : GameTest {
 		match.matchLayouts = new MatchLayout[0];
 		match.car1Transform = carGO.transform;
 		match.car1Input = car;
-		match.team1Spawn = Kid(match, "Spawn").transform;
-		match.cameraTransform = Kid(match, "Camera").transform;
+		match.team1Spawn = Child(match, "Spawn").transform;
+		match.cameraTransform = Child(match, "Camera").transform;
 		match.mainCamera = match.cameraTransform.gameObject.AddComponent<Camera>();
 		m.SetActive(true);
 		return car;
@@ -541,13 +505,13 @@ public class CareerTests : GameTest {
 		TutorialMgr tutorial = setup.AddComponent<TutorialMgr>();
 		TutorialSet stage = Stage(tutorial, "PARK", 10f);
 		tutorial.stages = new TutorialSet[] { stage };
-		GameObject zone = Kid(stage, "Zone", true);
+		GameObject zone = Child(stage, "Zone", true);
 		zone.transform.position = new Vector3(30f, 0f, 0f);
 		zone.AddComponent<BoxCollider>().isTrigger = true;
 		zone.AddComponent<Rigidbody>().isKinematic = true;
 		zone.AddComponent<ResetState>();
 		zone.AddComponent<TutorialTrigger_OnTrigger>().SendFail = true;
-		GameObject cone = Kid(stage, "Cone", true);
+		GameObject cone = Child(stage, "Cone", true);
 		cone.AddComponent<Rigidbody>().useGravity = false;
 		cone.AddComponent<ResetState>();
 		MatchSettings.MatchType = 99;
@@ -617,7 +581,9 @@ public class CareerTests : GameTest {
 		MatchGUIMgr gui = new GameObject("GameGUI").AddComponent<MatchGUIMgr>();
 		gui.enabled = false;
 		gui.TutorialDisplayPrefab = Engine.Prefab("TutorialDisplay");
-		Fill(gui.TutorialDisplayPrefab.AddComponent<TutorialDisplay>(), true);
+		TutorialDisplay display = gui.TutorialDisplayPrefab.AddComponent<TutorialDisplay>();
+		display._Challenge = Add<Challenge>(display, "_Challenge", true);
+		Fill(display, true);
 
 		gui.CreateTutorialDisplay();
 		TutorialDisplay slides = gui._TutorialDisplay;
@@ -670,9 +636,9 @@ public class CareerTests : GameTest {
 		bar.NameLabel = Add<UILabel>(bar, "Name", true);
 		bar.StatLabel = Add<UILabel>(bar, "Value", true);
 		card.FixturesInfo = Add<TournamentCardInfo>(card, "Fixtures");
-		card.FixturesInfo.CardTrans = Kid(card, "FixturesCard").transform;
+		card.FixturesInfo.CardTrans = Child(card, "FixturesCard").transform;
 		card.InternalPanels = new UIPanel[0];
-		Fill(card);
+		Fill(card, false, typeof(MenuButton), typeof(TournamentCardInfo), typeof(TournamentOverViewTable));
 		go.SetActive(true);
 		GameObject button = Inactive("StatsButton");
 		Button(button, go, "Show");

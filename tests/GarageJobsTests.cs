@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -7,66 +6,6 @@ using Xunit;
 // J12-J19: the garage camera, the car dealer and buying a car, the wrong-car dialog, the spec grade and approval
 // pop-up, the garage screenshot, browsing, buying and applying upgrades.
 public class GarageJobsTests : GameTest {
-	static GameObject Child(Component parent, string name, bool prefab = false) {
-		GameObject go = prefab ? Engine.Prefab(name) : new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// Gives every empty field of a part what its scene or prefab holds there: a child object with the engine or
-	// NGUI component (a menu button without colour or scale targets), a child transform or object, an empty array,
-	// a serialized class.
-	static T Fill<T>(T part, bool prefab = false) where T : Component {
-		foreach (FieldInfo f in part.GetType().GetFields()) {
-			Type type = f.FieldType;
-			if (f.IsStatic || type.IsAbstract || f.GetValue(part) != null) {
-				continue;
-			}
-			if (type == typeof(GameObject)) {
-				f.SetValue(part, Child(part, f.Name, prefab));
-			} else if (type == typeof(Transform)) {
-				f.SetValue(part, Child(part, f.Name, prefab).transform);
-			} else if (type == typeof(MenuButton)) {
-				f.SetValue(part, Button(Child(part, f.Name, prefab), null, null));
-			} else if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(UILabel).Assembly) {
-				f.SetValue(part, Child(part, f.Name, prefab).AddComponent(type));
-			} else if (type.IsArray) {
-				f.SetValue(part, Array.CreateInstance(type.GetElementType(), 0));
-			} else if (Attribute.IsDefined(type, typeof(SerializableAttribute)) && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) {
-				f.SetValue(part, Activator.CreateInstance(type));
-			}
-		}
-		return part;
-	}
-
-	static T Part<T>(Component parent, string name) where T : Component {
-		return Fill(Child(parent, name).AddComponent<T>());
-	}
-
-	static T Prefab<T>(string name) where T : Component {
-		return Fill(Engine.Prefab(name).AddComponent<T>(), true);
-	}
-
-	// A scene panel: filled, set as the scene sets it, then started.
-	static T Panel<T>(string name, Action<T> set = null) where T : Component {
-		GameObject go = Inactive(name);
-		T part = Fill(go.AddComponent<T>());
-		if (set != null) {
-			set(part);
-		}
-		go.SetActive(true);
-		return part;
-	}
-
-	static MenuButton Button(GameObject go, GameObject target, string function) {
-		MenuButton button = go.AddComponent<MenuButton>();
-		button.MenuButtonColors = new MenuButtonColor[0];
-		button.MenuButtonScales = new MenuButtonScale[0];
-		button._MenuButtonMessage = new MenuButtonMessage { target = target, Function = function };
-		button.label = go.AddComponent<UILabel>();
-		return button;
-	}
-
 	static void Tap(string key) {
 		Input.SetKey(key, true);
 		Engine.Frame();
@@ -136,10 +75,10 @@ public class GarageJobsTests : GameTest {
 		Node(engine, "Tires", UpgradeNode.Spec.F_Spec, 200, UpgradeStatEffects.StatEffects.Grip, 0.5f);
 		Node(engine, "Brakes", UpgradeNode.Spec.E_Spec, 400, UpgradeStatEffects.StatEffects.BreakingDistance, -2f);
 
-		mgr.upgradeButton = Prefab<UpgradeButton>("CatagoryButton").gameObject;
-		mgr.upgradeSpecButtonPrefab = Prefab<UpgradeSpecButton>("SpecButton").gameObject;
-		mgr.upgradeCardIconPrefab = Prefab<UpgradeCardIcon>("Icon").gameObject;
-		UpgradeNodeButton card = Prefab<UpgradeNodeButton>("UpgradeCard");
+		mgr.upgradeButton = Prefab<UpgradeButton>("CatagoryButton");
+		mgr.upgradeSpecButtonPrefab = Prefab<UpgradeSpecButton>("SpecButton");
+		mgr.upgradeCardIconPrefab = Prefab<UpgradeCardIcon>("Icon");
+		UpgradeNodeButton card = Prefab<UpgradeNodeButton>("UpgradeCard").GetComponent<UpgradeNodeButton>();
 		card.iconHooks.gameObject.AddComponent<UITable>();
 		Button(Child(card, "BuyButton", true), card.gameObject, "Buy");
 		mgr.upgradeNodeButton = card.gameObject;
@@ -151,7 +90,7 @@ public class GarageJobsTests : GameTest {
 			stats.carObject.AddComponent<CarStats>();
 			foreach (FieldInfo f in typeof(CarStatsPanel).GetFields()) {
 				if (f.FieldType == typeof(CarStatsRing)) {
-					CarStatsRing ring = Part<CarStatsRing>(stats, f.Name);
+					CarStatsRing ring = Fill(Add<CarStatsRing>(stats, f.Name));
 					ring.Max = 200f;
 					f.SetValue(stats, ring);
 				}
@@ -289,8 +228,8 @@ public class GarageJobsTests : GameTest {
 		Panel<SwapCarMessageBox>("SwapCarMessageBox", dialog => {
 			dialog.CarMenuButton1._MenuButtonMessage = new MenuButtonMessage { target = dialog.gameObject, Function = "Car1" };
 			dialog.CarMenuButton2._MenuButtonMessage = new MenuButtonMessage { target = dialog.gameObject, Function = "Car2" };
-		});
-		ChallengeCard card = Panel<ChallengeCard>("Card");
+		}, typeof(MenuButton));
+		ChallengeCard card = Panel<ChallengeCard>("Card", null, typeof(MenuButton));
 		card.code = 2;
 		card.requiredCars = new[] { 1, 2 };
 		card._state = ChallengeCard.state.Moving;

@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,44 +5,6 @@ using Xunit;
 // rewarded videos and offer walls, boost charges bought with golden balls.
 public class StoreTests : GameTest {
 	const string Boost1 = "com.nordefen.SoccerRally2.Boost1";
-
-	static GameObject Child(Component parent, string name, bool prefab = false) {
-		GameObject go = prefab ? Engine.Prefab(name) : new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(Component parent, string name, bool prefab = false) where T : Component {
-		return Fill(Child(parent, name, prefab).AddComponent<T>(), prefab);
-	}
-
-	// Gives every empty object field of a part what its scene holds there: a child object with that component (a
-	// menu button without colour or scale targets), a child transform or object.
-	static T Fill<T>(T part, bool prefab = false) where T : Component {
-		foreach (FieldInfo f in part.GetType().GetFields()) {
-			Type type = f.FieldType;
-			if (f.IsStatic || type.IsAbstract || f.GetValue(part) != null) {
-				continue;
-			}
-			if (type == typeof(GameObject)) {
-				f.SetValue(part, Child(part, f.Name, prefab));
-			} else if (type == typeof(Transform)) {
-				f.SetValue(part, Child(part, f.Name, prefab).transform);
-			} else if (typeof(Component).IsAssignableFrom(type)) {
-				GameObject go = Child(part, f.Name, prefab);
-				f.SetValue(part, type == typeof(MenuButton) ? Button(go) : go.AddComponent(type));
-			}
-		}
-		return part;
-	}
-
-	static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
-		MenuButton button = go.AddComponent<MenuButton>();
-		button.MenuButtonColors = new MenuButtonColor[0];
-		button.MenuButtonScales = new MenuButtonScale[0];
-		button._MenuButtonMessage = new MenuButtonMessage { target = target, Function = function };
-		return button;
-	}
 
 	static SR2StoreItem Item(string id, string function = null, string value = null) {
 		return new SR2StoreItem { id = id, textureID = id, special = function != null, specialFunction = function,
@@ -61,11 +21,11 @@ public class StoreTests : GameTest {
 	// The persistent store as its scene holds it: the row template is an inactive child whose buy button sends Buy.
 	static Store Shop() {
 		GameObject go = Inactive("Store");
-		Store store = Fill(go.AddComponent<Store>());
+		Store store = Fill(go.AddComponent<Store>(), false, typeof(MenuButton));
 		store.dragPanel.gameObject.AddComponent<UIPanel>();
 		store.ItemsHook.parent = store.dragPanel.transform;
 		store.storeItemGo.SetActive(false);
-		StoreItem row = Fill(store.storeItemGo.AddComponent<StoreItem>());
+		StoreItem row = Fill(store.storeItemGo.AddComponent<StoreItem>(), false, typeof(MenuButton));
 		Button(store.storeItemGo, go, "Info");
 		row.buyButton.name = "BuyButton";
 		row.buyButton._MenuButtonMessage.target = go;
@@ -84,7 +44,7 @@ public class StoreTests : GameTest {
 
 	static CashButton Hud() {
 		GameObject go = Inactive("CashButton");
-		Fill(go.AddComponent<CashButton>());
+		Fill(go.AddComponent<CashButton>(), false, typeof(UIColorAnimator));
 		go.SetActive(true);
 		return CashButton.instance;
 	}
@@ -100,7 +60,7 @@ public class StoreTests : GameTest {
 		tgm.GUIDisable = Child(tgm, "GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
 		tgm._CashButton = Hud();
-		tgm._GarageMessageBox = Add<GarageMessageBox>(tgm, "GarageMessageBox");
+		tgm._GarageMessageBox = Fill(Add<GarageMessageBox>(tgm, "GarageMessageBox"), false, typeof(MenuButton));
 		tgm._GarageMessageBox.panels = new UIPanel[0];
 		go.SetActive(true);
 		return tgm;
@@ -108,10 +68,10 @@ public class StoreTests : GameTest {
 
 	static MenuBoostGauge Gauge() {
 		GameObject go = Inactive("BoostMenuGauge");
-		MenuBoostGauge gauge = Fill(go.AddComponent<MenuBoostGauge>());
+		MenuBoostGauge gauge = Fill(go.AddComponent<MenuBoostGauge>(), false, typeof(MenuButton));
 		gauge.nodes = new BoostNode[6];
 		for (int i = 0; i < 6; i++) {
-			gauge.nodes[i] = Add<BoostNode>(gauge, "Node" + i);
+			gauge.nodes[i] = Fill(Add<BoostNode>(gauge, "Node" + i));
 		}
 		go.SetActive(true);
 		Engine.Frame();
@@ -130,15 +90,15 @@ public class StoreTests : GameTest {
 		GameObject go = Inactive("PaintMgr");
 		PaintMgr paint = Fill(go.AddComponent<PaintMgr>());
 		paint.PaintDecalLayerPrefab = Engine.Prefab("Layer");
-		Fill(paint.PaintDecalLayerPrefab.AddComponent<DecalLayer>(), true);
+		Fill(paint.PaintDecalLayerPrefab.AddComponent<DecalLayer>(), true, typeof(MenuButton));
 		paint.LocationsPrefab = Engine.Prefab("Location");
-		Fill(paint.LocationsPrefab.AddComponent<DecalLocationButton>(), true);
+		Fill(paint.LocationsPrefab.AddComponent<DecalLocationButton>(), true, typeof(MenuButton), typeof(PaintSet));
 		paint.CatagorysPrefab = Engine.Prefab("Catagory");
-		Fill(paint.CatagorysPrefab.AddComponent<DecalCatagoryButton>(), true);
+		Fill(paint.CatagorysPrefab.AddComponent<DecalCatagoryButton>(), true, typeof(MenuButton));
 		paint.DecalButtonPrefab = Engine.Prefab("Decal");
-		Fill(paint.DecalButtonPrefab.AddComponent<DecalButton>(), true);
+		Fill(paint.DecalButtonPrefab.AddComponent<DecalButton>(), true, typeof(MenuButton));
 		paint.ColorButton = Engine.Prefab("Colour");
-		Fill(paint.ColorButton.AddComponent<PaintColorButton>(), true);
+		Fill(paint.ColorButton.AddComponent<PaintColorButton>(), true, typeof(MenuButton));
 		foreach (Transform hook in new[] { paint.PaintDecalLayerHook, paint.LocationsHook, paint.Catagorys2Hook, paint.DecalMenuHook, paint.ColorMenuHook }) {
 			hook.gameObject.AddComponent<UITable>();
 		}
