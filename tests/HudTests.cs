@@ -5,35 +5,12 @@ using Xunit;
 
 // J51-J59: the match HUD, AI and race, input, touch options, driving, boost, camera, effects and music.
 public class HudTests : GameTest {
-	// A prefab holding T, its empty object, transform, widget, panel and light fields filled with children named
-	// after them, as the prefab holds them; so are fields of the game's own types given.
-	static GameObject Prefab<T>(params Type[] own) where T : Component {
-		GameObject go = Engine.Prefab(typeof(T).Name);
-		Fill(go.AddComponent<T>(), own);
-		return go;
-	}
-
-	static T Fill<T>(T c, params Type[] own) where T : Component {
-		foreach (FieldInfo f in c.GetType().GetFields()) {
-			Type t = f.FieldType;
-			bool part = t == typeof(GameObject) || Array.IndexOf(own, t) >= 0 || typeof(Component).IsAssignableFrom(t)
-				&& (t.Assembly == typeof(GameObject).Assembly || typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIPanel));
-			if (!part || f.GetValue(c) != null) {
-				continue;
-			}
-			GameObject child = Engine.Prefab(f.Name);
-			child.transform.parent = c.transform;
-			f.SetValue(c, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : (object)child.AddComponent(t));
-		}
-		return c;
-	}
-
 	// The boost gauge prefab with its six charge nodes.
 	static GameObject Gauge() {
-		GameObject go = Prefab<BoostGauge>();
+		GameObject go = Prefab<BoostGauge>("BoostGauge");
 		BoostNode[] nodes = new BoostNode[6];
 		for (int i = 0; i < nodes.Length; i++) {
-			nodes[i] = Fill(Engine.Prefab("Node" + i).AddComponent<BoostNode>());
+			nodes[i] = Fill(Engine.Prefab("Node" + i).AddComponent<BoostNode>(), true);
 			nodes[i].transform.parent = go.transform;
 		}
 		go.GetComponent<BoostGauge>().nodes = nodes;
@@ -80,19 +57,19 @@ public class HudTests : GameTest {
 		gui.ScreenCover = new GameObject("Cover").AddComponent<UISprite>();
 		gui.cashMessageLabel = new GameObject("Cash").AddComponent<UILabel>();
 		gui.CashMessageFollow = gui.cashMessageLabel.gameObject.AddComponent<UIFollowTarget>();
-		gui.TopBarPrefab = Prefab<TopBar>();
-		gui.GoTextPrefab = Prefab<GOText>();
-		gui.PauseButtonPrefab = Prefab<PauseButton>();
-		gui.H2HScoreBoardPrefab = Prefab<H2HScoreBoard>();
-		gui.GoalTextPrefab = Prefab<GoalText>();
-		gui.GoldTextPrefab = Prefab<GoldText>();
-		gui.SilverTextPrefab = Prefab<SilverText>();
-		gui.BronzeTextPrefab = Prefab<BronzeText>();
-		gui.FullTimePrefab = Prefab<FullTimeText>();
+		gui.TopBarPrefab = Prefab<TopBar>("TopBar");
+		gui.GoTextPrefab = Prefab<GOText>("GOText");
+		gui.PauseButtonPrefab = Prefab<PauseButton>("PauseButton");
+		gui.H2HScoreBoardPrefab = Prefab<H2HScoreBoard>("H2HScoreBoard");
+		gui.GoalTextPrefab = Prefab<GoalText>("GoalText");
+		gui.GoldTextPrefab = Prefab<GoldText>("GoldText");
+		gui.SilverTextPrefab = Prefab<SilverText>("SilverText");
+		gui.BronzeTextPrefab = Prefab<BronzeText>("BronzeText");
+		gui.FullTimePrefab = Prefab<FullTimeText>("FullTimeText");
 		gui.BoostGaugePrefab = Gauge();
-		gui.BallTimerPrefab = Prefab<BallTimer>();
-		gui.QuickRetryButtonPrefab = Prefab<QuickRetryButton>();
-		gui.CanonScoreBoardPrefab = Prefab<CanonScoreBoard>();
+		gui.BallTimerPrefab = Prefab<BallTimer>("BallTimer");
+		gui.QuickRetryButtonPrefab = Prefab<QuickRetryButton>("QuickRetryButton");
+		gui.CanonScoreBoardPrefab = Prefab<CanonScoreBoard>("CanonScoreBoard");
 		return gui;
 	}
 
@@ -184,10 +161,10 @@ public class HudTests : GameTest {
 		GameObject go = Tagged("InputMgr");
 		go.SetActive(false);
 		InputMgr input = go.AddComponent<InputMgr>();
-		input.KeyBoardInput = Prefab<InputKeyBoard>();
-		Type[] touch = { typeof(UIButtonState), typeof(UIColorAnimator), typeof(VCAnalogJoystickBase) };
-		input.TouchSinglePlayerInput = Prefab<InputTouchSinglePlayer>(touch);
-		input.TouchMultiPlayerInput = Prefab<InputTouchMultiplayer>(touch);
+		input.KeyBoardInput = Prefab<InputKeyBoard>("InputKeyBoard");
+		Type[] touch = { typeof(UIButtonState), typeof(UIColorAnimator) };
+		input.TouchSinglePlayerInput = Prefab<InputTouchSinglePlayer>("InputTouchSinglePlayer", touch);
+		input.TouchMultiPlayerInput = Prefab<InputTouchMultiplayer>("InputTouchMultiplayer", touch);
 		go.SetActive(true);
 		return input;
 	}
@@ -196,7 +173,7 @@ public class HudTests : GameTest {
 	[Fact]
 	public void HudWithoutAMatchOnlyBuildsTheTopBar() {
 		MatchGUIMgr gui = Inactive("GameGUI").AddComponent<MatchGUIMgr>();
-		gui.TopBarPrefab = Prefab<TopBar>();
+		gui.TopBarPrefab = Prefab<TopBar>("TopBar");
 		gui.gameObject.SetActive(true);
 		Engine.Frame();
 
@@ -725,7 +702,7 @@ public class HudTests : GameTest {
 		Tagged("GUICamera").AddComponent<Camera>();
 		LensDirt dirt = Tagged("LensDirt").AddComponent<LensDirt>();
 		dirt.lighthook = new GameObject("LightHook").transform;
-		dirt.lightPrefab = Prefab<UIFollowLightTarget>();
+		dirt.lightPrefab = Prefab<UIFollowLightTarget>("UIFollowLightTarget");
 		CarInput car = Car("_Car_Team1");
 		car.gameObject.AddComponent<ShotAccuracyBias>();
 		BoostInput boost = car.gameObject.AddComponent<BoostInput>();
@@ -744,8 +721,8 @@ public class HudTests : GameTest {
 		PFX_Mgr pfx = Inactive("PFX_Mgr").AddComponent<PFX_Mgr>();
 		pfx.PFXSetups = new PFXSetup[0];
 		pfx.Hook = new GameObject("Hook").transform;
-		pfx.Skidmark = Prefab<PFX_SkidmarkFollow>();
-		pfx.Boost_Perfab = Prefab<PFX_SkidmarkFollow>();
+		pfx.Skidmark = Prefab<PFX_SkidmarkFollow>("PFX_SkidmarkFollow");
+		pfx.Boost_Perfab = Prefab<PFX_SkidmarkFollow>("PFX_SkidmarkFollow");
 		PFX_SkidmarkFollow boostRig = pfx.Boost_Perfab.GetComponent<PFX_SkidmarkFollow>();
 		boostRig.onlyWhenBoosting = true;
 		boostRig.pfxs = new ParticleSystem[] { Engine.Prefab("Flames").AddComponent<ParticleSystem>() };
@@ -800,7 +777,7 @@ public class HudTests : GameTest {
 
 	// The pause menu's control options panel, made from its prefab as the match HUD makes it.
 	static ControlOptionsIOS Options() {
-		GameObject prefab = Prefab<ControlOptionsIOS>();
+		GameObject prefab = Prefab<ControlOptionsIOS>("ControlOptionsIOS");
 		ControlOptionsIOS options = prefab.GetComponent<ControlOptionsIOS>();
 		options.ButtonsTrans.gameObject.AddComponent<UITable>();
 		options.SliderButtonGO.transform.parent = options.ButtonsTrans;
@@ -808,8 +785,6 @@ public class HudTests : GameTest {
 			if (f.FieldType == typeof(MenuButton)) {
 				MenuButton button = Engine.Prefab(f.Name).AddComponent<MenuButton>();
 				button.transform.parent = options.ButtonsTrans;
-				button.MenuButtonColors = new MenuButtonColor[0];
-				button.MenuButtonScales = new MenuButtonScale[0];
 				f.SetValue(options, button);
 			}
 		}
@@ -825,8 +800,8 @@ public class HudTests : GameTest {
 		Application.platform = RuntimePlatform.Android;
 		InputMgr input = Inputs();
 		Match();
-		Type[] own = { typeof(UIButtonState), typeof(UIColorAnimator), typeof(VCAnalogJoystickBase) };
-		GameObject touchPrefab = Prefab<InputTouchSinglePlayer>(own);
+		Type[] own = { typeof(UIButtonState), typeof(UIColorAnimator) };
+		GameObject touchPrefab = Prefab<InputTouchSinglePlayer>("InputTouchSinglePlayer", own);
 		Transform goButton = Child(touchPrefab, "GoButton", Vector3.zero);
 		goButton.parent = touchPrefab.transform;
 		TransformSaver saver = goButton.gameObject.AddComponent<TransformSaver>();
@@ -913,7 +888,7 @@ public class HudTests : GameTest {
 		TransformSaver saver = Engine.Prefab("Go2").AddComponent<TransformSaver>();
 		saver.transform.parent = touchPrefab.transform;
 		saver.saveCode = "Go2";
-		ButtonLayoutMenu layout = Prefab<ButtonLayoutMenu>().GetComponent<ButtonLayoutMenu>();
+		ButtonLayoutMenu layout = Prefab<ButtonLayoutMenu>("ButtonLayoutMenu").GetComponent<ButtonLayoutMenu>();
 		layout.transform.parent = touchPrefab.transform;
 		layout.button = layout.buttonP1 = layout.buttonP2 = new ResizableButton[0];
 		layout._InputTouchMultiplayer = touchPrefab.GetComponent<InputTouchMultiplayer>();
@@ -960,13 +935,13 @@ public class HudTests : GameTest {
 		manager.SetActive(true);
 		GameObject bannerGO = Inactive("MusicBanner");
 		bannerGO.tag = "MusicBanner";
-		MusicBanner banner = Fill(bannerGO.AddComponent<MusicBanner>());
+		MusicBanner banner = Fill(bannerGO.AddComponent<MusicBanner>(), true);
 		bannerGO.SetActive(true);
-		GameObject tabPrefab = Prefab<MusicTrackTab>();
+		GameObject tabPrefab = Prefab<MusicTrackTab>("MusicTrackTab");
 		Engine.Scenes["FirstScene"] = () => {
 			GameObject go = Inactive("MusicPlayer");
 			go.tag = "MusicPlayer";
-			MusicPlayer built = Fill(go.AddComponent<MusicPlayer>());
+			MusicPlayer built = Fill(go.AddComponent<MusicPlayer>(), true);
 			built.ProgressBar.AddComponent<UISlider>();
 			built.PlaylistHandle.AddComponent<UITable>();
 			built.MusicTabTrack = tabPrefab;

@@ -6,49 +6,20 @@ using Xunit;
 // The match scene's jobs: setup and car spawn, the AI match to its rewards, goals, power-ups, pause and
 // resume, retry, rematch, ball and shot assist.
 public class MatchPlayTests : GameTest {
-	// A part of a prefab (an asset, as its root) or of a scene object.
-	static GameObject Part(Transform parent, string name, bool asset) {
-		GameObject go = asset ? Engine.Prefab(name) : new GameObject(name);
-		go.transform.parent = parent;
-		return go;
-	}
-
-	// Gives each empty field of a script that holds an object, a transform, an engine or NGUI part (or one of
-	// the plain game parts named) its own child, and an empty array of objects or transforms ten of them. Other
-	// arrays and data classes are empty, as the engine's serializer leaves them.
-	static T Parts<T>(T c, bool asset, params Type[] gameParts) where T : Component {
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-			object v = f.GetValue(c);
+	// Gives each empty array of objects or transforms of c ten children of its own.
+	static T Ten<T>(T c, bool asset) where T : Component {
+		foreach (FieldInfo f in c.GetType().GetFields()) {
 			Type t = f.FieldType;
-			if (t.IsArray && (v == null || ((Array)v).Length == 0)) {
-				bool parts = t == typeof(GameObject[]) || t == typeof(Transform[]);
-				Array a = Array.CreateInstance(t.GetElementType(), parts ? 10 : 0);
+			if ((t == typeof(GameObject[]) || t == typeof(Transform[])) && ((Array)f.GetValue(c)).Length == 0) {
+				Array a = Array.CreateInstance(t.GetElementType(), 10);
 				for (int i = 0; i < a.Length; i++) {
-					GameObject go = Part(c.transform, f.Name + i, asset);
+					GameObject go = Child(c, f.Name + i, asset);
 					a.SetValue(t == typeof(GameObject[]) ? (object)go : go.transform, i);
 				}
 				f.SetValue(c, a);
-			} else if (v == null && t.IsSerializable && t.IsClass && t != typeof(string) && !typeof(Delegate).IsAssignableFrom(t)) {
-				f.SetValue(c, Activator.CreateInstance(t));
-			} else if (v == null || (v is UnityEngine.Object && (UnityEngine.Object)v == null)) {
-				if (t == typeof(GameObject)) {
-					f.SetValue(c, Part(c.transform, f.Name, asset));
-				} else if (t == typeof(Transform)) {
-					f.SetValue(c, Part(c.transform, f.Name, asset).transform);
-				} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(MatchMgr).Assembly) {
-					f.SetValue(c, Part(c.transform, f.Name, asset).AddComponent(t));
-				} else if (Array.IndexOf(gameParts, t) >= 0) {
-					f.SetValue(c, Parts(Part(c.transform, f.Name, asset).AddComponent(t), asset, gameParts));
-				}
 			}
 		}
 		return c;
-	}
-
-	static GameObject Prefab<T>(string name, params Type[] gameParts) where T : Component {
-		GameObject go = Engine.Prefab(name);
-		Parts(go.AddComponent<T>(), true, gameParts);
-		return go;
 	}
 
 	// A goal's trigger: goal 1 is team 1's own goal.
@@ -73,15 +44,15 @@ public class MatchPlayTests : GameTest {
 		GameObject car = Engine.Prefab(name);
 		car.layer = 10;
 		car.AddComponent<Rigidbody>().useGravity = false;
-		GameObject bumper = Part(car.transform, "Bumper", true);
+		GameObject bumper = Child(car.transform, "Bumper", true);
 		bumper.layer = 10;
 		bumper.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
-		Part(car.transform, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
-		CarInput input = Parts(car.AddComponent<CarInput>(), true);
+		Child(car.transform, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		CarInput input = Fill(car.AddComponent<CarInput>(), true);
 		// Each laser looks toward its one child point.
 		foreach (FieldInfo f in typeof(CarInput).GetFields()) {
 			if (f.Name.StartsWith("laser")) {
-				Part((Transform)f.GetValue(input), "point", true).transform.localPosition = Vector3.forward;
+				Child((Transform)f.GetValue(input), "point", true).transform.localPosition = Vector3.forward;
 			}
 		}
 		input.axels = car.AddComponent<Axles>();
@@ -95,7 +66,7 @@ public class MatchPlayTests : GameTest {
 	static UpgradeCarNode UpgradeCar(string name, float mass) {
 		GameObject go = Inactive(name);
 		UpgradeCarNode node = go.AddComponent<UpgradeCarNode>();
-		CarUpgradeSetup setup = Parts(go.AddComponent<CarUpgradeSetup>(), false);
+		CarUpgradeSetup setup = Fill(go.AddComponent<CarUpgradeSetup>());
 		setup.BaseSpec.RigidBody_Mass_Current = setup.BaseSpec.RigidBody_Mass_Target = mass;
 		setup.FSpec.specUsed = true;
 		setup.FSpec.RigidBody_Mass_Target = mass * 2f;
@@ -161,7 +132,7 @@ public class MatchPlayTests : GameTest {
 		ball.AddComponent<SphereCollider>();
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		ball.AddComponent<MeshRenderer>().material = new Material((Shader)null);
-		Parts(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
+		Fill(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
 		ball.AddComponent<BallPing>();
 		Resources.Register("Balls/Ball", ball);
 		CarPrefab("Car_Rally_SR2");
@@ -180,7 +151,7 @@ public class MatchPlayTests : GameTest {
 
 		// The HUD and its prefabs.
 		GameObject guiGO = Inactive("GameGUI");
-		MatchGUIMgr gui = s.gui = Parts(guiGO.AddComponent<MatchGUIMgr>(), false);
+		MatchGUIMgr gui = s.gui = Fill(guiGO.AddComponent<MatchGUIMgr>());
 		gui.Anchor_Bottem.tag = "Anchor_Bottem";
 		gui.TopBarPrefab = Prefab<TopBar>("TopBar", typeof(CashButton));
 		gui.RematchMessageBoxPrefab = Prefab<RematchMessageBox>("RematchMessageBox", typeof(MenuButton), typeof(UIColorAnimator));
@@ -194,15 +165,16 @@ public class MatchPlayTests : GameTest {
 		gui.BallTimerPrefab = Prefab<BallTimer>("BallTimer");
 		gui.extraTimePrefab = Prefab<ExtraTimeText>("ExtraTime");
 		gui.ScoreBoardTextPrefab = Prefab<ScoreBoardText>("ScoreBoardText");
+		Ten(gui.ScoreBoardTextPrefab.GetComponent<ScoreBoardText>(), true);
 		gui.PauseMenuiOS_Prefab = Prefab<PauseMenu>("PauseMenu");
 		gui.goldenGoalPrefab = Prefab<GoldenGoalText>("GoldenGoal");
 		gui.TutorialDisplayPrefab = Prefab<TutorialDisplay>("TutorialDisplay");
 		gui.TwoXGoalPrefab = Prefab<TwoxGoalText>("TwoXGoal");
 		GameObject card = Prefab<MatchResultsCard>("MatchResultsCard", typeof(CashMessage));
-		MatchResultsCard cardScript = card.GetComponent<MatchResultsCard>();
-		Parts(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
+		MatchResultsCard cardScript = Ten(card.GetComponent<MatchResultsCard>(), true);
+		Fill(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
 		foreach (CashMessage message in new CashMessage[] { cardScript.totalCashMessage, cardScript.totalBallMessage }) {
-			Part(message.sprite.transform, "pfx", true).AddComponent<ParticleSystem>();
+			Child(message.sprite.transform, "pfx", true).AddComponent<ParticleSystem>();
 		}
 		gui.MatchResultsCardPrefab = card;
 		gui.SilverTextPrefab = Prefab<SilverText>("SilverText");
@@ -255,22 +227,22 @@ public class MatchPlayTests : GameTest {
 		intro.cover = new GameObject("IntroCover").AddComponent<UISprite>();
 		m.AddComponent<TournamentResults>();
 		GameObject powerUps = Inactive("PowerUps");
-		match._GoldenBallMgr = Parts(powerUps.AddComponent<GoldenBallMgr>(), false, typeof(Zone));
+		match._GoldenBallMgr = Fill(powerUps.AddComponent<GoldenBallMgr>(), false, typeof(Zone));
 		match._GoldenBallMgr.PictureNamesList._list.Add(new stringName { text = "GoldenBall" });
-		match._TwoXBallMgr = Parts(powerUps.AddComponent<TwoXBallMgr>(), false, typeof(Zone));
-		match._PickUpMgr = Parts(powerUps.AddComponent<PickUpMgr>(), false);
+		match._TwoXBallMgr = Fill(powerUps.AddComponent<TwoXBallMgr>(), false, typeof(Zone));
+		match._PickUpMgr = Ten(Fill(powerUps.AddComponent<PickUpMgr>()), false);
 		match._PickUpMgr._GoldenBallMgr = match._GoldenBallMgr;
 		GameObject cash = match._PickUpMgr.cashBall;
 		cash.AddComponent<Rigidbody>();
 		cash.AddComponent<SphereCollider>().isTrigger = true;
-		match._PickUpMgr.cashPickUp = Parts(cash.AddComponent<PickUp>(), false);
+		match._PickUpMgr.cashPickUp = Fill(cash.AddComponent<PickUp>());
 		m.SetActive(true);
 		powerUps.SetActive(true);
 
 		// The cars' spawner, AI drivers and follow cameras, and the podium set.
 		foreach (string team in new string[] { "AI_Team1", "AI_Team2" }) {
 			GameObject ai = Tagged(team, team);
-			Parts(ai.AddComponent<Match_AI>(), false, typeof(Zone));
+			Fill(ai.AddComponent<Match_AI>(), false, typeof(Zone));
 			ai.SetActive(true);
 		}
 		foreach (string follower in new string[] { "Follower", "FollowerMulti" }) {
@@ -279,7 +251,7 @@ public class MatchPlayTests : GameTest {
 			go.SetActive(true);
 		}
 		GameObject set = Tagged("EndSet", "End_MatchSet");
-		Parts(set.AddComponent<EndMatchSet>(), false);
+		Fill(set.AddComponent<EndMatchSet>());
 		set.SetActive(true);
 		spawner.SetActive(true);
 		return s;

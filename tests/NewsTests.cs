@@ -65,13 +65,6 @@ public class NewsTests : GameTest {
 		}
 	}
 
-	// A part of a prefab (itself an asset).
-	static GameObject Part(GameObject prefab, string name) {
-		GameObject go = Engine.Prefab(name);
-		go.transform.parent = prefab.transform;
-		return go;
-	}
-
 	const string Settings = "<RemoteSettings>" +
 		"<RemoteSettings><title>NewsCount</title><ios>3</ios></RemoteSettings>" +
 		"<RemoteSettings><title>RMC</title><value>12</value></RemoteSettings>" +
@@ -90,18 +83,18 @@ public class NewsTests : GameTest {
 		xml.NewContentTable = new GameObject("NewContent").transform;
 		xml.NewsPostPrefab = Engine.Prefab("NewsPost");
 		NewsPost post = xml.NewsPostPrefab.AddComponent<NewsPost>();
-		post.PostTitle = Part(xml.NewsPostPrefab, "Title");
+		post.PostTitle = Child(xml.NewsPostPrefab, "Title", true);
 		post.PostTitle.AddComponent<UILabel>();
-		post.PostContentHandle = Part(xml.NewsPostPrefab, "Content").transform;
-		post.Background = Part(xml.NewsPostPrefab, "Background").transform;
+		post.PostContentHandle = Child(xml.NewsPostPrefab, "Content", true).transform;
+		post.Background = Child(xml.NewsPostPrefab, "Background", true).transform;
 		xml.bodyTextPrefab = Engine.Prefab("Body");
 		xml.bodyTextPrefab.AddComponent<UILabel>();
 		xml.imageLoaderPrefab = Engine.Prefab("Image");
 		NewsImageLoader image = xml.imageLoaderPrefab.AddComponent<NewsImageLoader>();
-		image.texture = Part(xml.imageLoaderPrefab, "Texture").AddComponent<UITexture>();
-		image.TempBox = Part(xml.imageLoaderPrefab, "Box");
+		image.texture = Child(xml.imageLoaderPrefab, "Texture", true).AddComponent<UITexture>();
+		image.TempBox = Child(xml.imageLoaderPrefab, "Box", true);
 		image.TempBox.AddComponent<UISprite>();
-		image.TempLoading = Part(xml.imageLoaderPrefab, "Loading");
+		image.TempLoading = Child(xml.imageLoaderPrefab, "Loading", true);
 		image.TempLoading.AddComponent<UILabel>();
 		foreach (Transform part in xml.imageLoaderPrefab.transform) {
 			part.gameObject.AddComponent<UIColorAnimator>();
@@ -282,11 +275,9 @@ public class NewsTests : GameTest {
 		}
 		mgr.FlagButton = Engine.Prefab("FlagButton");
 		PaintColorButton button = mgr.FlagButton.AddComponent<PaintColorButton>();
-		button.label = Part(mgr.FlagButton, "Label").AddComponent<UILabel>();
-		button.sprite2 = Part(mgr.FlagButton, "Flag").AddComponent<UISprite>();
+		button.label = Child(mgr.FlagButton, "Label", true).AddComponent<UILabel>();
+		button.sprite2 = Child(mgr.FlagButton, "Flag", true).AddComponent<UISprite>();
 		MenuButton menuButton = mgr.FlagButton.AddComponent<MenuButton>();
-		menuButton.MenuButtonColors = new MenuButtonColor[0];
-		menuButton.MenuButtonScales = new MenuButtonScale[0];
 		paint.SetActive(true);
 
 		foreach (TournamentGarageMgr.MenuState state in new[] { TournamentGarageMgr.MenuState.H2HSelectPaint2Car, TournamentGarageMgr.MenuState.H2HSelectPaint1Car }) {
@@ -537,7 +528,7 @@ public class NewsTests : GameTest {
 	static void Parts(Component screen) {
 		foreach (System.Reflection.FieldInfo f in screen.GetType().GetFields()) {
 			if (f.FieldType == typeof(GameObject) && f.GetValue(screen) == null) {
-				GameObject part = Part(screen.gameObject, f.Name);
+				GameObject part = Child(screen, f.Name, true);
 				part.AddComponent<UILabel>();
 				part.AddComponent<UIColorAnimator>();
 				f.SetValue(screen, part);
@@ -579,8 +570,8 @@ public class NewsTests : GameTest {
 		end.Panel.AddComponent<UIPanel>();
 		end.Panel.AddComponent<UIDraggablePanel>();
 		end.Grid.AddComponent<UIGrid>();
-		end.Team1Total = Part(end.gameObject, "Team1Total").AddComponent<UILabel>();
-		end.Team2Total = Part(end.gameObject, "Team2Total").AddComponent<UILabel>();
+		end.Team1Total = Child(end, "Team1Total", true).AddComponent<UILabel>();
+		end.Team2Total = Child(end, "Team2Total", true).AddComponent<UILabel>();
 		end.totalTable = end.gameObject.AddComponent<UITable>();
 		gui.H2HMatchWinScreenPrefab = end.gameObject;
 		gui.ContinuePrefab = Engine.Prefab("Continue");
@@ -630,11 +621,11 @@ public class NewsTests : GameTest {
 		Resources.Register("Balls/Ball", ballPrefab);
 		GameObject row = Engine.Prefab("H2HResultslTab");
 		H2HResultslTab tab = row.AddComponent<H2HResultslTab>();
-		tab.Team1Lable = Part(row, "Team1").AddComponent<UILabel>();
-		tab.Team2Lable = Part(row, "Team2").AddComponent<UILabel>();
-		tab.Score1Lable = Part(row, "Score1").AddComponent<UILabel>();
-		tab.Score2Lable = Part(row, "Score2").AddComponent<UILabel>();
-		tab.RoundLable = Part(row, "Round").AddComponent<UILabel>();
+		tab.Team1Lable = Child(row, "Team1", true).AddComponent<UILabel>();
+		tab.Team2Lable = Child(row, "Team2", true).AddComponent<UILabel>();
+		tab.Score1Lable = Child(row, "Score1", true).AddComponent<UILabel>();
+		tab.Score2Lable = Child(row, "Score2", true).AddComponent<UILabel>();
+		tab.RoundLable = Child(row, "Round", true).AddComponent<UILabel>();
 		Resources.Register("H2HResultslTab", row);
 		BootTests.LoadingScreenInScene();
 		MatchMgr match = null;

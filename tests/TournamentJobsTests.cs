@@ -6,54 +6,6 @@ using Xunit;
 
 // J36-J42: browsing and entering tournaments, the tournament card, results, tables and the prize.
 public class TournamentJobsTests : GameTest {
-	// Gives every empty public field of c what a scene or prefab holds there, as a child of c: an
-	// engine or NGUI part (widgets with a colour animator when animated), a button, a card tab, an
-	// object; and an empty list.
-	static T Fill<T>(T c, bool animated = false, bool asset = false) where T : Component {
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-			Type t = f.FieldType;
-			object v = f.GetValue(c);
-			if (v is UnityEngine.Object ? (UnityEngine.Object)v != null : v != null) {
-				continue;
-			}
-			if (t.IsArray) {
-				f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-			} else if (t == typeof(GameObject)) {
-				f.SetValue(c, Part(typeof(Transform), f.Name, animated, c.transform, asset).gameObject);
-			} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Assembly != typeof(Tournament).Assembly || t == typeof(MenuButton) || t == typeof(TournamentCardInfo))) {
-				f.SetValue(c, Part(t, f.Name, animated, c.transform, asset));
-			}
-		}
-		return c;
-	}
-
-	static Component Part(Type t, string name, bool animated, Transform parent, bool asset) {
-		GameObject go = asset ? Engine.Prefab(name) : Inactive(name);
-		go.transform.parent = parent;
-		Component part = t == typeof(Transform) ? go.transform : go.AddComponent(t);
-		if (t.Assembly == typeof(Tournament).Assembly) {
-			Fill(part, false, asset);
-		}
-		if (animated && part is UIWidget) {
-			go.AddComponent<UIColorAnimator>();
-		}
-		go.SetActive(true);
-		return part;
-	}
-
-	static T Add<T>(string name, bool animated = false) where T : Component {
-		GameObject go = Inactive(name);
-		T c = Fill(go.AddComponent<T>(), animated);
-		go.SetActive(true);
-		return c;
-	}
-
-	static GameObject Prefab<T>(string name, bool animated = false) where T : Component {
-		GameObject go = Engine.Prefab(name);
-		Fill(go.AddComponent<T>(), animated, true);
-		return go;
-	}
-
 	static TournamentTeams Team(string name, bool player = false) {
 		TournamentTeams team = new GameObject(name).AddComponent<TournamentTeams>();
 		team.name_long = name;
@@ -143,7 +95,7 @@ public class TournamentJobsTests : GameTest {
 		foreach (string car in new[] { "Car_Rally_SR2", "Car_Limp_SR2", "Car_Muscle_SR2" }) {
 			Resources.Register(car, Engine.Prefab(car));
 		}
-		Add<MenuSounds>("MenuSounds");
+		Panel<MenuSounds>("MenuSounds");
 		GameObject go = Inactive("CareerMgr");
 		CareerMgr career = go.AddComponent<CareerMgr>();
 		career.enabled = false;
@@ -158,7 +110,7 @@ public class TournamentJobsTests : GameTest {
 		go.SetActive(true);
 
 		go = Inactive("MultiMessage");
-		MultiMessage message = Fill(go.AddComponent<MultiMessage>());
+		MultiMessage message = Fill(go.AddComponent<MultiMessage>(), false, typeof(MenuButton), typeof(TournamentCardInfo));
 		message.MessagePanelHook = message.MessagePanelTable.transform;
 		message.menuButton._MenuButtonMessage = new MenuButtonMessage { target = go, Function = "Next" };
 		go.SetActive(true);
@@ -166,10 +118,10 @@ public class TournamentJobsTests : GameTest {
 		go = Inactive("TournamentGarageMgr");
 		TournamentGarageMgr tgm = Fill(go.AddComponent<TournamentGarageMgr>());
 		tgm.GUIDisable.AddComponent<BoxCollider>();
-		tgm.StandingsCover = Add<UIColorAnimator>("StandingsCover");
-		tgm.StandingsCoverVin = Add<UIColorAnimator>("StandingsCoverVin");
+		tgm.StandingsCover = Panel<UIColorAnimator>("StandingsCover");
+		tgm.StandingsCoverVin = Panel<UIColorAnimator>("StandingsCoverVin");
 		tgm._GarageCameraController = Fill(Inactive("GarageCamera").AddComponent<GarageCameraController>());
-		tgm.Menu_CareerMain = Add<DisableList>("CareerMain");
+		tgm.Menu_CareerMain = Panel<DisableList>("CareerMain");
 		tgm._MultiMessage = message;
 		go.SetActive(true);
 		return tgm;
@@ -190,9 +142,9 @@ public class TournamentJobsTests : GameTest {
 	// The tournament card as the garage holds it, with its card manager; the tournament manager must
 	// be awake first.
 	static TournamentCard Card(TournamentMgr mgr) {
-		mgr._TournamentCardMgr = Add<TournamentCardMgr>("Cards");
+		mgr._TournamentCardMgr = Panel<TournamentCardMgr>("Cards");
 		GameObject go = Inactive("TournamentCard");
-		TournamentCard card = Fill(go.AddComponent<TournamentCard>());
+		TournamentCard card = Fill(go.AddComponent<TournamentCard>(), false, typeof(MenuButton), typeof(TournamentCardInfo));
 		mgr._TournamentCardMgr.transforms = new[] { card.transform };
 		foreach (char g in "ABCDEFGH") {
 			((MenuButton)typeof(TournamentCard).GetField("Group" + g + "_Button").GetValue(card)).icon.AddComponent<UISprite>();
@@ -224,7 +176,10 @@ public class TournamentJobsTests : GameTest {
 	static TournamentGroupResultsPanel Groups(string name) {
 		GameObject go = Inactive(name);
 		TournamentGroupResultsPanel panel = Fill(go.AddComponent<TournamentGroupResultsPanel>());
-		panel.Tab = Prefab<TournamentGroupResultsPanelTab>("GroupTab", true);
+		panel.Tab = Prefab<TournamentGroupResultsPanelTab>("GroupTab");
+		foreach (UIWidget widget in panel.Tab.GetComponentsInChildren<UIWidget>()) {
+			widget.gameObject.AddComponent<UIColorAnimator>();
+		}
 		panel.Tab.GetComponent<TournamentGroupResultsPanelTab>().backBar.AddComponent<UIColorAnimator>();
 		UITable table = panel.TeamsHook.gameObject.AddComponent<UITable>();
 		table.sorted = true;
@@ -264,8 +219,8 @@ public class TournamentJobsTests : GameTest {
 		Texture2D ice = new Texture2D(4, 4);
 		Resources.Register("GUIExtras/NextMatch_Ice", ice);
 		Activate(Mgr(league, cup));
-		TournamentSetCardMgr cards = Add<TournamentSetCardMgr>("SetCards");
-		TournamentSetInfo info = Add<TournamentSetInfo>("SetInfo");
+		TournamentSetCardMgr cards = Panel<TournamentSetCardMgr>("SetCards");
+		TournamentSetInfo info = Panel<TournamentSetInfo>("SetInfo");
 		GameObject go = Inactive("SetCard");
 		TournamentSetCard card = Fill(go.AddComponent<TournamentSetCard>());
 		card._TournamentSetInfo = info;
@@ -276,7 +231,7 @@ public class TournamentJobsTests : GameTest {
 		foreach (TournamentTeams team in league._TournamentTeams) {
 			team.gameObject.tag = "Respawn";
 		}
-		TeamsMgr teams = Add<TeamsMgr>("Teams");
+		TeamsMgr teams = Panel<TeamsMgr>("Teams");
 		teams._button = Prefab<ButtonTournamentTeam>("TeamButton");
 		Engine.Frame();
 		List<string> names = new List<string>();
@@ -343,19 +298,19 @@ public class TournamentJobsTests : GameTest {
 		tires.Setup();
 		upgrades.gameObject.SetActive(true);
 		TournamentMgr mgr = Mgr(cup, bowl);
-		mgr._TournamentTabMgr = Add<TournamentTabMgr>("Tabs");
+		mgr._TournamentTabMgr = Panel<TournamentTabMgr>("Tabs");
 		mgr._TournamentTabMgr.TournamentTabs = new TournamentTab[2];
 		for (int i = 0; i < 2; i++) {
 			GameObject go = Inactive("Tab" + i);
 			go.transform.parent = mgr._TournamentTabMgr.hookTrans;
-			TournamentTab tab = Fill(go.AddComponent<TournamentTab>());
+			TournamentTab tab = Fill(go.AddComponent<TournamentTab>(), false, typeof(MenuButton), typeof(TournamentCardInfo));
 			tab._Tournament = i == 0 ? cup : bowl;
 			tab.unlocked = true;
 			tab.trophyGo.AddComponent<MeshRenderer>();
 			go.SetActive(true);
 			mgr._TournamentTabMgr.TournamentTabs[i] = tab;
 		}
-		TournamentDots dots = Add<TournamentDots>("Dots");
+		TournamentDots dots = Panel<TournamentDots>("Dots");
 		dots.hook.gameObject.AddComponent<UIGrid>();
 		dots.dotPrefab = Prefab<TournamentDots_Dot>("Dot");
 		Activate(mgr);
@@ -624,10 +579,10 @@ public class TournamentJobsTests : GameTest {
 		Garage();
 		TournamentMgr mgr = Mgr(cup);
 		Panels(mgr);
-		TournamentOverViewMenu menu = Add<TournamentOverViewMenu>("OverView");
+		TournamentOverViewMenu menu = Panel<TournamentOverViewMenu>("OverView");
 		menu.Title.AddComponent<UILabel>();
 		menu.TableGO.AddComponent<UITable>();
-		TournamentOverViewCard fixtures = Add<TournamentOverViewCard>("FixturesCard");
+		TournamentOverViewCard fixtures = Panel<TournamentOverViewCard>("FixturesCard");
 		fixtures.hook.gameObject.AddComponent<UITable>();
 		fixtures.Setup.MatchPrefab = Prefab<TournamentOverviewCardMatch>("Match");
 		fixtures.Setup.DividerPrefab = Prefab<TournamentOverviewCardDivider>("Divider");
@@ -637,7 +592,7 @@ public class TournamentJobsTests : GameTest {
 		mgr.Setup.TournamentOverViewMenuCard = fixtures.gameObject;
 		Activate(mgr);
 		TournamentCard card = Card(mgr);
-		TournamentOverViewTable table = card._TournamentOverViewTable = Add<TournamentOverViewTable>("Table");
+		TournamentOverViewTable table = card._TournamentOverViewTable = Panel<TournamentOverViewTable>("Table");
 		table.TournamentOverViewTablePageHook.gameObject.AddComponent<UITable>();
 		table.TournamentOverViewTablePagePrefab = Prefab<TournamentOverViewTablePage>("Page");
 		table.TournamentOverViewTablePagePrefab.GetComponent<TournamentOverViewTablePage>().hook.gameObject.AddComponent<UITable>();
@@ -694,15 +649,15 @@ public class TournamentJobsTests : GameTest {
 		Tournament final = Cup("Final", 0, new[] { Teams("Rockets", "Owls") }, new[] { "Rockets", "Owls" });
 		final.trophyID = 1;
 		TournamentGarageMgr tgm = Garage();
-		tgm._CashButton = Add<CashButton>("CashButton");
-		tgm._TrophyMgr = Add<TrophyMgr>("TrophyMgr");
+		tgm._CashButton = Panel<CashButton>("CashButton");
+		tgm._TrophyMgr = Panel<TrophyMgr>("TrophyMgr");
 		GameObject trophy = Engine.Prefab("Trophy");
 		trophy.AddComponent<MeshRenderer>();
 		tgm._TrophyMgr.trophys = new[] { new Trophy(), new Trophy { TrophyPrefab = trophy } };
 		GameObject go = Inactive("TrophyScreen");
 		TrophyScreen screen = tgm._TrophyScreen = Fill(go.AddComponent<TrophyScreen>());
-		screen._CoinMessage = Add<CashMessage>("Coins");
-		screen._BallMessage = Add<CashMessage>("Balls");
+		screen._CoinMessage = Panel<CashMessage>("Coins");
+		screen._BallMessage = Panel<CashMessage>("Balls");
 		foreach (CashMessage cash in new[] { screen._CoinMessage, screen._BallMessage }) {
 			new GameObject("Sparks", typeof(ParticleSystem)).transform.parent = cash.sprite.transform;
 		}
