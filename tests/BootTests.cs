@@ -25,12 +25,6 @@ public class BootTests : GameTest {
 		return screen;
 	}
 
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// Records the scenes loaded, in order.
 	public static List<string> Record(params string[] scenes) {
 		List<string> loads = new List<string>();

@@ -547,13 +547,6 @@ public class CareerTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	static void Tap(string key) {
-		Input.SetKey(key, true);
-		Engine.Frame();
-		Input.SetKey(key, false);
-		Engine.Frame();
-	}
-
 	// J10 slides: a challenge that shows its tutorial pictures: the match GUI opens the slides titled by the match
 	// type; space (or a tap) steps through the pictures and, after the last, fades them out and marks them done.
 	// A key before a slide is in is ignored.

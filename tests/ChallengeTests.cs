@@ -8,32 +8,19 @@ using Object = UnityEngine.Object;
 // The challenge jobs: the card menu in the garage, the node that the match scene hosts, each challenge kind to its
 // end, and the end's medals, best and prize.
 public class ChallengeTests : GameTest {
-	// A prefab as its scene holds it: every empty reference field of the component gets a part of its own (a child
-	// with the widgets, colour animator, table or slider that the prefab's code reaches for), game parts in turn,
-	// and serialized classes an instance, as the engine's serializer gives them. Managers, score boards and the
-	// challenge are found in the scene, not held as parts.
+	// A prefab as its scene holds it: every empty object field of the component gets a part of its own (a child
+	// with the widgets, colour animator, table or slider that the prefab's code reaches for), game parts in turn.
+	// Managers, score boards and the challenge are found in the scene, not held as parts.
 	static T Rig<T>(string name) where T : Component {
-		GameObject go = Engine.Prefab(name);
-		T c = go.AddComponent<T>();
-		Fill(c);
+		T c = Engine.Prefab(name).AddComponent<T>();
+		Rig(c);
 		return c;
 	}
 
-	static void Fill(Component c, int depth = 4) {
+	static void Rig(Component c, int depth = 4) {
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 			Type t = f.FieldType;
-			object v = f.GetValue(c);
-			if (t.IsArray) {
-				if (v == null) {
-					f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-				}
-				continue;
-			}
-			if (v == null && t.IsClass && t.IsSerializable && t.Assembly == typeof(MatchMgr).Assembly) {
-				f.SetValue(c, Activator.CreateInstance(t));
-				continue;
-			}
-			if (!typeof(Object).IsAssignableFrom(t) || (v as Object) != null || t == typeof(Object)) {
+			if (!typeof(Object).IsAssignableFrom(t) || f.GetValue(c) as Object != null || t == typeof(Object)) {
 				continue;
 			}
 			if (t == typeof(Material)) {
@@ -43,8 +30,7 @@ public class ChallengeTests : GameTest {
 			if (t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t.Name.EndsWith("Mgr") || t.Name.EndsWith("Board") || t == typeof(Challenge))) {
 				continue;
 			}
-			GameObject part = Engine.Prefab(f.Name);
-			part.transform.parent = c.transform;
+			GameObject part = Child(c, f.Name, true);
 			Component added = t == typeof(GameObject) || t == typeof(Transform) ? null : part.AddComponent(t);
 			if (added == null || added is UIWidget || added is UIColorAnimator) {
 				part.AddComponent<UIFilledSprite>();
@@ -60,16 +46,10 @@ public class ChallengeTests : GameTest {
 			if (added is AudioSource) {
 				((AudioSource)added).clip = new AudioClip { length = 0.5f };
 			} else if (added is MonoBehaviour && t.Assembly == typeof(MatchMgr).Assembly && depth > 0) {
-				Fill(added, depth - 1);
+				Rig(added, depth - 1);
 			}
 			f.SetValue(c, t == typeof(GameObject) ? (object)part : t == typeof(Transform) ? part.transform : added);
 		}
-	}
-
-	static GameObject Tagged(string tag) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		return go;
 	}
 
 	static Transform Spot(string name, float x) {
@@ -95,8 +75,7 @@ public class ChallengeTests : GameTest {
 	}
 
 	static GameObject Child(GameObject parent, string name, float x) {
-		GameObject go = Engine.Prefab(name);
-		go.transform.parent = parent.transform;
+		GameObject go = Child(parent, name, true);
 		go.transform.position = new Vector3(x, 0f, 0f);
 		return go;
 	}
@@ -125,13 +104,8 @@ public class ChallengeTests : GameTest {
 		Tagged("EndCover_Vin").AddComponent<UISprite>();
 		Tagged("Anchor_Bottem");
 		Tagged("SceneSettings");
-		foreach (string goal in new[] { "goal1", "goal2" }) {
-			GameObject g = Tagged(goal);
-			g.transform.position = new Vector3(goal == "goal1" ? -20f : 20f, 0f, 0f);
-			g.transform.localScale = new Vector3(2f, 4f, 8f);
-			g.AddComponent<BoxCollider>().isTrigger = true;
-			g.AddComponent<goalTrigger>();
-		}
+		Goal("goal1", -20f);
+		Goal("goal2", 20f);
 		GameObject input = Inactive("InputMgr");
 		input.AddComponent<InputMgr>().enabled = false;
 		input.SetActive(true);
@@ -230,7 +204,7 @@ public class ChallengeTests : GameTest {
 	public void CheckpointTrialCountsNodesInOrderAndEndsAtTheLast() {
 		GameObject setup = Engine.Prefab("C1S1N1_SetupBaked");
 		WaypointMgr waypoints = setup.AddComponent<WaypointMgr>();
-		Fill(waypoints);
+		Rig(waypoints);
 		UIFollowTarget plus = Rig<UIFollowTarget>("ConeHit");
 		plus.gameObject.AddComponent<UISprite>();
 		plus.gameObject.AddComponent<UIColorAnimator>();
@@ -379,7 +353,7 @@ public class ChallengeTests : GameTest {
 		launcher.textPopup.AddComponent<UIFollowTarget>();
 		launcher.textPopup.AddComponent<UISprite>();
 		launcher.textPopup.AddComponent<UIColorAnimator>();
-		Fill(launcher);
+		Rig(launcher);
 		for (int i = 1; i <= 2; i++) {
 			GameObject target = Child(setup, "wp" + i, 10f * i);
 			target.tag = "waypoint";
@@ -568,10 +542,10 @@ public class ChallengeTests : GameTest {
 
 	static T Button<T>(GameObject card, string name) where T : Component {
 		GameObject go = Child(card, name, 0f);
-		Fill(go.AddComponent<MenuButton>());
+		Rig(go.AddComponent<MenuButton>());
 		go.AddComponent<UICheckbox>();
 		T button = go.AddComponent<T>();
-		Fill(button);
+		Rig(button);
 		return button;
 	}
 
@@ -608,8 +582,8 @@ public class ChallengeTests : GameTest {
 		ChallengeCardInfo_Challenge detail = card.CardInfo.AddComponent<ChallengeCardInfo_Challenge>();
 		card._ChallengeCardInfo = card.CardInfo.AddComponent<ChallengeCardInfo>();
 		card._ChallengeCardInfo._ChallengeCardInfo_Challenge = detail;
-		Fill(detail);
-		Fill(card._ChallengeCardInfo);
+		Rig(detail);
+		Rig(card._ChallengeCardInfo);
 		card.stageButtons = new ChallengeCardStageButton[4];
 		card.challengeButtons = new ChallengeCardChallengeButton[4];
 		for (int i = 0; i < 4; i++) {
@@ -618,7 +592,7 @@ public class ChallengeTests : GameTest {
 			card.challengeButtons[i] = Button<ChallengeCardChallengeButton>(card.gameObject, "Challenge" + i);
 			card.challengeButtons[i].menuButton = card.challengeButtons[i].GetComponent<MenuButton>();
 		}
-		Fill(card);
+		Rig(card);
 
 		GameObject go = Inactive("ChallengeMgr");
 		go.tag = "ChallengeMgr";

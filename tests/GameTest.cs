@@ -72,6 +72,43 @@ public abstract class GameTest {
 		return part;
 	}
 
+	// A scene object named after its tag.
+	protected static GameObject Tagged(string tag) {
+		GameObject go = new GameObject(tag);
+		go.tag = tag;
+		return go;
+	}
+
+	// A key pressed for one frame.
+	protected static void Tap(string key) {
+		Input.SetKey(key, true);
+		Engine.Frame();
+		Input.SetKey(key, false);
+		Engine.Frame();
+	}
+
+	// A goal's trigger: goal 1 is team 1's own goal.
+	protected static Transform Goal(string tag, float x) {
+		GameObject go = Tagged(tag);
+		go.transform.position = new Vector3(x, 0f, 0f);
+		go.transform.localScale = new Vector3(2f, 4f, 8f);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		go.AddComponent<goalTrigger>();
+		return go.transform;
+	}
+
+	protected static TournamentTeams Team(string name, bool player = false) {
+		TournamentTeams team = new GameObject(name).AddComponent<TournamentTeams>();
+		team.name_long = name;
+		team.playersTeam = player;
+		return team;
+	}
+
+	// A tournament's fixture by round and place.
+	protected static TournamentMatch Fixture(Tournament cup, int round, int number) {
+		return cup._MatchSchedule[round].transform.GetChild(number).GetComponent<TournamentMatch>();
+	}
+
 	// A menu button that sends function to target when clicked.
 	protected static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
 		MenuButton button = go.AddComponent<MenuButton>();

@@ -6,13 +6,6 @@ using Xunit;
 // J12-J19: the garage camera, the car dealer and buying a car, the wrong-car dialog, the spec grade and approval
 // pop-up, the garage screenshot, browsing, buying and applying upgrades.
 public class GarageJobsTests : GameTest {
-	static void Tap(string key) {
-		Input.SetKey(key, true);
-		Engine.Frame();
-		Input.SetKey(key, false);
-		Engine.Frame();
-	}
-
 	// The camera rig's fly-through: one shot per pair of poses, each a start and an end position.
 	static void Shots(GarageCameraController rig, params Vector3[] poses) {
 		for (int i = 0; i < poses.Length; i += 2) {

@@ -21,12 +21,6 @@ public class HudTests : GameTest {
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 	}
 
-	static GameObject Tagged(string tag) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		return go;
-	}
-
 	// A match scene's manager, not running, with the match ball it loads, and the input manager it needs.
 	static MatchMgr Match() {
 		GameObject ball = Engine.Prefab("Ball");
@@ -276,8 +270,7 @@ public class HudTests : GameTest {
 	}
 
 	static Transform Child(GameObject parent, string name, Vector3 position) {
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
+		Transform t = Child(parent, name).transform;
 		t.localPosition = position;
 		return t;
 	}

@@ -22,17 +22,6 @@ public class MatchPlayTests : GameTest {
 		return c;
 	}
 
-	// A goal's trigger: goal 1 is team 1's own goal.
-	static Transform Goal(string tag, float x) {
-		GameObject go = Tagged(tag, tag);
-		go.transform.position = new Vector3(x, 0f, 0f);
-		go.transform.localScale = new Vector3(2f, 4f, 8f);
-		go.AddComponent<BoxCollider>().isTrigger = true;
-		go.AddComponent<goalTrigger>();
-		go.SetActive(true);
-		return go.transform;
-	}
-
 	static GameObject Tagged(string name, string tag) {
 		GameObject go = Inactive(name);
 		go.tag = tag;

@@ -2,16 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class MatchTests : GameTest {
-	static GameObject Goal(string tag, float x) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		go.transform.position = new Vector3(x, 0f, 0f);
-		go.transform.localScale = new Vector3(2f, 4f, 8f);
-		go.AddComponent<BoxCollider>().isTrigger = true;
-		go.AddComponent<goalTrigger>();
-		return go;
-	}
-
 	static UISprite Sprite() {
 		return new GameObject("Sprite").AddComponent<UISprite>();
 	}

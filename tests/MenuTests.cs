@@ -4,19 +4,10 @@ using Xunit;
 
 // J03-J07: the main menu, its panels and extras, the graphics and language options, deleting save data.
 public class MenuTests : GameTest {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// A menu button as the scenes hold it (no colour or scale targets), under an inactive parent.
 	static MenuButton Button(GameObject parent, string name) {
 		GameObject go = Child(parent, name);
-		MenuButton button = go.AddComponent<MenuButton>();
-		button.MenuButtonColors = new MenuButtonColor[0];
-		button.MenuButtonScales = new MenuButtonScale[0];
-		button._MenuButtonMessage = new MenuButtonMessage();
+		MenuButton button = Button(go);
 		button.label = go.AddComponent<UILabel>();
 		return button;
 	}

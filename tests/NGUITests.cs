@@ -2,12 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class NGUITests : GameTest {
-	static Transform Child(GameObject parent, string name) {
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
-		return t;
-	}
-
 	[Fact]
 	public void ConfirmButtonDeletesSaveDataThroughItsButtonMessage() {
 		PlayerPrefs.SetInt("careerStage", 9);
@@ -41,7 +35,8 @@ public class NGUITests : GameTest {
 		grid.maxPerLine = 2;
 		grid.sorted = true;
 		grid.reverseSorted = true;
-		Transform r1 = Child(g, "Round1"), r2 = Child(g, "Round2"), r3 = Child(g, "Round3"), r4 = Child(g, "Round4");
+		Transform r1 = Child(g, "Round1").transform, r2 = Child(g, "Round2").transform;
+		Transform r3 = Child(g, "Round3").transform, r4 = Child(g, "Round4").transform;
 		r4.gameObject.SetActive(false);
 		Engine.Frame();
 		Assert.Equal(new Vector3(0f, 0f, 0f), r3.localPosition);
@@ -59,7 +54,7 @@ public class NGUITests : GameTest {
 		table.columns = 2;
 		table.padding = new Vector2(2f, 3f);
 		table.sorted = true;
-		Transform c = Child(t, "C"), a = Child(t, "A"), b = Child(t, "B");
+		Transform c = Child(t, "C").transform, a = Child(t, "A").transform, b = Child(t, "B").transform;
 		a.gameObject.AddComponent<UISprite>();
 		b.gameObject.AddComponent<UISprite>();
 		c.gameObject.AddComponent<UISprite>();

@@ -6,13 +6,6 @@ using Xunit;
 
 // J36-J42: browsing and entering tournaments, the tournament card, results, tables and the prize.
 public class TournamentJobsTests : GameTest {
-	static TournamentTeams Team(string name, bool player = false) {
-		TournamentTeams team = new GameObject(name).AddComponent<TournamentTeams>();
-		team.name_long = name;
-		team.playersTeam = player;
-		return team;
-	}
-
 	// A tournament as its prefab holds it: its groups, then one object a round with a fixture a pair
 	// of names ("" for a place the draw fills), the end node last. The first groupRounds rounds carry
 	// a store; in the knockout rounds the winners of fixtures 2m and 2m+1 meet in fixture m of the
@@ -62,10 +55,6 @@ public class TournamentJobsTests : GameTest {
 			}
 		}
 		return cup;
-	}
-
-	static TournamentMatch Fixture(Tournament cup, int round, int number) {
-		return cup._MatchSchedule[round].transform.GetChild(number).GetComponent<TournamentMatch>();
 	}
 
 	static TournamentTeams[] Teams(params string[] names) {

@@ -37,13 +37,6 @@ public class TournamentTests : GameTest {
 		return cup;
 	}
 
-	static TournamentTeams Team(string name, bool player = false) {
-		TournamentTeams team = new GameObject(name).AddComponent<TournamentTeams>();
-		team.name_long = name;
-		team.playersTeam = player;
-		return team;
-	}
-
 	static TournamentMgr Garage(Tournament cup) {
 		GameObject go = Inactive("TournamentMgr");
 		TournamentMgr mgr = go.AddComponent<TournamentMgr>();
@@ -53,10 +46,6 @@ public class TournamentTests : GameTest {
 		go.SetActive(true);
 		cup.gameObject.SetActive(true);
 		return mgr;
-	}
-
-	static TournamentMatch Fixture(Tournament cup, int round, int number) {
-		return cup._MatchSchedule[round].transform.GetChild(number).GetComponent<TournamentMatch>();
 	}
 
 	// A league of four: the player picks it, plays round 1 as the away side and wins 3-1; back in
