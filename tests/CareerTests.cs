@@ -18,7 +18,6 @@ public class CareerTests : GameTest {
 	static MultiMessage Popup() {
 		GameObject go = Inactive("MultiMessage");
 		MultiMessage message = go.AddComponent<MultiMessage>();
-		message.panels = new UIPanel[0];
 		message.MessagePanel = Add<UIPanel>(message, "Panel");
 		message.MessagePanelTable = Add<UITable>(message, "Table");
 		message.MessagePanelHook = message.MessagePanelTable.transform;
@@ -75,7 +74,6 @@ public class CareerTests : GameTest {
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
 		tgm._CashButton = Fill(Add<CashButton>(tgm, "CashButton"), false, typeof(UIColorAnimator));
 		tgm._MultiMessage = Popup();
-		tgm._MenuButtons = new MenuButtons();
 		foreach (FieldInfo f in typeof(MenuButtons).GetFields()) {
 			f.SetValue(tgm._MenuButtons, Button(Child(tgm, f.Name)));
 		}
@@ -443,7 +441,6 @@ public class CareerTests : GameTest {
 		m.tag = "MatchMgr";
 		Fill(m.AddComponent<IntroCameraController>());
 		MatchMgr match = m.AddComponent<MatchMgr>();
-		match.matchLayouts = new MatchLayout[0];
 		match.car1Transform = carGO.transform;
 		match.car1Input = car;
 		match.team1Spawn = Child(match, "Spawn").transform;
@@ -555,7 +552,6 @@ public class CareerTests : GameTest {
 		GameObject setup = Engine.Prefab("C1S1N1");
 		Challenge challenge = setup.AddComponent<Challenge>();
 		challenge.showTutorialPictures = true;
-		challenge.PictureNamesList = new PictureNames();
 		foreach (string name in new[] { "GoalAttack1", "GoalAttack2" }) {
 			challenge.PictureNamesList._list.Add(new stringName { text = name });
 			Resources.Register("GUIExtras/Tutorials/" + name, new Texture2D(4, 4) { name = name });
@@ -569,7 +565,6 @@ public class CareerTests : GameTest {
 		GameObject m = Inactive("MatchMgr");
 		MatchMgr match = m.AddComponent<MatchMgr>();
 		match.enabled = false;
-		match.matchLayouts = new MatchLayout[0];
 		m.SetActive(true);
 		MatchGUIMgr gui = new GameObject("GameGUI").AddComponent<MatchGUIMgr>();
 		gui.enabled = false;
@@ -630,7 +625,6 @@ public class CareerTests : GameTest {
 		bar.StatLabel = Add<UILabel>(bar, "Value", true);
 		card.FixturesInfo = Add<TournamentCardInfo>(card, "Fixtures");
 		card.FixturesInfo.CardTrans = Child(card, "FixturesCard").transform;
-		card.InternalPanels = new UIPanel[0];
 		Fill(card, false, typeof(MenuButton), typeof(TournamentCardInfo), typeof(TournamentOverViewTable));
 		go.SetActive(true);
 		GameObject button = Inactive("StatsButton");

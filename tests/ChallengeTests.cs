@@ -64,9 +64,6 @@ public class ChallengeTests : GameTest {
 		GameObject node = Engine.Prefab(name);
 		Challenge challenge = node.AddComponent<Challenge>();
 		challenge._ChallengeStyle = style;
-		challenge._PrizeTargets = new PrizeTargets();
-		challenge._CashPrizes = new CashPrizes();
-		challenge._AICar = new AICar();
 		Resources.Register("ChallengeNodes/" + name, node);
 		if (setup != null) {
 			Resources.Register("ChallengeNodes/" + name + "_SetupBaked", setup);
@@ -155,7 +152,6 @@ public class ChallengeTests : GameTest {
 		intro.cover = guiCamera.gameObject.AddComponent<UISprite>();
 		MatchMgr match = m.AddComponent<MatchMgr>();
 		match.balls = new string[] { "Ball" };
-		match.matchLayouts = new MatchLayout[0];
 		match.cameraTransform = mainCamera.transform;
 		match.cameraPositionsSingle = Spot("CameraHook", 0f);
 		match.mainCamera = mainCamera;
@@ -562,7 +558,6 @@ public class ChallengeTests : GameTest {
 		tgm.enabled = false;
 		tgm.BackTrans = tgm.SelectTrans = tgm.MainPanel = tgm.ChallengesTrans = tgmGO.transform;
 		tgm.Menu_CareerMain = tgmGO.AddComponent<DisableList>();
-		tgm.Menu_CareerMain.list = new GameObject[0];
 		tgm.GUIDisable = new GameObject("GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>();
 		tgm._GarageMessageBox = (GarageMessageBox)Object.Instantiate(Rig<GarageMessageBox>("GarageMessageBox"));

@@ -19,12 +19,10 @@ public class GarageTests : GameTest {
 		GameObject dots = Inactive("UIDots");
 		UIDots uiDots = dots.AddComponent<UIDots>();
 		uiDots.hook = Part<UIGrid>("DotHook").transform;
-		uiDots.dotsList = new UIDots_Dot[0];
 		dots.SetActive(true);
 
 		GameObject message = Inactive("GarageMessage");
 		GarageMessage garageMessage = message.AddComponent<GarageMessage>();
-		garageMessage.panels = new UIPanel[0];
 		garageMessage.MessageField = Part<UILabel>("Message");
 		garageMessage.MessageTitleField = Part<UILabel>("Title");
 		garageMessage.ButtonTitleField = Part<UILabel>("Button");
@@ -124,14 +122,12 @@ public class GarageTests : GameTest {
 		Challenge challenge = node.AddComponent<Challenge>();
 		challenge._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
 		challenge._Stadiums = Challenge.Stadiums.Docks_Night;
-		challenge._AICar = new AICar();
 		Resources.Register("ChallengeNodes/C1S1N1", node);
 		GameObject cards = new GameObject("Cards");
 		cards.tag = "ChallengeCardMgr";
 		cards.AddComponent<ChallengeCardMgr>();
 		GameObject go = Inactive("ChallengeMgr");
 		ChallengeMgr challenges = go.AddComponent<ChallengeMgr>();
-		challenges.FinalChallengeGroups = new FinalChallengeGroup[0];
 		challenges.currentCard = Inactive("Card").AddComponent<ChallengeCard>();
 		go.SetActive(true);
 		Engine.Frame();

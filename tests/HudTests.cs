@@ -38,7 +38,6 @@ public class HudTests : GameTest {
 		MatchMgr match = m.AddComponent<MatchMgr>();
 		match.enabled = false;
 		match.balls = new string[] { "Ball" };
-		match.matchLayouts = new MatchLayout[0];
 		m.SetActive(true);
 		return match;
 	}
@@ -213,7 +212,7 @@ public class HudTests : GameTest {
 		Application.LoadLevel("Garage");
 		Engine.Frame();
 		GameObject receiver = Inactive("MusicMgr");
-		receiver.AddComponent<MusicMgr>().tracks = new MusicTrack[0];
+		receiver.AddComponent<MusicMgr>();
 		receiver.SetActive(true);
 		GameObject button = Inactive("PlayMode");
 		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
@@ -626,7 +625,6 @@ public class HudTests : GameTest {
 		car2.position = new Vector3(-12f, 0f, 3f);
 		Zone zone = Area(Vector3.zero, new Vector3(40f, 1f, 30f));
 		FollowInZone follower = Follower<FollowInZone>("Follower");
-		follower.targetTranforms = new Transform[0];
 		follower.targetTransform = speedo.gage;
 		follower.zone = zone;
 		FollowInZone wide = Follower<FollowInZone>("FollowerMulti");
@@ -712,7 +710,6 @@ public class HudTests : GameTest {
 		lights.SetActive(true);
 		car.gameObject.SetActive(true);
 		PFX_Mgr pfx = Inactive("PFX_Mgr").AddComponent<PFX_Mgr>();
-		pfx.PFXSetups = new PFXSetup[0];
 		pfx.Hook = new GameObject("Hook").transform;
 		pfx.Skidmark = Prefab<PFX_SkidmarkFollow>("PFX_SkidmarkFollow");
 		pfx.Boost_Perfab = Prefab<PFX_SkidmarkFollow>("PFX_SkidmarkFollow");
@@ -801,12 +798,11 @@ public class HudTests : GameTest {
 		saver.saveCode = "Go";
 		ButtonLayoutMenu layout = Engine.Prefab("ButtonLayoutMenu").AddComponent<ButtonLayoutMenu>();
 		layout.transform.parent = touchPrefab.transform;
-		layout.button = new ResizableButton[0];
 		layout._InputTouchSinglePlayer = touchPrefab.GetComponent<InputTouchSinglePlayer>();
 		layout._InputTouchSinglePlayer._ButtonLayoutMenu = layout;
 		input.TouchSinglePlayerInput = touchPrefab;
 		GameObject guidePrefab = Engine.Prefab("WheelGuide");
-		guidePrefab.AddComponent<FollowInZone>().targetTranforms = new Transform[0];
+		guidePrefab.AddComponent<FollowInZone>();
 		Transform target = Engine.Prefab("Target").transform;
 		target.parent = guidePrefab.transform;
 		Engine.Prefab("Guide").transform.parent = target;
@@ -883,7 +879,6 @@ public class HudTests : GameTest {
 		saver.saveCode = "Go2";
 		ButtonLayoutMenu layout = Prefab<ButtonLayoutMenu>("ButtonLayoutMenu").GetComponent<ButtonLayoutMenu>();
 		layout.transform.parent = touchPrefab.transform;
-		layout.button = layout.buttonP1 = layout.buttonP2 = new ResizableButton[0];
 		layout._InputTouchMultiplayer = touchPrefab.GetComponent<InputTouchMultiplayer>();
 		layout._InputTouchMultiplayer._ButtonLayoutMenu = layout;
 		Engine.Frame();

@@ -92,7 +92,6 @@ public class MatchPlayTests : GameTest {
 			GameObject challenge = Engine.Prefab("TimeAttack1");
 			Challenge c = challenge.AddComponent<Challenge>();
 			c._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
-			c._PrizeTargets = new PrizeTargets();
 			MatchSettings._ChallengeSetup = challenge;
 			Resources.Register("ChallengeNodes/TimeAttack1_SetupBaked", Engine.Prefab("Setup"));
 		}
@@ -108,7 +107,7 @@ public class MatchPlayTests : GameTest {
 			ads.AddComponent<AdColonyBasic>().zoneId1 = "zone1";
 			ads.SetActive(true);
 			GameObject music = Inactive("MusicMgr");
-			music.AddComponent<MusicMgr>().tracks = new MusicTrack[0];
+			music.AddComponent<MusicMgr>();
 			music.SetActive(true);
 		}
 		// The spawner's Start runs first: the match manager's Start places the cars that it spawns.

@@ -23,7 +23,6 @@ public class MatchTests : GameTest {
 		gui.ScreenCover = Sprite();
 		MatchGUIMgr.instance = gui;
 		BoostGauge gauge = new GameObject("BoostGauge").AddComponent<BoostGauge>();
-		gauge.nodes = new BoostNode[0];
 		gauge.RingSprite = Sprite();
 		gauge.glowSprite = Sprite();
 		GameObject timerGO = Inactive("BallTimer");
@@ -42,7 +41,6 @@ public class MatchTests : GameTest {
 		MatchMgr match = m.AddComponent<MatchMgr>();
 		match.enabled = false;
 		match.balls = new string[] { "Ball" };
-		match.matchLayouts = new MatchLayout[0];
 		match._GoldenBallMgr = powerUps.AddComponent<GoldenBallMgr>();
 		match._TwoXBallMgr = powerUps.AddComponent<TwoXBallMgr>();
 		match._PickUpMgr = powerUps.AddComponent<PickUpMgr>();

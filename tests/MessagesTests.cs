@@ -10,15 +10,12 @@ public class MessagesTests : GameTest {
 		GameObject go = Inactive("MultiMessage");
 		GameObject button = Inactive("Button");
 		MultiMessage message = go.AddComponent<MultiMessage>();
-		message.panels = new UIPanel[0];
 		message.MessagePanel = new GameObject("Panel").AddComponent<UIPanel>();
 		message.MessagePanelTable = new GameObject("Table").AddComponent<UITable>();
 		message.MessagePanelHook = message.MessagePanelTable.transform;
 		message.managerTexture = new GameObject("Manager").AddComponent<UITexture>();
 		message.ButtonTitleField = new GameObject("ButtonTitle").AddComponent<UILabel>();
 		message.menuButton = button.AddComponent<MenuButton>();
-		message.menuButton.MenuButtonColors = new MenuButtonColor[0];
-		message.menuButton.MenuButtonScales = new MenuButtonScale[0];
 		message.menuButton._MenuButtonMessage = new MenuButtonMessage { target = go, Function = "Next" };
 		go.SetActive(true);
 		button.SetActive(true);

@@ -375,7 +375,6 @@ public class NewsTests : GameTest {
 
 		Challenge challenge = new GameObject("C1S1N1").AddComponent<Challenge>();
 		challenge._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
-		challenge._AICar = new AICar();
 		GameObject overrides = Inactive("SettingsOverride");
 		SettingsOverride settings = overrides.AddComponent<SettingsOverride>();
 		settings.Car1 = new CarOverrider { Spec = CarOverrider.CarSpec.C_Spec };
@@ -420,7 +419,7 @@ public class NewsTests : GameTest {
 	public void SettingsOverrideStandsAsideInTheRealGame() {
 		MatchSettings.MatchType = 0;
 		new GameObject("LoadingScreen").tag = "LoadingScreen";
-		new GameObject("C1S1N1").AddComponent<Challenge>()._AICar = new AICar();
+		new GameObject("C1S1N1").AddComponent<Challenge>();
 		GameObject overrides = new GameObject("SettingsOverride", typeof(SettingsOverride));
 		Engine.Frame();
 		Assert.True(overrides == null);
@@ -588,7 +587,6 @@ public class NewsTests : GameTest {
 		match.mainCamera = match.cameraTransform.camera;
 		match.cameraPositionsMulti_Mobile = new GameObject("CameraMulti").transform;
 		match.balls = new string[] { "Ball" };
-		match.matchLayouts = new MatchLayout[0];
 		GameObject powerUps = Inactive("PowerUps");
 		match._GoldenBallMgr = powerUps.AddComponent<GoldenBallMgr>();
 		match._TwoXBallMgr = powerUps.AddComponent<TwoXBallMgr>();

@@ -30,8 +30,7 @@ public class StoreTests : GameTest {
 		row.buyButton.name = "BuyButton";
 		row.buyButton._MenuButtonMessage.target = go;
 		row.buyButton._MenuButtonMessage.Function = "Buy";
-		store.CoinItems = store.GoldItems = store.H2HItems = store.ExtraItems = store.FreeItems = new SR2StoreItem[0];
-		new GameObject("MusicMgr").AddComponent<MusicMgr>().tracks = new MusicTrack[0];
+		new GameObject("MusicMgr").AddComponent<MusicMgr>();
 		Camera main = new GameObject("Main Camera").AddComponent<Camera>();
 		main.tag = "MainCamera";
 		go.SetActive(true);
@@ -61,7 +60,6 @@ public class StoreTests : GameTest {
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
 		tgm._CashButton = Hud();
 		tgm._GarageMessageBox = Fill(Add<GarageMessageBox>(tgm, "GarageMessageBox"), false, typeof(MenuButton));
-		tgm._GarageMessageBox.panels = new UIPanel[0];
 		go.SetActive(true);
 		return tgm;
 	}
