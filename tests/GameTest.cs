@@ -72,6 +72,14 @@ public abstract class GameTest {
 		return part;
 	}
 
+	// A menu button that sends function to target when clicked.
+	protected static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
+		MenuButton button = go.AddComponent<MenuButton>();
+		button._MenuButtonMessage.target = target;
+		button._MenuButtonMessage.Function = function;
+		return button;
+	}
+
 	// A scene object named after its tag.
 	protected static GameObject Tagged(string tag) {
 		GameObject go = new GameObject(tag);
@@ -107,13 +115,5 @@ public abstract class GameTest {
 	// A tournament's fixture by round and place.
 	protected static TournamentMatch Fixture(Tournament cup, int round, int number) {
 		return cup._MatchSchedule[round].transform.GetChild(number).GetComponent<TournamentMatch>();
-	}
-
-	// A menu button that sends function to target when clicked.
-	protected static MenuButton Button(GameObject go, GameObject target = null, string function = null) {
-		MenuButton button = go.AddComponent<MenuButton>();
-		button._MenuButtonMessage.target = target;
-		button._MenuButtonMessage.Function = function;
-		return button;
 	}
 }

@@ -33,10 +33,10 @@ public class MatchPlayTests : GameTest {
 		GameObject car = Engine.Prefab(name);
 		car.layer = 10;
 		car.AddComponent<Rigidbody>().useGravity = false;
-		GameObject bumper = Child(car.transform, "Bumper", true);
+		GameObject bumper = Child(car, "Bumper", true);
 		bumper.layer = 10;
 		bumper.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 4f);
-		Child(car.transform, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		Child(car, "body", true).AddComponent<MeshRenderer>().material = new Material((Shader)null);
 		CarInput input = Fill(car.AddComponent<CarInput>(), true);
 		// Each laser looks toward its one child point.
 		foreach (FieldInfo f in typeof(CarInput).GetFields()) {
@@ -162,7 +162,7 @@ public class MatchPlayTests : GameTest {
 		MatchResultsCard cardScript = Ten(card.GetComponent<MatchResultsCard>(), true);
 		Fill(cardScript.card.AddComponent<MatchResultsCardBonus>(), true);
 		foreach (CashMessage message in new CashMessage[] { cardScript.totalCashMessage, cardScript.totalBallMessage }) {
-			Child(message.sprite.transform, "pfx", true).AddComponent<ParticleSystem>();
+			Child(message.sprite, "pfx", true).AddComponent<ParticleSystem>();
 		}
 		gui.MatchResultsCardPrefab = card;
 		gui.SilverTextPrefab = Prefab<SilverText>("SilverText");

@@ -99,7 +99,7 @@ public class TournamentJobsTests : GameTest {
 		go.SetActive(true);
 
 		go = Inactive("MultiMessage");
-		MultiMessage message = Fill(go.AddComponent<MultiMessage>(), false, typeof(MenuButton), typeof(TournamentCardInfo));
+		MultiMessage message = Fill(go.AddComponent<MultiMessage>(), false, typeof(MenuButton));
 		message.MessagePanelHook = message.MessagePanelTable.transform;
 		message.menuButton._MenuButtonMessage = new MenuButtonMessage { target = go, Function = "Next" };
 		go.SetActive(true);
@@ -292,7 +292,7 @@ public class TournamentJobsTests : GameTest {
 		for (int i = 0; i < 2; i++) {
 			GameObject go = Inactive("Tab" + i);
 			go.transform.parent = mgr._TournamentTabMgr.hookTrans;
-			TournamentTab tab = Fill(go.AddComponent<TournamentTab>(), false, typeof(MenuButton), typeof(TournamentCardInfo));
+			TournamentTab tab = Fill(go.AddComponent<TournamentTab>(), false, typeof(MenuButton));
 			tab._Tournament = i == 0 ? cup : bowl;
 			tab.unlocked = true;
 			tab.trophyGo.AddComponent<MeshRenderer>();
