@@ -246,7 +246,7 @@ namespace UnityEngine {
 					if (!engineType && !IsSerialized(f)) {
 						continue;
 					}
-					f.SetValue(to, CopyValue(f.GetValue(from), map, engineType));
+					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}
 		}
@@ -300,7 +300,7 @@ namespace UnityEngine {
 				|| t.Assembly == typeof(Object).Assembly || t.IsSerializable;
 		}
 
-		static object CopyValue(object value, Dictionary<object, object> map, bool engineType) {
+		static object CopyValue(object value, Dictionary<object, object> map) {
 			if (value == null) {
 				return null;
 			}
@@ -316,14 +316,14 @@ namespace UnityEngine {
 			if (array != null) {
 				Array copy = Array.CreateInstance(t.GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; i++) {
-					copy.SetValue(CopyValue(array.GetValue(i), map, engineType), i);
+					copy.SetValue(CopyValue(array.GetValue(i), map), i);
 				}
 				return copy;
 			}
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) {
 				IList list = (IList)Activator.CreateInstance(t);
 				foreach (object item in (IList)value) {
-					list.Add(CopyValue(item, map, engineType));
+					list.Add(CopyValue(item, map));
 				}
 				return list;
 			}
@@ -336,7 +336,7 @@ namespace UnityEngine {
 				for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType) {
 					foreach (FieldInfo f in bt.GetFields(Fields)) {
 						if (!f.IsNotSerialized && !f.IsLiteral) {
-							f.SetValue(copy, CopyValue(f.GetValue(value), map, engineType));
+							f.SetValue(copy, CopyValue(f.GetValue(value), map));
 						}
 					}
 				}
