@@ -1,10 +1,5 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -64,14 +59,10 @@ public class EngineTests : GameTest {
 	// machine that the HTTP proxy setting points the placeholder host at.
 	[Fact]
 	public void ScreenshotIsPostedAsAPngForm() {
-		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-		server.Start();
-		Task<string> received = Task.Run(() => Answer(server, "OK"));
-		IWebProxy proxy = HttpClient.DefaultProxy;
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
 		string result = null;
+		string request = null;
 		Debug.Listener = (type, line) => { if (line.StartsWith("Finished")) result = line; };
-		try {
+		using (Server server = new Server(new Dictionary<string, string> { { "/screenshot.php", "OK" } })) {
 			Screen.width = 64;
 			Screen.height = 32;
 			new GameObject("Uploader").AddComponent<ScreenUploader>().uploadNow = true;
@@ -79,49 +70,15 @@ public class EngineTests : GameTest {
 			while (result == null && clock.ElapsedMilliseconds < 10000) {
 				Engine.Frame();
 			}
-		} finally {
-			HttpClient.DefaultProxy = proxy;
-			server.Stop();
+			Assert.True(server.requests.TryDequeue(out request));
 		}
 
 		Assert.Equal("Finished Uploading Screenshot", result);
-		Assert.True(received.Wait(5000));
-		string request = received.Result;
 		Assert.StartsWith("POST http://screenshots.example/screenshot.php ", request);
 		Assert.Contains("name=action\r\n\r\nUpload Image", request.Replace("\"", ""));
 		int png = request.IndexOf("\u0089PNG\r\n\u001a\n", StringComparison.Ordinal);
 		Assert.True(png > 0);
 		Assert.Equal("\0\0\0@\0\0\0 ", request.Substring(png + 16, 8));
 		Assert.Empty(Engine.Errors);
-	}
-
-	// Reads one HTTP request (as Latin-1 text, so bytes stay bytes) and answers it with the body given.
-	static string Answer(TcpListener server, string body) {
-		using (TcpClient client = server.AcceptTcpClient()) {
-			NetworkStream stream = client.GetStream();
-			MemoryStream request = new MemoryStream();
-			byte[] buffer = new byte[8192];
-			int length = -1;
-			while (true) {
-				string text = Encoding.Latin1.GetString(request.ToArray());
-				int end = text.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-				if (end >= 0 && length < 0) {
-					int at = text.IndexOf("Content-Length: ", StringComparison.OrdinalIgnoreCase);
-					length = at < 0 ? 0 : int.Parse(text.Substring(at + 16, text.IndexOf("\r\n", at, StringComparison.Ordinal) - at - 16));
-					length += end + 4;
-				}
-				if (length >= 0 && request.Length >= length) {
-					break;
-				}
-				int read = stream.Read(buffer, 0, buffer.Length);
-				if (read <= 0) {
-					break;
-				}
-				request.Write(buffer, 0, read);
-			}
-			byte[] answer = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + Encoding.UTF8.GetByteCount(body) + "\r\nConnection: close\r\n\r\n" + body);
-			stream.Write(answer, 0, answer.Length);
-			return Encoding.Latin1.GetString(request.ToArray());
-		}
 	}
 }

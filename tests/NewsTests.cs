@@ -1,61 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 // J60-J65: news, remote settings, promo codes, head-to-head and the debug and test tools.
 public class NewsTests : GameTest {
-	// A server on 127.0.0.1 that the game's placeholder hosts reach through the HTTP proxy setting (as in
-	// EngineTests); it answers each GET with the page named by its path, or 404, and lists the paths asked.
-	sealed class Server : IDisposable {
-		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		readonly IWebProxy proxy = HttpClient.DefaultProxy;
-		public readonly ConcurrentQueue<string> asked = new ConcurrentQueue<string>();
-
-		public Server(Dictionary<string, string> pages) {
-			listener.Start();
-			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-			Task.Run(() => {
-				try {
-					while (true) {
-						TcpClient client = listener.AcceptTcpClient();
-						Task.Run(() => Answer(client, pages));
-					}
-				} catch (SocketException) {
-				} catch (ObjectDisposedException) {
-				}
-			});
-		}
-
-		void Answer(TcpClient client, Dictionary<string, string> pages) {
-			using (client) {
-				NetworkStream stream = client.GetStream();
-				StreamReader reader = new StreamReader(stream, Encoding.Latin1);
-				string path = new Uri(reader.ReadLine().Split(' ')[1]).AbsolutePath;
-				while (!string.IsNullOrEmpty(reader.ReadLine())) {
-				}
-				string page;
-				bool found = pages.TryGetValue(path, out page);
-				byte[] body = Encoding.UTF8.GetBytes(page ?? "");
-				stream.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
-				stream.Write(body);
-				asked.Enqueue(path);
-			}
-		}
-
-		public void Dispose() {
-			HttpClient.DefaultProxy = proxy;
-			listener.Stop();
-		}
-	}
-
 	// Runs frames until done holds, or 10 s of real time have passed.
 	static void Until(Func<bool> done) {
 		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
