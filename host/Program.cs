@@ -4,7 +4,7 @@
 using System;
 using UnityEngine;
 
-static class Program {
+public static class Program {
 	static void Main(string[] args) {
 		float seconds = args.Length > 0 ? float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture) : 10f;
 		Engine.Reset(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "car-football"));
@@ -34,13 +34,13 @@ static class Program {
 	}
 
 	// Scene 0: only LoadSceneOnInit, which moves on to FirstScene.
-	static void BuildBootScene() {
+	public static void BuildBootScene() {
 		new GameObject("LoadSceneOnInit").AddComponent<LoadSceneOnInit>();
 	}
 
 	// FirstScene: the language, the quality settings, HOTween, the loading screen and pause handling, which live
 	// for the whole session, and LoadMainMenu, which sends the game on to the menu through the loading screen.
-	static void BuildFirstScene() {
+	public static void BuildFirstScene() {
 		new GameObject("SetLang").AddComponent<SetLang>();
 		new GameObject("QualityMgr").AddComponent<QualityMgr>();
 		new GameObject("AA_Picker").AddComponent<AA_Picker>();
@@ -52,7 +52,7 @@ static class Program {
 
 	// The loading screen as its scene holds it: a camera with the spare audio listener, the cover and the spinning
 	// ring drawn with their own materials, and a panel with the tip table. The tips are what its Setup() fills in.
-	static LoadingScreen BuildLoadingScreen() {
+	public static LoadingScreen BuildLoadingScreen() {
 		GameObject go = new GameObject("LoadingScreen");
 		go.SetActive(false);
 		LoadingScreen screen = go.AddComponent<LoadingScreen>();

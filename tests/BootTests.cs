@@ -4,27 +4,6 @@ using Xunit;
 
 // J01 boot and J02 loading screen.
 public class BootTests : GameTest {
-	// The loading screen as FirstScene holds it (host/Program.cs builds the same): camera and spare listener,
-	// cover and ring with their materials, the tip table; the tips are what its Setup() fills in.
-	public static LoadingScreen LoadingScreenInScene() {
-		GameObject go = Inactive("LoadingScreen");
-		LoadingScreen screen = go.AddComponent<LoadingScreen>();
-		screen._camera = go.AddComponent<Camera>();
-		screen.listener = go.AddComponent<AudioListener>();
-		screen.coverRender = Child(go, "Cover").AddComponent<MeshRenderer>();
-		screen.coverRender.material = new Material(Shader.Find("Cover"));
-		screen.ringRender = Child(go, "Ring").AddComponent<MeshRenderer>();
-		screen.ringRender.material = new Material(Shader.Find("Ring"));
-		screen.panel = Child(go, "Panel").AddComponent<UIPanel>();
-		screen.table = Child(go, "Table").AddComponent<UITable>();
-		screen.firstLine = Child(screen.table.gameObject, "1").AddComponent<UILabel>();
-		screen.secondLine = Child(screen.table.gameObject, "2").AddComponent<UILabel>();
-		screen.loadingText = Child(screen.table.gameObject, "3").AddComponent<UILabel>();
-		screen.Setup();
-		go.SetActive(true);
-		return screen;
-	}
-
 	// Records the scenes loaded, in order.
 	public static List<string> Record(params string[] scenes) {
 		List<string> loads = new List<string>();
@@ -39,13 +18,8 @@ public class BootTests : GameTest {
 	[Fact]
 	public void BootReachesTheMainMenuThroughTheLoadingScreen() {
 		List<string> loads = Record("Empty", "Menus_Main");
-		Engine.Scenes["FirstScene"] = () => {
-			new GameObject("HOTweenStarter").AddComponent<HOTweenStarter>();
-			new GameObject("PauseResume").AddComponent<PauseResume>();
-			LoadingScreenInScene();
-			new GameObject("LoadMainMenu").AddComponent<LoadMainMenu>();
-		};
-		new GameObject("Boot").AddComponent<LoadSceneOnInit>();
+		Engine.Scenes["FirstScene"] = Program.BuildFirstScene;
+		Program.BuildBootScene();
 		Engine.Frames(2);
 		Assert.Equal("FirstScene", Application.loadedLevelName);
 		Engine.Run(6f);
@@ -65,7 +39,7 @@ public class BootTests : GameTest {
 	[Fact]
 	public void LoadMainMenuBetaShowsItsGuiAndLoadEmptyStaysEmpty() {
 		List<string> loads = Record("Empty", "Menus_Main");
-		LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		GameObject go = Inactive("LoadMainMenu");
 		LoadMainMenu beta = go.AddComponent<LoadMainMenu>();
 		beta.Beta = true;
@@ -88,7 +62,7 @@ public class BootTests : GameTest {
 	public void LoadNewLevelLoadsEmptyThenTheSceneBehindTheCover() {
 		PlayerPrefs.SetInt("loadingInfoCount", 1);
 		List<string> loads = Record("Empty", "X", "Y");
-		LoadingScreen screen = LoadingScreenInScene();
+		LoadingScreen screen = Program.BuildLoadingScreen();
 		Engine.Frame();
 		screen.LoadNewLevel("X");
 		screen.LoadNewLevel("Y");
@@ -115,7 +89,7 @@ public class BootTests : GameTest {
 		PlayerPrefs.SetInt("careerStage", 7);
 		PlayerPrefs.SetInt("IAPDONE", 1);
 		Chartboost.TestCacheInterstitial("Default");
-		LoadingScreen screen = LoadingScreenInScene();
+		LoadingScreen screen = Program.BuildLoadingScreen();
 		screen.timer = RemoteSettings.CBRefreshTime + 1f;
 		Engine.Frame();
 		screen.LoadNewLevel("Menu_TournamentView");
@@ -136,7 +110,7 @@ public class BootTests : GameTest {
 	[Fact]
 	public void ReLoadSceneIgnoresRepeatsUntilTheSceneHasLoaded() {
 		List<string> loads = Record("Match");
-		LoadingScreen screen = LoadingScreenInScene();
+		LoadingScreen screen = Program.BuildLoadingScreen();
 		Application.LoadLevel("Match");
 		Engine.Frame();
 		screen.ReLoadScene();

@@ -210,7 +210,7 @@ public class CareerTests : GameTest {
 	[Fact]
 	public void EarlyStagesSetUpTheFirstRaceThenRewardTheAcademy() {
 		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_Dock_Night");
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		Engine.Scenes["Menu_TournamentView"] = Garage;
 		CareerMgr career = Load(0);
 		MultiMessage message = TournamentGarageMgr.instance._MultiMessage;
@@ -287,7 +287,7 @@ public class CareerTests : GameTest {
 	[Fact]
 	public void LaterStagesAwaitTheUpgradeTheTournamentWinAndTheDailyDeals() {
 		List<string> loads = BootTests.Record("Empty", "Dock_Dusk");
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		Engine.Scenes["Menu_TournamentView"] = Garage;
 		Load(7);
 		MenuButtons menus = TournamentGarageMgr.instance._MenuButtons;
@@ -456,7 +456,7 @@ public class CareerTests : GameTest {
 	[Fact]
 	public void TutorialStagesPassedByThrottleAndBrakeSaveTheCareerAndLoadTheGarage() {
 		List<string> loads = BootTests.Record("Empty", "Menu_TournamentView");
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		MatchSettings.MatchType = 99;
 		MatchSettings._ChallengeSetup = TutorialSetup();
 		MatchSettings.requiresMatchBall = false;

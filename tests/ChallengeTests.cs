@@ -251,7 +251,7 @@ public class ChallengeTests : GameTest {
 	[Fact]
 	public void ChallengeEndStoresBestAndMedalsAndBanksNewPrizes() {
 		List<string> loads = BootTests.Record("Empty", "Menu_TournamentView");
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		Challenge node = Node("C1S1N1", Challenge.ChallengeStyle.Waypoint, null);
 		node._PrizeTargets.Gold = 25f;
 		node._PrizeTargets.Silver = 30f;

@@ -115,7 +115,7 @@ public class GarageTests : GameTest {
 	[Fact]
 	public void StartChallengeLoadsItsStadium() {
 		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_Dock_Night");
-		LoadingScreen screen = BootTests.LoadingScreenInScene();
+		LoadingScreen screen = Program.BuildLoadingScreen();
 		TournamentGarageMgr tgm = Garage();
 		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
 		GameObject node = Engine.Prefab("C1S1N1");

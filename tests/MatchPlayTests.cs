@@ -99,7 +99,7 @@ public class MatchPlayTests : GameTest {
 		MatchSettings.AISkill = 7;
 		// The loading screen and the car painter come from the menus and stay across scene loads.
 		if (LoadingScreen.instance == null) {
-			BootTests.LoadingScreenInScene();
+			Program.BuildLoadingScreen();
 			GameObject painter = Inactive("TextureCreator");
 			painter.AddComponent<TextureMakerNew>()._camera = painter.AddComponent<Camera>();
 			painter.SetActive(true);

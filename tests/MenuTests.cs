@@ -60,7 +60,7 @@ public class MenuTests : GameTest {
 		PlayerPrefs.SetInt("H2HSetup", 2);
 		PlayerPrefs.SetInt("PlayedChallenge", 1);
 		List<string> loads = BootTests.Record("Empty", "Menu_TournamentView");
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		GameObject root = Inactive("MainMenuMgr");
 		MainMenuMgr menu = Menu(root);
 		root.SetActive(true);

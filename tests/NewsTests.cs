@@ -90,7 +90,7 @@ public class NewsTests : GameTest {
 	public void RemoteSettingsAreSavedAndTheLegalSwitchLoadsItsScene() {
 		PlayerPrefs.SetInt("BBPS", 1);
 		PlayerPrefs.SetInt("BBP", 7);
-		LoadingScreen screen = BootTests.LoadingScreenInScene();
+		LoadingScreen screen = Program.BuildLoadingScreen();
 		GameObject settings = new GameObject("RemoteSettings");
 		Dictionary<string, string> pages = new Dictionary<string, string> {
 			{ "/AppSettings/soccerRally.xml", Settings },
@@ -574,7 +574,7 @@ public class NewsTests : GameTest {
 		tab.Score2Lable = Child(row, "Score2", true).AddComponent<UILabel>();
 		tab.RoundLable = Child(row, "Round", true).AddComponent<UILabel>();
 		Resources.Register("H2HResultslTab", row);
-		BootTests.LoadingScreenInScene();
+		Program.BuildLoadingScreen();
 		MatchMgr match = null;
 		Engine.Scenes["Stadium"] = () => match = Stadium();
 		Application.LoadLevel("Stadium");

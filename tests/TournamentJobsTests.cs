@@ -339,7 +339,7 @@ public class TournamentJobsTests : GameTest {
 	[Fact]
 	public void CardShowsTheNextMatchAndKicksOff() {
 		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_OutDoor_Grass_Night");
-		UnityEngine.Object.DontDestroyOnLoad(BootTests.LoadingScreenInScene().gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(Program.BuildLoadingScreen().gameObject);
 		PlayerPrefs.SetInt("TournamentStarted", 1);
 		PlayerPrefs.SetString("TournamentSelected", "Lea");
 		PlayerPrefs.SetInt("matchCon", 1);
@@ -389,7 +389,7 @@ public class TournamentJobsTests : GameTest {
 	// winners meet in the final.
 	[Fact]
 	public void KnockoutResultIsEnteredAndTheOtherTieSimulatedWithoutADraw() {
-		UnityEngine.Object.DontDestroyOnLoad(BootTests.LoadingScreenInScene().gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(Program.BuildLoadingScreen().gameObject);
 		Engine.Scenes["Menu_TournamentView"] = () => {
 			TournamentTeams[] teams = Teams("Rockets", "Owls", "Bears", "Cats");
 			// Two national sides that always score 2 in 90 minutes.
