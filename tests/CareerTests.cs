@@ -577,7 +577,7 @@ public class CareerTests : GameTest {
 		TutorialDisplay slides = gui._TutorialDisplay;
 		Engine.Run(1f);
 		Tap("space");
-		Assert.Equal("Missing: GOAL_ATTACK", slides.titleLabel.text);
+		Assert.Equal("GOAL ATTACK", slides.titleLabel.text);
 		Assert.Equal("STEP - 1", slides.stepLabel.text);
 		Assert.Equal("GoalAttack1", slides.texture.mainTexture.name);
 		Engine.Run(2f);
@@ -637,14 +637,15 @@ public class CareerTests : GameTest {
 		Assert.Equal(ProfileCard.state.Open, card._state);
 		Assert.Equal(new Vector3(0f, -46f, 0f), card.transform.localPosition);
 		Assert.Equal("Rockets", card.teamName.text);
-		Assert.Equal("Missing: Trophies : 1/1", card.OverallTrophys.text);
-		Assert.Equal("Missing: Academy : 2/4", card.OverallChallengesLabel.text);
+		Assert.Equal("Trophies : 1/1", card.OverallTrophys.text);
+		Assert.Equal("Academy : 2/4", card.OverallChallengesLabel.text);
 		Assert.Equal(" : 1/4", card.GoldTotalLabel.text);
 		Assert.Equal(" : 2/4", card.BronzeTotalLabel.text);
-		Assert.StartsWith("Missing: CarsOwned : 1/", card.OverallCarsOwned.text);
+		Assert.StartsWith("Cars Owned : 1/", card.OverallCarsOwned.text);
 		Assert.Equal("33.3%", card.OverallPercentChallengesLabel.text);
 		Assert.Equal(14, card.StatsBarHook.childCount);
 		Assert.Equal("+3", Bar(card, "GoalDif"));
+		Assert.Equal("Goal Difference", card.StatsBarHook.Find("GoalDif").GetComponent<StatsBar>().NameLabel.text);
 		Assert.Equal("2", Bar(card, "MatchWins"));
 		Assert.Equal("500", Bar(card, "CashEarnt"));
 		Assert.Equal("3", Bar(card, "BallsSpent"));

@@ -72,7 +72,7 @@ public class MenuTests : GameTest {
 		Tap();
 		Engine.Run(1.5f);
 		Assert.Equal(Vector3.zero, menu.MainMenuBar.localPosition);
-		Assert.Equal(Language.Get("LABEL_START_HERE", "MAIN_MENU"), menu.careerButton.label.text);
+		Assert.Equal("START HERE", menu.careerButton.label.text);
 		root.SendMessage("H2H");
 		Assert.Equal(1, PlayerPrefs.GetInt("H2HMode"));
 		Assert.Equal(0, PlayerPrefs.GetInt("H2HSetup"));

@@ -22,7 +22,7 @@ public class PackagesTests : GameTest {
 		PlayerPrefs.SetString("language", "en");
 		Boot();
 		Assert.False(SetLang.NeedDynamic);
-		Assert.StartsWith("Miss", Language.Get("LOADING", "LOADING_SCREEN"));
+		Assert.Equal("LOADING", Language.Get("LOADING", "LOADING_SCREEN"));
 	}
 
 	// Store and share results pop an alert through the Android plugin, on Android only.
