@@ -21,7 +21,7 @@ public class NewsTests : GameTest {
 		"</RemoteSettings>";
 
 	// J60: the menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
-	// news XML becomes posts (an empty post is skipped) with their texts and images.
+	// news XML becomes posts (an empty post is skipped) with their texts and images, a PNG's size and pixels.
 	[Fact]
 	public void NewerNewsCountShowsTheTabAndBuildsThePosts() {
 		GameObject root = Inactive("MainMenuMgr");
@@ -49,12 +49,16 @@ public class NewsTests : GameTest {
 			part.gameObject.AddComponent<UIColorAnimator>();
 		}
 		menu.xmler = xml;
+		Texture2D picture = new Texture2D(2, 3, TextureFormat.RGB24, false);
+		picture.SetPixel(0, 0, Color.red);
+		picture.SetPixel(1, 2, Color.blue);
+		byte[] png = picture.EncodeToPNG();
 		Dictionary<string, string> pages = new Dictionary<string, string> {
 			{ "/AppSettings/soccerRally.xml", Settings },
 			{ "/AppSettings/soccerRally2_News.xml", "<NewsPosts><post><title>Cup</title><bodyText>A new cup</bodyText>" +
 				"<image><link>http://images.example/cup.png</link></image></post><post/>" +
 				"<post><title>Cars</title><bodyText>Two cars</bodyText></post></NewsPosts>" },
-			{ "/cup.png", "PNG" },
+			{ "/cup.png", System.Text.Encoding.Latin1.GetString(png) },
 		};
 		using (new Server(pages)) {
 			root.SetActive(true);
@@ -78,6 +82,8 @@ public class NewsTests : GameTest {
 		Assert.Equal("A new cup", cup.PostContentHandle.Find("1").GetComponent<UILabel>().text);
 		NewsImageLoader loaded = cup.PostContentHandle.Find("2").GetComponent<NewsImageLoader>();
 		Assert.Same(loaded.newTexture, loaded.texture.mainTexture);
+		Assert.Equal(new Vector3(2f, 3f, 1f), loaded.texture.transform.localScale);
+		Assert.Equal(png, loaded.newTexture.EncodeToPNG());
 		Assert.Equal(Color.clear, loaded.TempBox.GetComponent<UISprite>().color);
 		Assert.Equal("Cars", xml.NewContentTable.GetChild(1).GetComponent<NewsPost>().PostTitle.GetComponent<UILabel>().text);
 		Assert.NotNull(cup.GetComponent<BoxCollider>());

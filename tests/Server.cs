@@ -9,8 +9,8 @@ using System.Text;
 using System.Threading.Tasks;
 
 // A server on 127.0.0.1 that the game's placeholder hosts reach through the HTTP proxy setting: it answers each
-// request with the page named by its path, or 404, and keeps each request (as Latin-1 text, so bytes stay bytes)
-// and the paths asked.
+// request with the page named by its path, or 404, and keeps each request and the paths asked; pages and requests
+// are Latin-1 text, so bytes stay bytes.
 sealed class Server : IDisposable {
 	readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 	readonly IWebProxy proxy = HttpClient.DefaultProxy;
@@ -57,7 +57,7 @@ sealed class Server : IDisposable {
 			requests.Enqueue(text);
 			string page;
 			bool found = pages.TryGetValue(path, out page);
-			byte[] body = Encoding.UTF8.GetBytes(page ?? "");
+			byte[] body = Encoding.Latin1.GetBytes(page ?? "");
 			stream.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
 			stream.Write(body);
 			asked.Enqueue(path);

@@ -43,6 +43,17 @@ namespace UnityEngine {
 			}
 		}
 
+		// A decoded picture's size and RGBA bytes, whose rows go top-down where the engine's go bottom-up.
+		internal void Load(int width, int height, byte[] rgba) {
+			this.width = width;
+			this.height = height;
+			pixels = new Color[width * height];
+			for (int i = 0; i < pixels.Length; i++) {
+				int at = ((height - 1 - i / width) * width + i % width) * 4;
+				pixels[i] = new Color32(rgba[at], rgba[at + 1], rgba[at + 2], rgba[at + 3]);
+			}
+		}
+
 		internal override Object CloneAsset() {
 			Texture2D copy = (Texture2D)base.CloneAsset();
 			copy.pixels = (Color[])pixels.Clone();

@@ -5,6 +5,7 @@ using System;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using StbImageSharp;
 
 namespace UnityEngine {
 	public class WWW : IAwaitable {
@@ -64,8 +65,10 @@ namespace UnityEngine {
 			get { return text; }
 		}
 
-		// No picture decoder here: the texture stays the blank placeholder it was.
+		// The downloaded PNG or JPEG, decoded by StbImageSharp, becomes the texture's size and pixels.
 		public void LoadImageIntoTexture(Texture2D tex) {
+			ImageResult image = ImageResult.FromMemory(bytes, ColorComponents.RedGreenBlueAlpha);
+			tex.Load(image.Width, image.Height, image.Data);
 		}
 
 		public void Dispose() {
