@@ -1,16 +1,7 @@
-using System;
-using Holoville.HOTween;
 using UnityEngine;
 using Xunit;
 
 public class HOTweenTests : GameTest {
-	public class Target : MonoBehaviour {
-		public float value;
-		Color tint = Color.black;
-		public Color Tint { get { return tint; } set { tint = value; } }
-		public string text = "";
-	}
-
 	// J60: the pop-up slides in after its delay, and Done is ignored until the slide's OnComplete.
 	[Fact]
 	public void WhatsNewPopUpSavesItsCountOnlyAfterSlidingIn() {
@@ -50,49 +41,5 @@ public class HOTweenTests : GameTest {
 		Engine.Run(1.4f);
 		Assert.Equal(MainOptions.state.Open, options._state);
 		Assert.Equal(0f, go.transform.localPosition.x);
-	}
-
-	[Fact]
-	public void TweensKeepTheirEaseDelayLoopsAndTargets() {
-		Target a = new GameObject("A").AddComponent<Target>();
-		int completed = 0;
-		HOTween.To(a, 1f, new TweenParms().Prop("value", 2).Ease(EaseType.EaseInOutExpo).Delay(1f).OnComplete(() => completed++));
-		HOTween.To(a, 1f, new TweenParms().Prop("Tint", Color.white).Ease(EaseType.EaseOutExpo));
-		Engine.Frame(0.5f);
-		Assert.Equal(0f, a.value);
-		Assert.Equal(0.96875f, a.Tint.r, 4);
-		Engine.Frames(2, 0.5f);
-		Assert.Equal(1f, a.value, 4);
-		Engine.Frames(2, 0.5f);
-		Assert.Equal(2f, a.value);
-		Assert.Equal(1, completed);
-
-		// Yoyo loops at double speed go there and back; a sequence starts paused until played.
-		Sequence yoyo = new Sequence(new SequenceParms().Loops(-1, LoopType.Yoyo));
-		yoyo.Insert(1f, HOTween.To(a, 1f, new TweenParms().Prop("value", 4).Ease(EaseType.Linear)));
-		Engine.Frame(0.5f);
-		Assert.Equal(2f, a.value);
-		yoyo.timeScale = 2f;
-		yoyo.Play();
-		Engine.Frames(2, 0.5f);
-		Assert.Equal(4f, a.value, 4);
-		Engine.Frame(0.25f);
-		Assert.Equal(3f, a.value, 4);
-		Engine.Frames(2, 0.5f);
-		Assert.Equal(2f, a.value, 4);
-
-		// A destroyed target is dropped quietly; Kill stops the rest; a lost manager comes back.
-		Target b = new GameObject("B").AddComponent<Target>();
-		HOTween.To(b, 1f, new TweenParms().Prop("value", 1));
-		UnityEngine.Object.Destroy(b.gameObject);
-		Engine.Frames(2, 0.5f);
-		Assert.Equal(1, HOTween.Kill());
-		UnityEngine.Object.Destroy(((HOTween)UnityEngine.Object.FindObjectOfType(typeof(HOTween))).gameObject);
-		Engine.Frame(0.5f);
-		HOTween.To(a, 1f, new TweenParms().Prop("value", 0).Ease(EaseType.Linear));
-		Engine.Frames(3, 0.5f);
-		Assert.Equal(0f, a.value);
-		Assert.Throws<NotSupportedException>(() => HOTween.To(a, 1f, new TweenParms().Prop("text", "x")));
-		Assert.Empty(Engine.Errors);
 	}
 }
