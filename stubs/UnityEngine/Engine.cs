@@ -1,6 +1,7 @@
 // The frame loop of the engine stand-in: the one class that the real engine does not have. The host and the
 // tests call it to advance time frame by frame (Start, FixedUpdate and physics, Update, Invoke, coroutines,
-// LateUpdate, rendering messages, end-of-frame destroys and level loads) and to reset everything between tests.
+// LateUpdate, destroys, rendering messages, end-of-frame coroutines and level loads) and to reset everything
+// between tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,6 +99,8 @@ namespace UnityEngine {
 			// A script made during the frame starts before LateUpdate, as the engine's delayed start does.
 			RunStarts();
 			CallAll("LateUpdate");
+			// Objects are destroyed after the frame's updates and before rendering and end-of-frame coroutines.
+			RunDestroys();
 			foreach (Camera cam in LiveComponents<Camera>()) {
 				if (cam.enabled) {
 					Messages.Send(cam.gameObject, "OnPreRender", null);
@@ -106,7 +109,6 @@ namespace UnityEngine {
 			}
 			CallAll("OnGUI");
 			Resume(typeof(WaitForEndOfFrame));
-			RunDestroys();
 			LoadPendingLevel();
 			Input.EndFrame();
 		}

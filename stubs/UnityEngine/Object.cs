@@ -1,5 +1,5 @@
 // Stand-in for the Unity 4 engine's Object: names, destroyed-object null semantics, Instantiate (a deep copy
-// with references inside the copy re-pointed), Destroy at the end of the frame, DontDestroyOnLoad and the
+// with references inside the copy re-pointed), Destroy after the frame's updates, DontDestroyOnLoad and the
 // FindObjectOfType family.
 using System;
 using System.Collections;
