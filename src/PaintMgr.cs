@@ -547,6 +547,7 @@ public class PaintMgr : MonoBehaviour
 			go.transform.localScale = Vector3.one;
 
 			PaintColorButton PaintColorButton = go.GetComponent<PaintColorButton>();
+			PaintColorButton.menuButton._MenuButtonMessage.target = TournamentGarageMgr.instanceGameObject;
 			PaintColorButton.label.text = child.name;
 			print("paintset.graphicName" + child_PaintSet.graphicName);
 			// skinName holds the object name, whatever label is shown.
@@ -588,6 +589,7 @@ public class PaintMgr : MonoBehaviour
 			go.name = child_teams.name_long;
 			
 			PaintColorButton PaintColorButton = go.GetComponent<PaintColorButton>();
+			PaintColorButton.menuButton._MenuButtonMessage.target = TournamentGarageMgr.instanceGameObject;
 			PaintColorButton.label.text = string.Empty;
 			PaintColorButton.label.enabled = false;
 			PaintColorButton.skinName = child_teams.name_long;

@@ -63,6 +63,8 @@ public class TournamentMgr : MonoBehaviour
 			}
 		}
 		TournamentStarted = DData.GetInt("TournamentStarted") == 1;
+		// The national team picked in the garage's paint shop.
+		customPlayersInterTeam = DData.GetString("InterTeam");
 	}
 
 	void Start()

@@ -226,7 +226,7 @@ public class NewsTests : GameTest {
 		PaintColorButton button = mgr.FlagButton.AddComponent<PaintColorButton>();
 		button.label = Child(mgr.FlagButton, "Label", true).AddComponent<UILabel>();
 		button.sprite2 = Child(mgr.FlagButton, "Flag", true).AddComponent<UISprite>();
-		MenuButton menuButton = mgr.FlagButton.AddComponent<MenuButton>();
+		button.menuButton = mgr.FlagButton.AddComponent<MenuButton>();
 		paint.SetActive(true);
 
 		foreach (TournamentGarageMgr.MenuState state in new[] { TournamentGarageMgr.MenuState.H2HSelectPaint2Car, TournamentGarageMgr.MenuState.H2HSelectPaint1Car }) {
