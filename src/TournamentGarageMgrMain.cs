@@ -32,7 +32,8 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		TournamentsProcessingResults1,
 		TournamentsCollectingTrophy,
 		H2HSelectPaint1Car,
-		H2HSelectPaint2Car
+		H2HSelectPaint2Car,
+		PaintOpen
 	}
 	public MenuState _MenuState = MenuState.Main;
 
@@ -263,6 +264,12 @@ public partial class TournamentGarageMgr : MonoBehaviour
 				hideStandingsCover();
 				ShowMainBar(0.5f);
 				BackToMain();
+				break;
+			case MenuState.PaintOpen:
+				HOTween.To(PaintTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.right * RightOffSet).Ease(EaseType.EaseInExpo));
+				HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+				_MenuState = MenuState.CarsMenuOpen;
+				StartCoroutine(menuBusyFor(0.8f, true));
 				break;
 		}
 	}
@@ -515,8 +522,160 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		carTrans.localPosition = Vector3.zero;
 		carTrans.localRotation = Quaternion.identity;
 		currentCarNumber = swapCarNumber;
+		StartCoroutine(renderPaint());
 		yield return null;
 		CarSpawnDone = true;
+	}
+	#endregion
+
+	#region Paint
+	public Transform PaintTrans;
+	public MatchFlags _MatchFlags;
+	/// <summary>
+	/// The layer slot picked last; a decal and its colour go on this layer of the shown car.
+	/// </summary>
+	private int paintLayer;
+
+	/// <summary>
+	/// Opens the paint panel from the car menu with the shown car's layer slots and base colours.
+	/// </summary>
+	private void PaintMenu()
+	{
+		if(MenuBusy || _MenuState != MenuState.CarsMenuOpen) return;
+		_MenuState = MenuState.PaintOpen;
+		HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
+		HOTween.To(PaintTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+		PaintMgr.instance.AddDecalMenu(currentCarNumber);
+		ColorMenu();
+		StartCoroutine(menuBusyFor(0.8f, true));
+	}
+
+	/// <summary>
+	/// The paint panel's tabs fill one hook: the base colours, the specials or the national flags.
+	/// </summary>
+	private void ColorMenu()
+	{
+		PaintMgr.instance.AddColorMenu(currentCarNumber);
+		PaintMgr.instance.updateBaseColorButton(currentCarNumber);
+	}
+
+	private void SpecialMenu()
+	{
+		PaintMgr.instance.AddSpecialMenu(currentCarNumber);
+	}
+
+	private void FlagMenu()
+	{
+		PaintMgr.instance.AddInterMenu(currentCarNumber);
+	}
+
+	/// <summary>
+	/// A layer slot: a bought layer is picked and its locations shown; the "add layer" slot is bought
+	/// first, for PaintLayerCost coins (refused when they fall short).
+	/// </summary>
+	private void SelectLayer(GameObject go)
+	{
+		int layer = go.GetComponent<DecalLayer>().layer;
+		PaintCarSet carPaint = PaintMgr.instance.CarPaints[currentCarNumber];
+		if(!carPaint.layers[layer].purcased)
+		{
+			if(RemoteSettings.PaintLayerCost > CashMgr.getTotalCash()) return;
+			CashMgr.spendCash(RemoteSettings.PaintLayerCost);
+			carPaint.layers[layer].purcased = true;
+			carPaint.SAVE();
+			_CashButton.ChangeTotalCash(true, false, false, false, 0f);
+			PaintMgr.instance.AddDecalMenu(currentCarNumber);
+		}
+		paintLayer = layer;
+		PaintMgr.instance.AddDecalLocations(currentCarNumber);
+	}
+
+	private void SelectLocation(GameObject go)
+	{
+		PaintMgr.instance.AddCatagorys(currentCarNumber, go.name);
+	}
+
+	private void SelectCatagory(GameObject go)
+	{
+		PaintMgr.instance.AddDecalsForCatagory(currentCarNumber, go.GetComponent<DecalCatagoryButton>().catagory);
+	}
+
+	/// <summary>
+	/// Puts an owned decal on the picked layer and offers its colours; decals are won, not bought,
+	/// so an unowned one is not put on.
+	/// </summary>
+	private void SelectDecal(GameObject go)
+	{
+		PaintDecal decal = go.GetComponent<DecalButton>().decal;
+		if(DData.GetInt(decal.name) != 1) return;
+		PaintLayer layer = PaintMgr.instance.CarPaints[currentCarNumber].layers[paintLayer];
+		layer.name = decal.name;
+		layer.Location = PaintLayer.DecalLocation.Decals.ToString();
+		layer.layerSet = true;
+		PaintMgr.instance.AddDecalMenu(currentCarNumber);
+		PaintMgr.instance.AddDecalColorMenu(currentCarNumber);
+		paintChanged();
+	}
+
+	private void DecalColor(GameObject go)
+	{
+		PaintMgr.instance.CarPaints[currentCarNumber].layers[paintLayer]._Color = go.GetComponent<PaintColorButton>().color;
+		paintChanged();
+	}
+
+	private void BaseColor(GameObject go)
+	{
+		PaintMgr.instance.CarPaints[currentCarNumber].BaseColor = go.GetComponent<PaintColorButton>().color;
+		PaintMgr.instance.updateBaseColorButton(currentCarNumber);
+		paintChanged();
+	}
+
+	private void SelectSpecial(GameObject go)
+	{
+		PaintMgr.instance.CarPaints[currentCarNumber].Special = go.GetComponent<PaintColorButton>().skinName;
+		paintChanged();
+	}
+
+	/// <summary>
+	/// Picks the player's national team, which the World Cup tournaments play as, and shows its flag.
+	/// </summary>
+	private void SelectFlag(GameObject go)
+	{
+		string team = go.GetComponent<PaintColorButton>().skinName;
+		TournamentMgr.instance.customPlayersInterTeam = team;
+		DData.SetString("InterTeam", team);
+		_MatchFlags.UpdateFlags(1, team);
+	}
+
+	private void paintChanged()
+	{
+		PaintMgr.instance.CarPaints[currentCarNumber].SAVE();
+		StartCoroutine(renderPaint());
+	}
+
+	/// <summary>
+	/// Paints the shown car into TEAM1_TEXTURE, filling car 1 as TextureMakerNewEditMode.renderCarsTeamNow
+	/// does; a special replaces the plain base. Waits for a render still running, which would drop the call.
+	/// A scene without the paint shop has nothing to paint.
+	/// </summary>
+	private IEnumerator renderPaint()
+	{
+		if(!PaintMgr.instance) yield break;
+		while(_TextureMaker.busy)
+			yield return null;
+		PaintCarSet carPaint = PaintMgr.instance.CarPaints[currentCarNumber];
+		_TextureMaker.car1_Base = string.IsNullOrEmpty(carPaint.Special) ? "_Empty" : carPaint.Special;
+		_TextureMaker.car1_Base_Color = carPaint.BaseColor;
+		_TextureMaker.car1_Number = currentCarNumber;
+		for(int i=0; i<carPaint.layers.Length; i++)
+		{
+			TextureLayer layer = _TextureMaker.car1Layers[i];
+			layer.active = carPaint.layers[i].layerSet;
+			layer.layerName = carPaint.layers[i].name;
+			layer.layerColor = carPaint.layers[i]._Color;
+			layer.layerLocation = carPaint.layers[i].Location;
+		}
+		_TextureMaker.RenderCar(1);
 	}
 	#endregion
 

@@ -13,8 +13,8 @@ public class GarageTests : GameTest {
 		return cover;
 	}
 
-	// The garage scene's manager with the panels that its car menu, dealer and dialogs reach.
-	internal static TournamentGarageMgr Garage() {
+	// The garage scene's manager with the panels that its car menu, dealer and dialogs reach, and those that set adds.
+	internal static TournamentGarageMgr Garage(System.Action<TournamentGarageMgr> set = null) {
 		Resources.Register("Car_Rally_SR2", Engine.Prefab("Car_Rally_SR2"));
 		GameObject dots = Inactive("UIDots");
 		UIDots uiDots = dots.AddComponent<UIDots>();
@@ -51,6 +51,9 @@ public class GarageTests : GameTest {
 		tgm._GarageCameraController.mainCamera = Part<Camera>("MainCamera");
 		tgm._ManufacturerLists = Part<ManufacturerLists>("Lists");
 		tgm._ManufacturerLists.Manufacturers = new Manufacturer[] { new Manufacturer(), new Manufacturer(), new Manufacturer() };
+		if (set != null) {
+			set(tgm);
+		}
 		go.SetActive(true);
 		Engine.Frames(2);
 		return tgm;

@@ -80,38 +80,59 @@ public class StoreTests : GameTest {
 		return new PaintDecal { name = name, DisplayName = name + "_Sprite", location = location, catagory = catagory, ExcludedCars = new int[0] };
 	}
 
+	// A paint-shop button prefab holding T, its menu button on the prefab itself sending function to the garage.
+	static GameObject PaintButton<T>(string name, string function) where T : Component {
+		GameObject go = Engine.Prefab(name);
+		T part = go.AddComponent<T>();
+		typeof(T).GetField("menuButton").SetValue(part, Button(go, null, function));
+		Fill(part, true, typeof(PaintSet));
+		return go;
+	}
+
+	// The garage's paint shop: cars Rally and Limp, each with four layer slots (the first two bought, the first set to
+	// Flame), decal sets at Side, Roof, Side and the special Camo; decals Flame and Tiger (Side, Stripes) and Skull
+	// (Roof, Skulls); red and white; the national team Brazil.
+	static PaintMgr PaintShop() {
+		GameObject go = Inactive("PaintMgr");
+		PaintMgr paint = go.AddComponent<PaintMgr>();
+		paint.PaintDecalLayerPrefab = PaintButton<DecalLayer>("Layer", "SelectLayer");
+		paint.LocationsPrefab = PaintButton<DecalLocationButton>("Location", "SelectLocation");
+		paint.CatagorysPrefab = PaintButton<DecalCatagoryButton>("Catagory", "SelectCatagory");
+		paint.DecalButtonPrefab = PaintButton<DecalButton>("Decal", "SelectDecal");
+		paint.ColorButton = PaintButton<PaintColorButton>("Colour", "BaseColor");
+		paint.SpecialButton = PaintButton<PaintColorButton>("Special", "SelectSpecial");
+		paint.FlagButton = PaintButton<PaintColorButton>("Flag", "SelectFlag");
+		Fill(paint);
+		foreach (Transform hook in new[] { paint.PaintDecalLayerHook, paint.LocationsHook, paint.Catagorys2Hook, paint.DecalMenuHook, paint.ColorMenuHook }) {
+			hook.gameObject.AddComponent<UITable>();
+		}
+		paint.decalListPanelTrans.gameObject.AddComponent<UIPanel>();
+		paint.CarPaints = new PaintCarSet[2];
+		paint.Cars = new GameObject[2];
+		for (int i = 0; i < 2; i++) {
+			PaintCarSet car = paint.CarPaints[i] = Fill(Child(paint, i == 0 ? "Rally" : "Limp").AddComponent<PaintCarSet>());
+			paint.Cars[i] = car.gameObject;
+			car.layers = new[] { new PaintLayer { purcased = true, layerSet = true, name = "Flame" }, new PaintLayer { purcased = true }, new PaintLayer(), new PaintLayer() };
+			foreach (PaintSet.Location location in new[] { PaintSet.Location.Side, PaintSet.Location.Roof, PaintSet.Location.Side }) {
+				Child(car.Decals, location.ToString()).AddComponent<PaintSet>().location = location;
+			}
+			Child(car.Specials, "Camo").AddComponent<PaintSet>();
+		}
+		paint.PaintDecals.Add(Decal("Flame", PaintSet.Location.Side, PaintSet.Catagorys.Stripes));
+		paint.PaintDecals.Add(Decal("Tiger", PaintSet.Location.Side, PaintSet.Catagorys.Stripes));
+		paint.PaintDecals.Add(Decal("Skull", PaintSet.Location.Roof, PaintSet.Catagorys.Skulls));
+		paint.PaintColors = new Color32[] { new Color32(255, 0, 0, 255), new Color32(255, 255, 255, 255) };
+		Team("Brazil").transform.parent = paint.interTeams;
+		go.SetActive(true);
+		return paint;
+	}
+
 	// J20: the layer slots end at the first unbought one; locations, categories (owned/total) and decals follow the
 	// owned decals; the colour buttons are named by hue, saturation and brightness; the daily deal grants a new decal.
 	[Fact]
 	public void PaintShopMenusShowOwnedDecalsAndTheDealGrantsAnUnownedOne() {
 		PlayerPrefs.SetInt("Flame", 1);
-		GameObject go = Inactive("PaintMgr");
-		PaintMgr paint = Fill(go.AddComponent<PaintMgr>());
-		paint.PaintDecalLayerPrefab = Engine.Prefab("Layer");
-		Fill(paint.PaintDecalLayerPrefab.AddComponent<DecalLayer>(), true, typeof(MenuButton));
-		paint.LocationsPrefab = Engine.Prefab("Location");
-		Fill(paint.LocationsPrefab.AddComponent<DecalLocationButton>(), true, typeof(MenuButton), typeof(PaintSet));
-		paint.CatagorysPrefab = Engine.Prefab("Catagory");
-		Fill(paint.CatagorysPrefab.AddComponent<DecalCatagoryButton>(), true, typeof(MenuButton));
-		paint.DecalButtonPrefab = Engine.Prefab("Decal");
-		Fill(paint.DecalButtonPrefab.AddComponent<DecalButton>(), true, typeof(MenuButton));
-		paint.ColorButton = Engine.Prefab("Colour");
-		Fill(paint.ColorButton.AddComponent<PaintColorButton>(), true, typeof(MenuButton));
-		foreach (Transform hook in new[] { paint.PaintDecalLayerHook, paint.LocationsHook, paint.Catagorys2Hook, paint.DecalMenuHook, paint.ColorMenuHook }) {
-			hook.gameObject.AddComponent<UITable>();
-		}
-		paint.decalListPanelTrans.gameObject.AddComponent<UIPanel>();
-		PaintCarSet car = Fill(Child(paint, "Rally").AddComponent<PaintCarSet>());
-		car.layers = new[] { new PaintLayer { purcased = true, layerSet = true, name = "Flame" }, new PaintLayer { purcased = true }, new PaintLayer(), new PaintLayer() };
-		foreach (PaintSet.Location location in new[] { PaintSet.Location.Side, PaintSet.Location.Roof, PaintSet.Location.Side }) {
-			Child(car.Decals, location.ToString()).AddComponent<PaintSet>().location = location;
-		}
-		paint.Cars = new[] { car.gameObject };
-		paint.PaintDecals.Add(Decal("Flame", PaintSet.Location.Side, PaintSet.Catagorys.Stripes));
-		paint.PaintDecals.Add(Decal("Tiger", PaintSet.Location.Side, PaintSet.Catagorys.Stripes));
-		paint.PaintDecals.Add(Decal("Skull", PaintSet.Location.Roof, PaintSet.Catagorys.Skulls));
-		paint.PaintColors = new Color32[] { new Color32(255, 0, 0, 255), new Color32(255, 255, 255, 255) };
-		go.SetActive(true);
+		PaintMgr paint = PaintShop();
 
 		paint.AddDecalMenu(0);
 		paint.AddDecalLocations(0);
@@ -148,26 +169,38 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The car painter (inactive) with mounts layer_1 up to layer_n and that many slots for each car and backup.
+	static TextureMakerNew Painter(int n) {
+		GameObject go = Inactive("TextureCreator");
+		TextureMakerNew maker = Fill(go.AddComponent<TextureMakerNew>());
+		maker._camera = go.AddComponent<Camera>();
+		Transform[] mounts = { maker.layer_1, maker.layer_2, maker.layer_3, maker.layer_4 };
+		maker.carLayers = new TextureLayer[n];
+		maker.car1Layers = new TextureLayer[n];
+		maker.car2Layers = new TextureLayer[n];
+		maker.car1LayersBK = new TextureLayer[n];
+		maker.car2LayersBK = new TextureLayer[n];
+		for (int i = 0; i < n; i++) {
+			maker.carLayers[i] = new TextureLayer { layerTranform = mounts[i] };
+			maker.car1Layers[i] = new TextureLayer();
+			maker.car2Layers[i] = new TextureLayer();
+			maker.car1LayersBK[i] = new TextureLayer();
+			maker.car2LayersBK[i] = new TextureLayer();
+		}
+		return maker;
+	}
+
 	// J21: a render asked for while another runs is dropped; car 2 is staged in its colour and drawn into
 	// TEAM2_TEXTURE; on resume both cars are redrawn from their backups, car 1 then car 2.
 	[Fact]
 	public void SecondCarRendersToTeam2AndResumeRedrawsBothCars() {
-		GameObject decal = Engine.Prefab("S1");
-		decal.AddComponent<PaintColorGroup>();
-		decal.AddComponent<MeshRenderer>().material = new Material((Shader)null);
-		Resources.Register("PaintDesignes/Van/Stripes/S1", decal);
+		Design("PaintDesignes/Van/Stripes/S1");
 		Resources.Register("PaintDesignes/_Extras/Van_Extras", Engine.Prefab("Van_Extras"));
-		GameObject go = Inactive("TextureCreator");
-		TextureMakerNew maker = Fill(go.AddComponent<TextureMakerNew>());
-		maker._camera = go.AddComponent<Camera>();
-		Transform layer1 = Child(maker, "layer_1").transform;
-		maker.carLayers = new[] { new TextureLayer { layerTranform = layer1 } };
-		maker.car1Layers = new[] { new TextureLayer() };
-		maker.car2Layers = new[] { new TextureLayer { active = true, layerLocation = "Stripes", layerName = "S1", layerColor = Color.blue } };
-		maker.car1LayersBK = new[] { new TextureLayer() };
-		maker.car2LayersBK = new[] { new TextureLayer() };
+		TextureMakerNew maker = Painter(1);
+		Transform layer1 = maker.layer_1;
+		maker.car2Layers[0] = new TextureLayer { active = true, layerLocation = "Stripes", layerName = "S1", layerColor = Color.blue };
 		maker.car2_Number = 7;
-		go.SetActive(true);
+		maker.gameObject.SetActive(true);
 
 		maker.RenderCar(1);
 		maker.RenderCar(2);
@@ -193,6 +226,111 @@ public class StoreTests : GameTest {
 		Assert.Same(maker.target_Team2_1X, maker._camera.targetTexture);
 		Engine.Frame();
 		Assert.False(maker.busy);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A paint design's prefab: one tinted mesh, named after the end of its path.
+	static void Design(string path) {
+		GameObject design = Engine.Prefab(path.Substring(path.LastIndexOf('/') + 1));
+		design.AddComponent<PaintColorGroup>();
+		design.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		Resources.Register(path, design);
+	}
+
+	// The garage scene with its paint shop, car painter, player's flag and tournaments.
+	static void PaintGarage() {
+		PaintShop();
+		GarageTests.Garage(tgm => {
+			tgm._CashButton = Hud();
+			tgm.PaintTrans = Child(tgm, "PaintPanel").transform;
+			tgm._TextureMaker = Painter(4);
+			tgm._TextureMaker.gameObject.SetActive(true);
+			tgm._MatchFlags = Panel<MatchFlags>("MatchFlags", flags => {
+				flags.garageMode = true;
+				flags.flag1 = new Material((Shader)null);
+			});
+		});
+		Panel<TournamentMgr>("TournamentMgr");
+	}
+
+	static void Click(Transform hook, string name) {
+		hook.Find(name).gameObject.SendMessage("OnClick");
+		Engine.Run(0.1f);
+	}
+
+	// J20-J21 from the garage's paint button: Rally's "add layer" slot is bought and takes the owned Flame (not the
+	// unowned Tiger) in red, the base turns red, the special Camo and the flag Brazil are picked and TEAM1_TEXTURE is
+	// drawn from them; the swap to Limp repaints it, and Limp buys a layer until the coins fall short; back closes the
+	// paint panel; the reloaded garage keeps it all and paints the car with it.
+	[Fact]
+	public void PaintShopPaintsTheShownCarAndTheGarageKeepsIt() {
+		PlayerPrefs.SetInt("Flame", 1);
+		CashMgr.addCash(2500, false);
+		Resources.Register("Car_Limp_SR2", Engine.Prefab("Car_Limp_SR2"));
+		Design("PaintDesignes/Rally/Decals/Flame");
+		Design("PaintDesignes/Rally/Camo");
+		Texture2D brazil = new Texture2D(2, 2);
+		Resources.Register("Flags/Brazil", brazil);
+		Engine.Scenes["Menu_TournamentView"] = PaintGarage;
+		PaintGarage();
+		TournamentGarageMgr tgm = TournamentGarageMgr.instance;
+		PaintMgr paint = PaintMgr.instance;
+		TextureMakerNew maker = tgm._TextureMaker;
+		System.Action<string> send = function => {
+			tgm.gameObject.SendMessage(function);
+			Engine.Run(1f);
+		};
+		send("CarMenu");
+		send("PaintMenu");
+		Click(paint.PaintDecalLayerHook, "2");
+		Assert.Equal(1500, CashMgr.getTotalCash());
+		Click(paint.LocationsHook, "Side");
+		Click(paint.Catagorys2Hook, "Stripes");
+		Click(paint.DecalMenuHook, "Tiger");
+		Assert.False(paint.CarPaints[0].layers[2].layerSet);
+		Click(paint.DecalMenuHook, "Flame");
+		Click(paint.ColorMenuHook, "_0_11");
+		send("ColorMenu");
+		Click(paint.ColorMenuHook, "_0_11");
+		send("SpecialMenu");
+		Click(paint.ColorMenuHook, "Special(Clone)");
+		Assert.Equal("TEAM1_TEXTURE", maker._camera.targetTexture.name);
+		Assert.Equal("Camo", maker.car_Base);
+		Assert.Equal(Color.red, maker.car_Base_Color);
+		Assert.Equal("Flame", maker.carLayers[2].layerName);
+		Assert.Equal("Decals/", maker.carLayers[2].layerLocation);
+		Assert.Equal(Color.red, maker.carLayers[2].layerColor);
+		send("FlagMenu");
+		Click(paint.ColorMenuHook, "Brazil");
+		Assert.Equal("Brazil", TournamentMgr.instance.customPlayersInterTeam);
+		Assert.True(tgm._MatchFlags.SP1.activeSelf);
+		Assert.Same(brazil, tgm._MatchFlags.flag1.mainTexture);
+
+		tgm.BackButtonCallBack();
+		Engine.Run(1f);
+		Assert.Equal(TournamentGarageMgr.MenuState.CarsMenuOpen, tgm._MenuState);
+		tgm.swapCarNumber = 1;
+		tgm.SwapCarNow();
+		Engine.Run(0.2f);
+		Assert.Equal(1, maker.car1_Number);
+		Assert.Equal("_Empty", maker.car_Base);
+		send("PaintMenu");
+		Click(paint.PaintDecalLayerHook, "2");
+		Assert.Equal(new[] { "Side", "Roof" }, Names(paint.LocationsHook));
+		Click(paint.PaintDecalLayerHook, "3");
+		Assert.Equal(500, CashMgr.getTotalCash());
+		Assert.False(paint.CarPaints[1].layers[3].purcased);
+
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Frames(2);
+		PaintLayer flame = PaintMgr.instance.CarPaints[0].layers[2];
+		Assert.True(flame.purcased && flame.layerSet);
+		Assert.Equal(Color.red, flame._Color);
+		Assert.True(PaintMgr.instance.CarPaints[1].layers[2].purcased);
+		Assert.Equal("Brazil", TournamentMgr.instance.customPlayersInterTeam);
+		maker = TournamentGarageMgr.instance._TextureMaker;
+		Assert.Equal(Color.red, maker.baseTransform.Find("Camo(Clone)").renderer.material.color);
+		Assert.Equal(Color.red, maker.layer_3.Find("Flame(Clone)").renderer.material.color);
 		Assert.Empty(Engine.Errors);
 	}
 
