@@ -376,7 +376,8 @@ public class CarBuyMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The buy button: pays the shown price, marks the car bought and makes it the player's car.
+	/// The buy button: pays the shown price, marks the car bought and makes it the player's car. The
+	/// first car, bought in the first-car shop, moves the career to stage 4 and its pop-up closes the shop.
 	/// </summary>
 	void Buy(){
 		int price = Mathf.FloorToInt(Cost);
@@ -388,6 +389,12 @@ public class CarBuyMenu : MonoBehaviour {
 		TournamentGarageMgr.instance.SAVE();
 		TournamentGarageMgr.instance._CashButton.ChangeTotalCash(true, false, false, false, 0f);
 		updateInfo();
+		if(TournamentGarageMgr.instance._MenuState == TournamentGarageMgr.MenuState.BuyFirstCarsOpen)
+		{
+			CareerMgr.instance.careerStage = 4;
+			CareerMgr.instance.SAVE();
+			TournamentGarageMgr.instance._MultiMessage.Show(CareerMgr.instance.BOUGHT_FIRST_CAR, 6);
+		}
 	}
 
 	public void Left(){

@@ -570,6 +570,7 @@ public class MultiMessage: MonoBehaviour
 			case 6:	
 				_specialState = 0;
 				print("Bought First Car");
+				TournamentGarageMgr.instance._MenuState = TournamentGarageMgr.MenuState.Main;
 				TournamentGarageMgr.instance._GarageCameraController.SwitchToAnimation();
 				TournamentGarageMgr.instance.Menu_CareerMain.enableNow();
 				Holoville.HOTween.HOTween.To(TournamentGarageMgr.instance.MainPanel, 0.4f, new Holoville.HOTween.TweenParms().Prop("localPosition", Vector3.zero).Ease(Holoville.HOTween.EaseType.EaseInSine).Delay(0.4f));

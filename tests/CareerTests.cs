@@ -69,6 +69,8 @@ public class CareerTests : GameTest {
 		tgm.BackTrans = Child(tgm, "Back").transform;
 		tgm.SelectTrans = Child(tgm, "Select").transform;
 		tgm.MainPanel = Child(tgm, "MainPanel").transform;
+		tgm.Menu_CareerMain = Add<DisableList>(tgm, "CareerMain");
+		tgm.MainBar = Child(tgm, "MainBar").transform;
 		tgm.CarHook = Child(tgm, "CarHook").transform;
 		tgm.GUIDisable = Child(tgm, "GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
@@ -195,11 +197,23 @@ public class CareerTests : GameTest {
 		Assert.Equal(CarBuyMenu.state.Open, shop._state);
 		Assert.Equal("Rally", shop.carNameLabel.text);
 		Assert.Equal("9000", shop.lableCost.text);
+		// Buying it moves the career to stage 4; the pop-up's step (6) closes the shop, and the next load runs stage 4.
+		shop.gameObject.SendMessage("Buy");
+		Engine.Run(1f);
+		Assert.Equal("BOUGHT_FIRST_CAR", Shown());
+		Assert.Equal(4, PlayerPrefs.GetInt("careerStage"));
+		Close();
+		Assert.Equal(TournamentGarageMgr.MenuState.Main, TournamentGarageMgr.instance._MenuState);
+		Engine.Run(1f);
+		Assert.Equal(CarBuyMenu.state.Closed, shop._state);
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Run(2f);
+		Assert.Equal("GOTO_ACHADEMY_FIRST", Shown());
 
 		// A head-to-head session skips the career: no pay, no pop-up.
 		PlayerPrefs.SetInt("H2HMode", 1);
 		Load(1);
-		Assert.Equal(12000, CashMgr.getTotalCash());
+		Assert.Equal(3000, CashMgr.getTotalCash());
 		Assert.Null(Shown());
 		Assert.Empty(Engine.Errors);
 	}
