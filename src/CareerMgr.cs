@@ -382,6 +382,13 @@ public class CareerMgr : MonoBehaviour {
 
     private IEnumerator ProgressMessages()
 	{
+		// The first launch of a new day brings the daily deal; a day or more missed in between brings the missed one.
+		string lastLaunch = DData.GetString("LastLaunch");
+		if(lastLaunch != "" && lastLaunch != System.DateTime.Now.ToShortDateString())
+		{
+			processDailyBonus = true;
+			processDailyBonusMiss = lastLaunch != System.DateTime.Now.AddDays(-1).ToShortDateString();
+		}
 		yield return new WaitForSeconds(1f);
 		DDebugger.Log("ProgressMessages played challenge " + ChallengeMgr.instance.didPlayedChallenge + "careerStage" + careerStage);
         if (processDailyBonus)
@@ -497,8 +504,7 @@ public class CareerMgr : MonoBehaviour {
 			}
 		}
 		yield return new WaitForEndOfFrame(); // wait the end of frame to make sure not doing stuff at the same time as loading 
-		// The date is written in the device's short date format, so other code comparing against
-		// LastLaunch has to parse the same format.
+		// The date is written in the device's short date format, the one compared with at the start.
 		DData.SetString("LastLaunch", System.DateTime.Now.ToShortDateString()); // record the last time the user played the game (for daily alert)
 	}
 	

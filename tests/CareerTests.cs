@@ -297,7 +297,8 @@ public class CareerTests : GameTest {
 
 	// 7 waits for the first upgrade and its approval (a car already upgraded moves on at once); 8 lights the
 	// tournaments; 9 waits for the first tournament's win, then its trophy; 10 repeats the win pop-up, whose step
-	// sets up and loads the second race; 11 shows the daily deals in turn (or the missed one) and records the launch.
+	// sets up and loads the second race; 11 shows the daily deals in turn on a new day's first launch (the missed one
+	// after a longer gap, neither on the same day) and records the launch.
 	[Fact]
 	public void LaterStagesAwaitTheUpgradeTheTournamentWinAndTheDailyDeals() {
 		List<string> loads = BootTests.Record("Empty", "Dock_Dusk");
@@ -340,17 +341,21 @@ public class CareerTests : GameTest {
 		Engine.Run(5f);
 		Assert.Equal(new[] { "Empty", "Dock_Dusk" }, loads);
 
+		string yesterday = DateTime.Now.AddDays(-1).ToShortDateString();
 		PlayerPrefs.SetInt("DAILYDEAL", 1);
-		CareerMgr.processDailyBonus = true;
+		PlayerPrefs.SetString("LastLaunch", yesterday);
 		Load(11);
 		Assert.Null(Shown());
 		Assert.Equal(2, PlayerPrefs.GetInt("DAILYDEAL"));
 		Assert.Equal(DateTime.Now.ToShortDateString(), PlayerPrefs.GetString("LastLaunch"));
-		CareerMgr.processDailyBonus = true;
+		PlayerPrefs.SetString("LastLaunch", yesterday);
 		Load(11);
 		Assert.Equal("Daily2", Shown());
 		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
-		CareerMgr.processDailyBonus = CareerMgr.processDailyBonusMiss = true;
+		Load(11, true);
+		Assert.Null(Shown());
+		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
+		PlayerPrefs.SetString("LastLaunch", DateTime.Now.AddDays(-3).ToShortDateString());
 		Load(11);
 		Assert.Equal("DAILY_DEAL_MISS", Shown());
 		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
