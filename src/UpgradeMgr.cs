@@ -87,9 +87,6 @@ public class UpgradeMgr : MonoBehaviour
 				totalBought++;
 			}
 		}
-		// Ends one below the number of cars, so it reads as the last valid index; an empty Cars
-		// array gives -1.
-		totalCars--;
 	}
 
 	public void AddSpecMenu(int carNumber)

@@ -633,6 +633,7 @@ public class CareerTests : GameTest {
 		Medals("C1", "Bronze", "Silver", "Gold");
 		Medals("C2", "Bronze");
 		Garage();
+		UpgradeMgr.instance.Cars = new[] { UpgradeMgr.instance.Cars[0], new GameObject("Buggy").AddComponent<UpgradeCarNode>() };
 		TournamentMgr.instance.customPlayersTeamName = "Rockets";
 		GameObject sounds = new GameObject("MenuSounds");
 		sounds.AddComponent<MenuSounds>().SwapMenu = sounds.AddComponent<AudioSource>();
@@ -660,7 +661,7 @@ public class CareerTests : GameTest {
 		Assert.Equal("Missing: Academy : 2/4", card.OverallChallengesLabel.text);
 		Assert.Equal(" : 1/4", card.GoldTotalLabel.text);
 		Assert.Equal(" : 2/4", card.BronzeTotalLabel.text);
-		Assert.StartsWith("Missing: CarsOwned : 1/", card.OverallCarsOwned.text);
+		Assert.Equal("Missing: CarsOwned : 1/2", card.OverallCarsOwned.text);
 		Assert.Equal("33.3%", card.OverallPercentChallengesLabel.text);
 		Assert.Equal(14, card.StatsBarHook.childCount);
 		Assert.Equal("+3", Bar(card, "GoalDif"));
