@@ -26,8 +26,6 @@ public class InputTouchSinglePlayer : MonoBehaviour
 	public UIPanel StopPanel;
 	public UIPanel BoostPanel;
 	
-	int hasSavedOnce = 0;
-	
 	
 	
 	bool connected = false;
@@ -121,6 +119,7 @@ public class InputTouchSinglePlayer : MonoBehaviour
 	{
 		
 		transformSavers = gameObject.GetComponentsInChildren<TransformSaver>();
+		loadButtons();
 		InputMgr.instance = GameObject.FindGameObjectWithTag("InputMgr").GetComponent<InputMgr>();
 		
 		// Starts with every panel fully transparent, so the steering branches below skip their
@@ -142,6 +141,7 @@ public class InputTouchSinglePlayer : MonoBehaviour
 	
 	public void saveButtons()
 	{
+		DData.SetInt("SplayerControlsSaved", 1);
 		print("saveButtons");
 		foreach (TransformSaver ts in transformSavers)
 		{
@@ -154,10 +154,9 @@ public class InputTouchSinglePlayer : MonoBehaviour
 	{
 		print("Loading Buttons");
 		
-		if(hasSavedOnce == 0)
+		if(DData.GetInt("SplayerControlsSaved") == 0)
 		{
 			print("No buttons saved");
-			hasSavedOnce = 1;
 			saveButtons();
 			return;
 		}

@@ -784,7 +784,7 @@ public class HudTests : GameTest {
 	// J54: on a phone the pause menu's control options choose the single player's steering: the wheel to start with,
 	// then the slider (fixed or free), the guide, the buttons, each saved at once; the slider steers once the controls
 	// are shown; the car's wheel guide goes with the wheel and guide choice. The layout editor saves the moved
-	// buttons on Done, and Cancel and the next edit bring back the saved layout.
+	// buttons on Done, and Cancel, the next edit and the next match bring back the saved layout.
 	[Fact]
 	public void ControlOptionsSaveTheSteeringAndTheButtonLayout() {
 		Application.platform = RuntimePlatform.Android;
@@ -862,6 +862,12 @@ public class HudTests : GameTest {
 		menu.SendMessage("Cancel");
 		Assert.Equal(new Vector3(40f, -20f, 0f), button.localPosition);
 		Assert.False(input.Editing);
+		Application.LoadLevel("Empty");
+		Engine.Frame();
+		input = Tagged("InputMgr").AddComponent<InputMgr>();
+		input.TouchSinglePlayerInput = touchPrefab;
+		Engine.Frame();
+		Assert.Equal(new Vector3(40f, -20f, 0f), input._InputTouchSinglePlayer.transformSavers[0].transform.localPosition);
 		NoErrors();
 	}
 
