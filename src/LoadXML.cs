@@ -32,7 +32,7 @@ public class LoadXML : MonoBehaviour {
 	
 	/// <summary>
 	/// News is fetched only when the remote "ios" count exceeds the saved count, e.g. saved 4 and
-	/// remote 5 triggers a load.
+	/// remote 5 triggers a load. The remote count is saved once the news has loaded.
 	/// </summary>
 	void ProcessSettings(XmlNodeList nodes){
 		foreach (XmlNode node in nodes) {
@@ -46,14 +46,14 @@ public class LoadXML : MonoBehaviour {
 						if(_MainMenuMgr.MenuOpen){
 							_tab.Show();
 						}
-						StartCoroutine(LoadNews());
+						StartCoroutine(LoadNews(val));
 					}
 					break;
 			}
 		}
 	}
 	
-	IEnumerator LoadNews(){
+	IEnumerator LoadNews(int newsCount){
 		string url = "http://appsettings.example/AppSettings/soccerRally2_News.xml";
 		WWW www = new WWW(url);
 		yield return www;
@@ -65,6 +65,7 @@ public class LoadXML : MonoBehaviour {
 			NewsDoc.LoadXml(www.text);
 			ProcessNews(NewsDoc.SelectNodes ("NewsPosts/post"));
 			www.Dispose();
+			DData.SetInt("saveNewsCount", newsCount);
 		}else{
 			DDebugger.Log("ERROR NEWS NEWS: " + www.error);
 			www.Dispose();

@@ -21,7 +21,8 @@ public class NewsTests : GameTest {
 		"</RemoteSettings>";
 
 	// J60: the menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
-	// news XML becomes posts (an empty post is skipped) with their texts and images.
+	// news XML becomes posts (an empty post is skipped) with their texts and images. Its count is saved, so the next
+	// launch with the same count fetches none.
 	[Fact]
 	public void NewerNewsCountShowsTheTabAndBuildsThePosts() {
 		GameObject root = Inactive("MainMenuMgr");
@@ -56,7 +57,8 @@ public class NewsTests : GameTest {
 				"<post><title>Cars</title><bodyText>Two cars</bodyText></post></NewsPosts>" },
 			{ "/cup.png", "PNG" },
 		};
-		using (new Server(pages)) {
+		LoadXML again = Inactive("LoadXML").AddComponent<LoadXML>();
+		using (Server server = new Server(pages)) {
 			root.SetActive(true);
 			xml.gameObject.SetActive(true);
 			Input.SetKey("space", true);
@@ -66,7 +68,16 @@ public class NewsTests : GameTest {
 				NewsImageLoader shown = (NewsImageLoader)UnityEngine.Object.FindObjectOfType(typeof(NewsImageLoader));
 				return shown != null && shown.TempLoading.GetComponent<UILabel>().text == "Done";
 			});
+			// The next launch, with the same remote count, fetches no news.
+			again._MainMenuMgr = menu;
+			again.gameObject.SetActive(true);
+			Until(() => server.asked.Count >= 4);
+			System.Threading.Thread.Sleep(300);
+			Engine.Run(1f);
+			Assert.Single(server.asked, "/AppSettings/soccerRally2_News.xml");
 		}
+		Assert.Equal(3, PlayerPrefs.GetInt("saveNewsCount"));
+		Assert.False(again.loaded);
 		Engine.Run(2f);
 
 		Assert.True(xml.loaded);
