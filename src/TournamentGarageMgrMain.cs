@@ -547,7 +547,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Asks for the player's team name; the main bar returns once it is entered.
+	/// Asks for the player's team name and saves it; the main bar returns once it is entered.
 	/// </summary>
 	public void ChangeTeamNameFirst()
 	{
@@ -560,6 +560,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		while(_TextEntryTeamName.WaitingForText)
 			yield return null;
 		TournamentMgr.instance.customPlayersTeamName = _TextEntryTeamName.textLabel.text;
+		DData.SetString("TeamName", _TextEntryTeamName.textLabel.text);
 		ShowMainBar(0.5f);
 	}
 	#endregion

@@ -9,8 +9,8 @@ using Holoville.HOTween;
 /// into the round's results, plays the other fixtures, moves the standings and the knockout draw on,
 /// opens the result screens, sets up the next match and pays the prize.
 /// Saved: the chosen tournament's SAVECODE under "TournamentSelected", "TournamentStarted", each
-/// tournament's wins under SAVECODE + "winCount"; the fixtures save themselves (TournamentMatch) and
-/// the stage is the first round not yet played.
+/// tournament's wins under SAVECODE + "winCount", the team name entered in the garage under "TeamName";
+/// the fixtures save themselves (TournamentMatch) and the stage is the first round not yet played.
 /// </summary>
 public class TournamentMgr : MonoBehaviour
 {
@@ -63,6 +63,7 @@ public class TournamentMgr : MonoBehaviour
 			}
 		}
 		TournamentStarted = DData.GetInt("TournamentStarted") == 1;
+		customPlayersTeamName = DData.GetString("TeamName");
 	}
 
 	void Start()

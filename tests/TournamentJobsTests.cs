@@ -66,7 +66,6 @@ public class TournamentJobsTests : GameTest {
 		TournamentMgr mgr = go.AddComponent<TournamentMgr>();
 		mgr.Setup._TournamentResults = go.AddComponent<TournamentResults>();
 		mgr.TournamentSets = new TournamentSet[] { new TournamentSet { Tournaments = Array.ConvertAll(cups, c => c.gameObject) } };
-		mgr.customPlayersTeamName = "Rockets";
 		return mgr;
 	}
 
@@ -334,8 +333,8 @@ public class TournamentJobsTests : GameTest {
 	}
 
 	// J38: back in the garage with a league under way and a match left unfinished, the card opens on
-	// the next match, shows the opponent's car, and its kick-off loads the round's venue with the
-	// player's own car.
+	// the next match with the team name entered before the garage was loaded again, shows the
+	// opponent's car, and its kick-off loads the round's venue with the player's own car.
 	[Fact]
 	public void CardShowsTheNextMatchAndKicksOff() {
 		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_OutDoor_Grass_Night");
@@ -344,16 +343,27 @@ public class TournamentJobsTests : GameTest {
 		PlayerPrefs.SetString("TournamentSelected", "Lea");
 		PlayerPrefs.SetInt("matchCon", 1);
 		PlayerPrefs.SetInt("currentCar", 3);
-		Tournament league = Cup("League", 2, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "Rockets", "Bears", "Cats", "Owls" });
-		league._MatchSchedule[0].GetComponent<TournamentMatchDetails>().stadium = Tournament.StadiumsAll.OutDoor_Grass_Night;
 		Texture2D grass = new Texture2D(4, 4);
 		Resources.Register("GUIExtras/NextMatch_OutdoorGrassNight", grass);
-		TournamentGarageMgr tgm = Garage();
-		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
-		TournamentMgr mgr = Mgr(league);
-		Activate(mgr);
-		TournamentCard card = Card(mgr);
+		Engine.Scenes["Menu_TournamentView"] = () => {
+			Tournament league = Cup("League", 2, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Owls", "Rockets", "Bears", "Cats" }, new[] { "Rockets", "Bears", "Cats", "Owls" });
+			league._MatchSchedule[0].GetComponent<TournamentMatchDetails>().stadium = Tournament.StadiumsAll.OutDoor_Grass_Night;
+			Garage()._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
+			TournamentGarageMgr.instance._TextEntryTeamName = Panel<TextEntryTeamName>("TeamName");
+			Activate(Mgr(league));
+			Card(TournamentMgr.instance);
+		};
+		Application.LoadLevel("Menu_TournamentView");
 		Engine.Frames(2);
+		TournamentGarageMgr.instance.ChangeTeamNameFirst();
+		TournamentGarageMgr.instance._TextEntryTeamName.textLabel.text = "Lions";
+		TournamentGarageMgr.instance._TextEntryTeamName.SendMessage("Enter");
+		Engine.Frame();
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Frames(3);
+		TournamentGarageMgr tgm = TournamentGarageMgr.instance;
+		TournamentMgr mgr = TournamentMgr.instance;
+		TournamentCard card = TournamentCard.instance;
 
 		mgr._TournamentCardMgr.gameObject.SendMessage("Show", Button(card.MainTab));
 		Engine.Run(2f);
@@ -363,7 +373,7 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal("0/2", card.progressLabel.text);
 		Assert.Equal("Group - Round 1", card.NextMatchLabel.text);
 		Assert.Equal("CONTINUE MATCH", card.NextLabel.text);
-		Assert.Equal("Rockets VS Owls", card.TeamLabel.text);
+		Assert.Equal("Lions VS Owls", card.TeamLabel.text);
 		Assert.Equal("TournamentCard_icon_tournament", card.iconSprite.spriteName);
 		Assert.Same(grass, card.texture.mainTexture);
 		Assert.True(card.NoBoostGO.activeSelf);
@@ -450,6 +460,7 @@ public class TournamentJobsTests : GameTest {
 	// 6 s, the teams out turn red and the player's name green; then the card shows the knockout match.
 	[Fact]
 	public void GroupTableMovesToTheNewStandings() {
+		PlayerPrefs.SetString("TeamName", "Rockets");
 		PlayerPrefs.SetInt("TournamentStarted", 1);
 		PlayerPrefs.SetString("TournamentSelected", "Gro");
 		PlayerPrefs.SetInt("Results_NeedsProcessing", 1);
@@ -555,6 +566,7 @@ public class TournamentJobsTests : GameTest {
 	// card lists every round.
 	[Fact]
 	public void ResultsAndFixturesShowEveryRound() {
+		PlayerPrefs.SetString("TeamName", "Rockets");
 		string[] names = { "Rockets", "Owls", "Bears", "Cats", "Lions", "Wolves", "Foxes", "Hawks" };
 		int[] goals = { 2, 1, 0, 3, 1, 0, 2, 4 };
 		for (int i = 0; i < 4; i++) {

@@ -42,7 +42,6 @@ public class TournamentTests : GameTest {
 		TournamentMgr mgr = go.AddComponent<TournamentMgr>();
 		mgr.Setup._TournamentResults = go.AddComponent<TournamentResults>();
 		mgr.TournamentSets = new TournamentSet[] { new TournamentSet { Tournaments = new GameObject[] { cup.gameObject } } };
-		mgr.customPlayersTeamName = "Rockets";
 		go.SetActive(true);
 		cup.gameObject.SetActive(true);
 		return mgr;
