@@ -27,6 +27,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		CarsManFacOpen,
 		BuyCarsOpen,
 		BuyFirstCarsOpen,
+		MyCarsOpen,
 		ChallengeOpen,
 		TournamentsCardOpen,
 		TournamentsProcessingResults1,
@@ -238,6 +239,9 @@ public partial class TournamentGarageMgr : MonoBehaviour
 				_MenuState = MenuState.CarsManFacOpen;
 				StartCoroutine(menuBusyFor(1f, true));
 				break;
+			case MenuState.MyCarsOpen:
+				MyCarsBack();
+				break;
 			case MenuState.ChallengeOpen:
 				if(challengeGroupOpen)
 				{
@@ -286,8 +290,8 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The select button starts the challenge picked in the challenge menu, or closes the trophy
-	/// screen once the prize is collected.
+	/// The select button starts the challenge picked in the challenge menu, makes the car shown in
+	/// MyCars the player's car, or closes the trophy screen once the prize is collected.
 	/// </summary>
 	public void SelectButtonCallBack()
 	{
@@ -295,6 +299,10 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		{
 			case MenuState.ChallengeOpen:
 				SelectChallenge(ChallengeMgr.instance._ChallengeGarageInfo._challenge);
+				break;
+			case MenuState.MyCarsOpen:
+				currentCarNumber = swapCarNumber;
+				SAVE();
 				break;
 			case MenuState.TournamentsCollectingTrophy:
 				_TrophyScreen.Hide();
@@ -434,7 +442,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		if(MenuBusy) return;
 		CarListCount--;
 		if(CarListCount < 0)
-			CarListCount = _ManufacturerLists.GetCurrentList().Length - 1;
+			CarListCount = CarList().Length - 1;
 		ShowListCar();
 	}
 
@@ -442,7 +450,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	{
 		if(MenuBusy) return;
 		CarListCount++;
-		if(CarListCount >= _ManufacturerLists.GetCurrentList().Length)
+		if(CarListCount >= CarList().Length)
 			CarListCount = 0;
 		ShowListCar();
 	}
@@ -452,7 +460,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	/// </summary>
 	private void ShowListCar()
 	{
-		_CarBuyMenu.car = _ManufacturerLists.GetCurrentList()[CarListCount];
+		_CarBuyMenu.car = CarList()[CarListCount];
 		_CarBuyMenu.offerOn = false;
 		_CarBuyMenu.Cost = _CarBuyMenu.car.cost;
 		_CarBuyMenu.updateInfo();
@@ -517,6 +525,52 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		currentCarNumber = swapCarNumber;
 		yield return null;
 		CarSpawnDone = true;
+	}
+	#endregion
+
+	#region My cars
+	private UpgradeCarNode[] myCars;
+
+	/// <summary>
+	/// The car menu's MyCars: the dealer's browse over the cars the player owns; select makes the
+	/// car shown the player's car.
+	/// </summary>
+	private void MyCars()
+	{
+		if(MenuBusy || _MenuState != MenuState.CarsMenuOpen) return;
+		_MenuState = MenuState.MyCarsOpen;
+		myCars = System.Array.FindAll(UpgradeMgr.instance.Cars, delegate(UpgradeCarNode car) { return car.Purcased; });
+		CarListCount = 0;
+		HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
+		_GarageCameraController.SwitchToSpinCamStatsOpen();
+		ShowListCar();
+		_CarBuyMenu.Show();
+		ShowBackButton(1f);
+		showSelectButton("SELECT", 1f);
+	}
+
+	/// <summary>
+	/// Back from MyCars to the car menu, with the player's car on the turntable.
+	/// </summary>
+	private void MyCarsBack()
+	{
+		_CarBuyMenu.Hide();
+		hideSelectButton();
+		_GarageCameraController.SwitchToAnimation();
+		swapCarNumber = DData.GetInt("currentCar");
+		destroy = true;
+		swapAfterFade();
+		HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+		_MenuState = MenuState.CarsMenuOpen;
+		StartCoroutine(menuBusyFor(0.8f, true));
+	}
+
+	/// <summary>
+	/// The list the dealer's browse goes through: the cars owned in MyCars, else the manufacturer's.
+	/// </summary>
+	private UpgradeCarNode[] CarList()
+	{
+		return _MenuState == MenuState.MyCarsOpen ? myCars : _ManufacturerLists.GetCurrentList();
 	}
 	#endregion
 

@@ -270,6 +270,36 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// J13/J14: the car menu's MyCars browses the owned cars in the buy panel; the select button makes the one shown
+	// the player's car, which back leaves on the turntable and the next match plays with.
+	[Fact]
+	public void MyCarsPicksAnOwnedCarForTheNextMatch() {
+		Scene();
+		PlayerPrefs.SetInt("RallyPurcased", 1);
+		PlayerPrefs.SetInt("LimpPurcased", 1);
+		TournamentGarageMgr tgm = TournamentGarageMgr.instance;
+		CarBuyMenu menu = tgm._CarBuyMenu;
+		tgm.gameObject.SendMessage("CarMenu");
+		Engine.Run(1f);
+		tgm.gameObject.SendMessage("MyCars");
+		Engine.Run(2f);
+		Assert.Equal("Rally", menu.carNameLabel.text);
+		Assert.Equal(Language.Get("PURCHASED", "MAIN_MENU"), menu.lableCost.text);
+		menu.gameObject.SendMessage("Left");
+		Engine.Run(1.5f);
+		Assert.Equal("Limp", menu.carNameLabel.text);
+		Assert.StartsWith("Car_Limp_SR2", tgm.CarHook.GetChild(0).name);
+		tgm.SelectButtonCallBack();
+		Assert.Equal(1, PlayerPrefs.GetInt("currentCar"));
+
+		tgm.BackButtonCallBack();
+		Engine.Run(2f);
+		Assert.Equal(TournamentGarageMgr.MenuState.CarsMenuOpen, tgm._MenuState);
+		Assert.Equal(CarBuyMenu.state.Closed, menu._state);
+		Assert.Equal(1, tgm.currentCarNumber);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// J15: buying the last F part lifts the car to grade E: the spec bar swaps its grade and the FIA approval plays
 	// until a tap; taps while it closes are ignored, so its emitters end where they started.
 	[Fact]

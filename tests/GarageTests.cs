@@ -34,6 +34,7 @@ public class GarageTests : GameTest {
 		TournamentGarageMgr tgm = go.AddComponent<TournamentGarageMgr>();
 		tgm.BackTrans = new GameObject("Back").transform;
 		tgm.SelectTrans = new GameObject("Select").transform;
+		tgm.SelectLabel = Part<UILabel>("SelectLabel");
 		tgm.MainPanel = new GameObject("MainPanel").transform;
 		tgm.CarMenuTrans = new GameObject("CarMenu").transform;
 		tgm.CarHook = new GameObject("CarHook").transform;
