@@ -69,6 +69,8 @@ public class CareerTests : GameTest {
 		tgm.BackTrans = Child(tgm, "Back").transform;
 		tgm.SelectTrans = Child(tgm, "Select").transform;
 		tgm.MainPanel = Child(tgm, "MainPanel").transform;
+		tgm.Menu_CareerMain = Add<DisableList>(tgm, "CareerMain");
+		tgm.MainBar = Child(tgm, "MainBar").transform;
 		tgm.CarHook = Child(tgm, "CarHook").transform;
 		tgm.GUIDisable = Child(tgm, "GUIDisable");
 		tgm.GUIDisable.AddComponent<BoxCollider>().enabled = false;
@@ -195,11 +197,23 @@ public class CareerTests : GameTest {
 		Assert.Equal(CarBuyMenu.state.Open, shop._state);
 		Assert.Equal("Rally", shop.carNameLabel.text);
 		Assert.Equal("9000", shop.lableCost.text);
+		// Buying it moves the career to stage 4; the pop-up's step (6) closes the shop, and the next load runs stage 4.
+		shop.gameObject.SendMessage("Buy");
+		Engine.Run(1f);
+		Assert.Equal("BOUGHT_FIRST_CAR", Shown());
+		Assert.Equal(4, PlayerPrefs.GetInt("careerStage"));
+		Close();
+		Assert.Equal(TournamentGarageMgr.MenuState.Main, TournamentGarageMgr.instance._MenuState);
+		Engine.Run(1f);
+		Assert.Equal(CarBuyMenu.state.Closed, shop._state);
+		Application.LoadLevel("Menu_TournamentView");
+		Engine.Run(2f);
+		Assert.Equal("GOTO_ACHADEMY_FIRST", Shown());
 
 		// A head-to-head session skips the career: no pay, no pop-up.
 		PlayerPrefs.SetInt("H2HMode", 1);
 		Load(1);
-		Assert.Equal(12000, CashMgr.getTotalCash());
+		Assert.Equal(3000, CashMgr.getTotalCash());
 		Assert.Null(Shown());
 		Assert.Empty(Engine.Errors);
 	}
@@ -283,7 +297,8 @@ public class CareerTests : GameTest {
 
 	// 7 waits for the first upgrade and its approval (a car already upgraded moves on at once); 8 lights the
 	// tournaments; 9 waits for the first tournament's win, then its trophy; 10 repeats the win pop-up, whose step
-	// sets up and loads the second race; 11 shows the daily deals in turn (or the missed one) and records the launch.
+	// sets up and loads the second race; 11 shows the daily deals in turn on a new day's first launch (the missed one
+	// after a longer gap, neither on the same day) and records the launch.
 	[Fact]
 	public void LaterStagesAwaitTheUpgradeTheTournamentWinAndTheDailyDeals() {
 		List<string> loads = BootTests.Record("Empty", "Dock_Dusk");
@@ -326,17 +341,21 @@ public class CareerTests : GameTest {
 		Engine.Run(5f);
 		Assert.Equal(new[] { "Empty", "Dock_Dusk" }, loads);
 
+		string yesterday = DateTime.Now.AddDays(-1).ToShortDateString();
 		PlayerPrefs.SetInt("DAILYDEAL", 1);
-		CareerMgr.processDailyBonus = true;
+		PlayerPrefs.SetString("LastLaunch", yesterday);
 		Load(11);
 		Assert.Null(Shown());
 		Assert.Equal(2, PlayerPrefs.GetInt("DAILYDEAL"));
 		Assert.Equal(DateTime.Now.ToShortDateString(), PlayerPrefs.GetString("LastLaunch"));
-		CareerMgr.processDailyBonus = true;
+		PlayerPrefs.SetString("LastLaunch", yesterday);
 		Load(11);
 		Assert.Equal("Daily2", Shown());
 		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
-		CareerMgr.processDailyBonus = CareerMgr.processDailyBonusMiss = true;
+		Load(11, true);
+		Assert.Null(Shown());
+		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
+		PlayerPrefs.SetString("LastLaunch", DateTime.Now.AddDays(-3).ToShortDateString());
 		Load(11);
 		Assert.Equal("DAILY_DEAL_MISS", Shown());
 		Assert.Equal(0, PlayerPrefs.GetInt("DAILYDEAL"));
@@ -614,6 +633,7 @@ public class CareerTests : GameTest {
 		Medals("C1", "Bronze", "Silver", "Gold");
 		Medals("C2", "Bronze");
 		Garage();
+		UpgradeMgr.instance.Cars = new[] { UpgradeMgr.instance.Cars[0], new GameObject("Buggy").AddComponent<UpgradeCarNode>() };
 		TournamentMgr.instance.customPlayersTeamName = "Rockets";
 		GameObject sounds = new GameObject("MenuSounds");
 		sounds.AddComponent<MenuSounds>().SwapMenu = sounds.AddComponent<AudioSource>();
@@ -641,7 +661,7 @@ public class CareerTests : GameTest {
 		Assert.Equal("Academy : 2/4", card.OverallChallengesLabel.text);
 		Assert.Equal(" : 1/4", card.GoldTotalLabel.text);
 		Assert.Equal(" : 2/4", card.BronzeTotalLabel.text);
-		Assert.StartsWith("Cars Owned : 1/", card.OverallCarsOwned.text);
+		Assert.Equal("Cars Owned : 1/2", card.OverallCarsOwned.text);
 		Assert.Equal("33.3%", card.OverallPercentChallengesLabel.text);
 		Assert.Equal(14, card.StatsBarHook.childCount);
 		Assert.Equal("+3", Bar(card, "GoalDif"));
