@@ -106,6 +106,8 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		instance = this;
 		instanceGameObject = gameObject;
 		currentCarNumber = DData.GetInt("currentCar");
+		if(DData.GetInt("H2HMode") == 1)
+			_MenuState = MenuState.H2HMain;
 		BackTrans.localPosition = Vector3.left * 200f;
 		SelectTrans.localPosition = Vector3.down * 180f;
 	}
@@ -120,6 +122,8 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	{
 		swapCarNumber = currentCarNumber;
 		SwapCarNow();
+		if(_MenuState == MenuState.H2HMain)
+			StartCoroutine(H2HStart());
 	}
 
 	public void SAVE()
@@ -270,6 +274,11 @@ public partial class TournamentGarageMgr : MonoBehaviour
 				HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
 				_MenuState = MenuState.CarsMenuOpen;
 				StartCoroutine(menuBusyFor(0.8f, true));
+				break;
+			case MenuState.H2HMain:
+			case MenuState.H2HSelectPaint1Car:
+			case MenuState.H2HSelectPaint2Car:
+				H2HBack();
 				break;
 		}
 	}
@@ -637,11 +646,17 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Picks the player's national team, which the World Cup tournaments play as, and shows its flag.
+	/// Picks the player's national team, which the World Cup tournaments play as, and shows its flag; in a
+	/// head-to-head pick, the picking player's.
 	/// </summary>
 	private void SelectFlag(GameObject go)
 	{
 		string team = go.GetComponent<PaintColorButton>().skinName;
+		if(h2hPlayer != 0)
+		{
+			H2HFlag(team);
+			return;
+		}
 		TournamentMgr.instance.customPlayersInterTeam = team;
 		DData.SetString("InterTeam", team);
 		_MatchFlags.UpdateFlags(1, team);
@@ -676,6 +691,153 @@ public partial class TournamentGarageMgr : MonoBehaviour
 			layer.layerLocation = carPaint.layers[i].Location;
 		}
 		_TextureMaker.RenderCar(1);
+	}
+	#endregion
+
+	#region H2H
+	public H2HSetups _H2HSetups;
+	/// <summary>
+	/// The head-to-head setup panel, shown in place of the career's main panel.
+	/// </summary>
+	public Transform H2HTrans;
+
+	/// <summary>
+	/// The player picking a car and flag (1 or 2), else 0.
+	/// </summary>
+	private int h2hPlayer
+	{
+		get { return _MenuState == MenuState.H2HSelectPaint1Car ? 1 : _MenuState == MenuState.H2HSelectPaint2Car ? 2 : 0; }
+	}
+
+	/// <summary>
+	/// Head-to-head, from the main menu (PP H2HMode 1, read in Awake: InputMgr's start ends the mode in this
+	/// scene, for its one-player touch controls). Once the scene has started, the mode is set again for the
+	/// players' flags and the match; the setup panel and the spin camera replace the career menu, both players
+	/// start on the shown car, and the first visit shows the welcome.
+	/// </summary>
+	private IEnumerator H2HStart()
+	{
+		yield return null;
+		DData.SetInt("H2HMode", 1);
+		MainPanel.localPosition = Vector3.left * RightOffSet;
+		H2HTrans.localPosition = Vector3.zero;
+		_GarageCameraController.SwitchToSpinCam();
+		_GarageCameraController.mainCamera.transform.parent = _GarageCameraController.SpinCamHookH2H;
+		CarSetupSettings.car1_Type = CarSetupSettings.car2_Type = currentCarNumber;
+		H2HShowCars();
+		ShowBackButton(0f);
+		if(DData.GetInt("H2HSetup") == 0)
+		{
+			_MultiMessage.Show(CareerMgr.instance.H2H_WC_WELCOME, CareerMgr.instance.H2H_WC_WELCOME.special);
+			DData.SetInt("H2HSetup", 1);
+		}
+	}
+
+	private void H2HShowCars()
+	{
+		_H2HSetups.player1CarLable.text = UpgradeMgr.instance.Cars[CarSetupSettings.car1_Type].Name;
+		_H2HSetups.player2CarLable.text = UpgradeMgr.instance.Cars[CarSetupSettings.car2_Type].Name;
+	}
+
+	/// <summary>
+	/// Player1Select or Player2Select: that player's car is shown to pick another (H2HNextCar), beside the
+	/// flags, where the other player's flag is disabled.
+	/// </summary>
+	private void H2HSelectCar(GameObject go)
+	{
+		if(MenuBusy || _MenuState != MenuState.H2HMain) return;
+		H2HSlide(H2HTrans, PaintTrans, go == _H2HSetups.Player1Select ? MenuState.H2HSelectPaint1Car : MenuState.H2HSelectPaint2Car);
+		swapCarNumber = h2hPlayer == 1 ? CarSetupSettings.car1_Type : CarSetupSettings.car2_Type;
+		destroy = true;
+		swapAfterFade();
+		FlagMenu();
+	}
+
+	/// <summary>
+	/// The picking player takes the garage's next car.
+	/// </summary>
+	private void H2HNextCar()
+	{
+		if(MenuBusy || h2hPlayer == 0) return;
+		swapCarNumber = (currentCarNumber + 1) % UpgradeMgr.instance.Cars.Length;
+		if(h2hPlayer == 1)
+			CarSetupSettings.car1_Type = swapCarNumber;
+		else
+			CarSetupSettings.car2_Type = swapCarNumber;
+		H2HShowCars();
+		destroy = true;
+		swapAfterFade();
+		StartCoroutine(menuBusyFor(1f, false));
+	}
+
+	/// <summary>
+	/// The picking player's flag is his team, shown on the garage's flag.
+	/// </summary>
+	private void H2HFlag(string team)
+	{
+		string player = "H2H_p" + h2hPlayer;
+		DData.SetString(player + "_Team", team);
+		DData.SetInt(player + "_SetInter", 1);
+		DData.SetString(player + "_SpName", team);
+		_MatchFlags.UpdateFlags(h2hPlayer, team);
+	}
+
+	/// <summary>
+	/// The pitch, timer and ball buttons are named after their choice: the stadium of the match scene
+	/// "MatchScene_Stadium_" + name, the match length in seconds, the index into the match's balls. The
+	/// panel's sprites show the choices.
+	/// </summary>
+	private void SelectPitch(GameObject go)
+	{
+		_H2HSetups.selectPitchSprite.spriteName = go.name;
+	}
+
+	private void SelectTimer(GameObject go)
+	{
+		_H2HSetups.TimerSprite.spriteName = go.name;
+		MatchSettings.matchLength = float.Parse(go.name);
+	}
+
+	private void SelectBall(GameObject go)
+	{
+		_H2HSetups.BallSprite.spriteName = go.name;
+		MatchSettings.H2HBallNumber = int.Parse(go.name);
+		DData.SetInt("H2HballNumber", MatchSettings.H2HBallNumber);
+	}
+
+	/// <summary>
+	/// Kicks off at the pitch the panel shows: both cars human, on even upgrades, the players' flags as their teams.
+	/// </summary>
+	private void H2HPlay()
+	{
+		if(MenuBusy || _MenuState != MenuState.H2HMain) return;
+		DisableTouch();
+		MatchSettings.MatchType = 0;
+		MatchSettings._ChallengeSetup = null;
+		CarSetupSettings.car1_AI = CarSetupSettings.car2_AI = false;
+		CarSetupSettings.car1_OverrideSpec = CarSetupSettings.car2_OverrideSpec = true;
+		MatchSettings.team1NameLong = MatchSettings.team1NameLongFlag = DData.GetString("H2H_p1_Team");
+		MatchSettings.team2NameLong = MatchSettings.team2NameLongFlag = DData.GetString("H2H_p2_Team");
+		LoadingScreen.instance.LoadNewLevel("MatchScene_Stadium_" + _H2HSetups.selectPitchSprite.spriteName);
+	}
+
+	/// <summary>
+	/// Back from a player's pick returns to the setup panel, and from the panel to the main menu.
+	/// </summary>
+	private void H2HBack()
+	{
+		if(_MenuState == MenuState.H2HMain)
+			LoadingScreen.instance.LoadNewLevel("Menus_Main");
+		else
+			H2HSlide(PaintTrans, H2HTrans, MenuState.H2HMain);
+	}
+
+	private void H2HSlide(Transform from, Transform to, MenuState state)
+	{
+		_MenuState = state;
+		HOTween.To(from, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
+		HOTween.To(to, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+		StartCoroutine(menuBusyFor(0.8f, true));
 	}
 	#endregion
 

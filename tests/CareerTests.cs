@@ -48,9 +48,9 @@ public class CareerTests : GameTest {
 		Engine.Run(1f);
 	}
 
-	// The garage scene (Menu_TournamentView) as the career reaches it: the garage manager with its HUD, pop-up and
-	// menu buttons, the challenges (one group of four, C1-C4), the player's rally car with one upgrade, the first
-	// tournament, and the career manager with its pop-ups.
+	// The garage scene (Menu_TournamentView) as the career reaches it: the garage manager with its HUD, pop-up, menu
+	// buttons and head-to-head panel, the challenges (one group of four, C1-C4), the player's rally car with one
+	// upgrade, the first tournament, and the career manager with its pop-ups.
 	static void Garage() {
 		Resources.Register("Car_Rally_SR2", Engine.Prefab("Car_Rally_SR2"));
 		GameObject cards = new GameObject("Cards");
@@ -94,6 +94,8 @@ public class CareerTests : GameTest {
 		tgm._TextureMaker = Inactive("TextureMaker").AddComponent<TextureMakerNew>();
 		tgm._TrophyScreen = Inactive("TrophyScreen").AddComponent<TrophyScreen>();
 		tgm._FIAApproved = Inactive("FIAApproved").AddComponent<FIAApproved>();
+		tgm.H2HTrans = Child(tgm, "H2HPanel").transform;
+		tgm._H2HSetups.player1CarLable = tgm._H2HSetups.player2CarLable = Add<UILabel>(tgm, "H2HCarLabel");
 		go.SetActive(true);
 		camera.SetActive(true);
 
@@ -196,11 +198,11 @@ public class CareerTests : GameTest {
 		Assert.Equal("Rally", shop.carNameLabel.text);
 		Assert.Equal("9000", shop.lableCost.text);
 
-		// A head-to-head session skips the career: no pay, no pop-up.
+		// A head-to-head session skips the career: no pay, and the head-to-head welcome instead of its pop-ups.
 		PlayerPrefs.SetInt("H2HMode", 1);
 		Load(1);
 		Assert.Equal(12000, CashMgr.getTotalCash());
-		Assert.Null(Shown());
+		Assert.Equal("H2H_WC_WELCOME", Shown());
 		Assert.Empty(Engine.Errors);
 	}
 

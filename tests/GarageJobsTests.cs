@@ -7,7 +7,7 @@ using Xunit;
 // pop-up, the garage screenshot, browsing, buying and applying upgrades.
 public class GarageJobsTests : GameTest {
 	// The camera rig's fly-through: one shot per pair of poses, each a start and an end position.
-	static void Shots(GarageCameraController rig, params Vector3[] poses) {
+	internal static void Shots(GarageCameraController rig, params Vector3[] poses) {
 		for (int i = 0; i < poses.Length; i += 2) {
 			Transform shot = Child(rig.AnimationSet, "Shot" + i).transform;
 			Child(shot, "Start").transform.position = poses[i];

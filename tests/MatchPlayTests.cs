@@ -63,40 +63,43 @@ public class MatchPlayTests : GameTest {
 		return node;
 	}
 
-	// The match scene of an AI match (type 0) or a time-attack challenge (type 1): HUD, match manager with its
-	// power-ups, cars spawned by the car spawner from the car settings, goals, cameras and the podium set.
-	class Scene {
+	// The match scene of an AI match (type 0) or a time-attack challenge (type 1), or as the menus set it up: HUD,
+	// match manager with its power-ups, cars spawned by the car spawner from the car settings, the balls Ball and
+	// Beach (named by their material), goals, cameras and the podium set.
+	internal class Scene {
 		public MatchMgr match;
 		public MatchGUIMgr gui;
 		public Transform spawn1, spawn2;
 	}
 
-	static Scene MatchScene(int matchType = 0) {
+	internal static Scene MatchScene(int matchType = 0, bool fromMenus = false) {
 		Scene s = new Scene();
-		MatchSettings.ResetSetting();
-		MatchSettings.MatchType = matchType;
-		MatchSettings.matchLength = 60f;
-		MatchSettings.overTime = true;
-		MatchSettings.team1NameLong = "Rally Club";
-		MatchSettings.team2NameLong = "Limp United";
-		CarSetupSettings.car1_Type = 0;
-		CarSetupSettings.car1_AI = false;
-		CarSetupSettings.car1_OverrideSpec = false;
-		CarSetupSettings.car2_Type = 1;
-		CarSetupSettings.car2_AI = true;
-		CarSetupSettings.car2_OverrideSpec = false;
-		if (matchType == 1) {
-			// A time-attack challenge: car 1 alone, no match ball, the challenge and its setup from the menus.
-			MatchSettings.requiresMatchBall = false;
-			CarSetupSettings.car2_Type = -1;
-			GameObject challenge = Engine.Prefab("TimeAttack1");
-			Challenge c = challenge.AddComponent<Challenge>();
-			c._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
-			MatchSettings._ChallengeSetup = challenge;
-			Resources.Register("ChallengeNodes/TimeAttack1_SetupBaked", Engine.Prefab("Setup"));
+		if (!fromMenus) {
+			MatchSettings.ResetSetting();
+			MatchSettings.MatchType = matchType;
+			MatchSettings.matchLength = 60f;
+			MatchSettings.overTime = true;
+			MatchSettings.team1NameLong = "Rally Club";
+			MatchSettings.team2NameLong = "Limp United";
+			CarSetupSettings.car1_Type = 0;
+			CarSetupSettings.car1_AI = false;
+			CarSetupSettings.car1_OverrideSpec = false;
+			CarSetupSettings.car2_Type = 1;
+			CarSetupSettings.car2_AI = true;
+			CarSetupSettings.car2_OverrideSpec = false;
+			if (matchType == 1) {
+				// A time-attack challenge: car 1 alone, no match ball, the challenge and its setup from the menus.
+				MatchSettings.requiresMatchBall = false;
+				CarSetupSettings.car2_Type = -1;
+				GameObject challenge = Engine.Prefab("TimeAttack1");
+				Challenge c = challenge.AddComponent<Challenge>();
+				c._ChallengeStyle = Challenge.ChallengeStyle.Waypoint;
+				MatchSettings._ChallengeSetup = challenge;
+				Resources.Register("ChallengeNodes/TimeAttack1_SetupBaked", Engine.Prefab("Setup"));
+			}
+			MatchSettings.AIPerformance = 0.5f;
+			MatchSettings.AISkill = 7;
 		}
-		MatchSettings.AIPerformance = 0.5f;
-		MatchSettings.AISkill = 7;
 		// The loading screen and the car painter come from the menus and stay across scene loads.
 		if (LoadingScreen.instance == null) {
 			Program.BuildLoadingScreen();
@@ -114,15 +117,17 @@ public class MatchPlayTests : GameTest {
 		GameObject spawner = Inactive("CarSpawner");
 		spawner.AddComponent<CarSpawner>();
 
-		GameObject ball = Engine.Prefab("Ball");
-		ball.tag = "ball";
-		ball.layer = 9;
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<Rigidbody>().useGravity = false;
-		ball.AddComponent<MeshRenderer>().material = new Material((Shader)null);
-		Fill(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
-		ball.AddComponent<BallPing>();
-		Resources.Register("Balls/Ball", ball);
+		foreach (string name in new string[] { "Ball", "Beach" }) {
+			GameObject ball = Engine.Prefab(name);
+			ball.tag = "ball";
+			ball.layer = 9;
+			ball.AddComponent<SphereCollider>();
+			ball.AddComponent<Rigidbody>().useGravity = false;
+			ball.AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = name };
+			Fill(ball.AddComponent<ballScript>(), true, typeof(LensDirtSpawn));
+			ball.AddComponent<BallPing>();
+			Resources.Register("Balls/" + name, ball);
+		}
 		CarPrefab("Car_Rally_SR2");
 		CarPrefab("Car_Limp_SR2");
 
@@ -132,6 +137,7 @@ public class MatchPlayTests : GameTest {
 
 		new GameObject("Car2_AI_Target");
 		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		GameObject input = Tagged("InputMgr", "InputMgr");
 		input.AddComponent<InputMgr>().KeyBoardInput = Prefab<InputKeyBoard>("KeyBoardInput");
@@ -188,7 +194,7 @@ public class MatchPlayTests : GameTest {
 		// The match manager, its intro camera, results and power-ups.
 		GameObject m = Tagged("MatchMgr", "MatchMgr");
 		MatchMgr match = s.match = m.AddComponent<MatchMgr>();
-		match.balls = new string[] { "Ball" };
+		match.balls = new string[] { "Ball", "Beach" };
 		// The grass stadium's layout moves the goals (goal 2 mirrored on x), sets the grip and black text.
 		match.matchLayouts = new MatchLayout[] { new MatchLayout { names = new string[] { "MatchScene_Grass" }, GoalPos = new Vector3(24f, 0f, 0f),
 			GoalScale = new Vector3(2f, 4f, 8f), CameraZoneScale = Vector3.one * 30f, isGrass = true, surfaceSideGrip = 0.8f, useBlackText = true } };

@@ -504,8 +504,6 @@ public class NewsTests : GameTest {
 		input.AddComponent<InputMgr>().enabled = false;
 		input.SetActive(true);
 		new GameObject("Camera", typeof(Camera)).tag = "MainCamera";
-		new GameObject("EndCover", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover";
-		new GameObject("EndCoverVin", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover_Vin";
 		new GameObject("Anchor_Bottem").tag = "Anchor_Bottem";
 		GameObject hud = new GameObject("GameGUI");
 		MatchGUIMgr gui = hud.AddComponent<MatchGUIMgr>();
@@ -520,19 +518,8 @@ public class NewsTests : GameTest {
 		gui._PauseButton = new GameObject("PauseButton").AddComponent<PauseButton>();
 		gui._PauseButton.ButtonGO = new GameObject("Button");
 		gui.extraTimePrefab = Flashes<ExtraTimeText>("ExtraTime").gameObject;
-		H2HMatchWinScreen end = Flashes<H2HMatchWinScreen>("H2HMatchWinScreen");
-		end.Panel.AddComponent<UIPanel>();
-		end.Panel.AddComponent<UIDraggablePanel>();
-		end.Grid.AddComponent<UIGrid>();
-		end.Team1Total = Child(end, "Team1Total", true).AddComponent<UILabel>();
-		end.Team2Total = Child(end, "Team2Total", true).AddComponent<UILabel>();
-		end.totalTable = end.gameObject.AddComponent<UITable>();
-		gui.H2HMatchWinScreenPrefab = end.gameObject;
 		gui.ContinuePrefab = Engine.Prefab("Continue");
-		GameObject rounds = Inactive("H2HResultsMgr");
-		rounds.AddComponent<H2HResultsMgr>().ResultPrefab = Engine.Prefab("H2HResult");
-		rounds.GetComponent<H2HResultsMgr>().ResultPrefab.AddComponent<H2HResult>();
-		rounds.SetActive(true);
+		Rounds(gui);
 
 		GameObject m = Inactive("MatchMgr");
 		MatchMgr match = m.AddComponent<MatchMgr>();
@@ -557,6 +544,32 @@ public class NewsTests : GameTest {
 		return match;
 	}
 
+	// The H2H end screen with its covers and its rounds table's row, and the rounds keeper.
+	static void Rounds(MatchGUIMgr gui) {
+		new GameObject("EndCover", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover";
+		new GameObject("EndCoverVin", typeof(UISprite), typeof(UIColorAnimator)).tag = "EndCover_Vin";
+		H2HMatchWinScreen end = Flashes<H2HMatchWinScreen>("H2HMatchWinScreen");
+		end.Panel.AddComponent<UIPanel>();
+		end.Panel.AddComponent<UIDraggablePanel>();
+		end.Grid.AddComponent<UIGrid>();
+		end.Team1Total = Child(end, "Team1Total", true).AddComponent<UILabel>();
+		end.Team2Total = Child(end, "Team2Total", true).AddComponent<UILabel>();
+		end.totalTable = end.gameObject.AddComponent<UITable>();
+		gui.H2HMatchWinScreenPrefab = end.gameObject;
+		GameObject row = Engine.Prefab("H2HResultslTab");
+		H2HResultslTab tab = row.AddComponent<H2HResultslTab>();
+		tab.Team1Lable = Child(row, "Team1", true).AddComponent<UILabel>();
+		tab.Team2Lable = Child(row, "Team2", true).AddComponent<UILabel>();
+		tab.Score1Lable = Child(row, "Score1", true).AddComponent<UILabel>();
+		tab.Score2Lable = Child(row, "Score2", true).AddComponent<UILabel>();
+		tab.RoundLable = Child(row, "Round", true).AddComponent<UILabel>();
+		Resources.Register("H2HResultslTab", row);
+		GameObject rounds = Inactive("H2HResultsMgr");
+		rounds.AddComponent<H2HResultsMgr>().ResultPrefab = Engine.Prefab("H2HResult");
+		rounds.GetComponent<H2HResultsMgr>().ResultPrefab.AddComponent<H2HResult>();
+		rounds.SetActive(true);
+	}
+
 	// J64: a head-to-head match is the AI match type turned local: 0-0 with a running clock, then at full time
 	// the end screen lists the round in the rounds table (team 2 won 1:2) and the retry button plays the same
 	// stadium again, where a draw at full time goes to extra time and the table keeps round 1.
@@ -572,14 +585,6 @@ public class NewsTests : GameTest {
 		ballPrefab.AddComponent<Rigidbody>().useGravity = false;
 		ballPrefab.AddComponent<ballScript>();
 		Resources.Register("Balls/Ball", ballPrefab);
-		GameObject row = Engine.Prefab("H2HResultslTab");
-		H2HResultslTab tab = row.AddComponent<H2HResultslTab>();
-		tab.Team1Lable = Child(row, "Team1", true).AddComponent<UILabel>();
-		tab.Team2Lable = Child(row, "Team2", true).AddComponent<UILabel>();
-		tab.Score1Lable = Child(row, "Score1", true).AddComponent<UILabel>();
-		tab.Score2Lable = Child(row, "Score2", true).AddComponent<UILabel>();
-		tab.RoundLable = Child(row, "Round", true).AddComponent<UILabel>();
-		Resources.Register("H2HResultslTab", row);
 		Program.BuildLoadingScreen();
 		MatchMgr match = null;
 		Engine.Scenes["Stadium"] = () => match = Stadium();
@@ -613,6 +618,146 @@ public class NewsTests : GameTest {
 		Assert.Equal(MatchMgr.GameStateID.OverTime, match._state);
 		Assert.Equal("Extra Time", MatchGUIMgr.instance._H2HScoreBoard.TimeLabel.text);
 		Assert.Equal(1, GameObject.Find("H2HResultsMgr").transform.childCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The garage's head-to-head parts for a player past the intro: the setup panel, the career manager's welcome and
+	// the pop-up, the cars Rally and Limp, the camera's hooks, the national team Italy beside the paint shop's Brazil,
+	// and the input manager.
+	static void H2HGarage(TournamentGarageMgr tgm) {
+		PlayerPrefs.SetInt("careerStage", 1);
+		Team("Italy").transform.parent = PaintMgr.instance.interTeams;
+		GameObject go = Inactive("CareerMgr");
+		MessageSet welcome = go.AddComponent<CareerMgr>().H2H_WC_WELCOME = new GameObject("Welcome").AddComponent<MessageSet>();
+		welcome.Messages = new MessageGroup[] { new MessageGroup { Messages = new MessageEntry[0], ButtonString = "WELCOME" } };
+		go.SetActive(true);
+		MultiMessage message = tgm._MultiMessage = Fill(Inactive("MultiMessage").AddComponent<MultiMessage>(), false, typeof(MenuButton));
+		message.MessagePanelHook = message.MessagePanelTable.transform;
+		message.gameObject.SetActive(true);
+		UpgradeMgr upgrades = Inactive("UpgradeMgr").AddComponent<UpgradeMgr>();
+		upgrades.Cars = new UpgradeCarNode[] { Add<UpgradeCarNode>(upgrades, "Rally"), Add<UpgradeCarNode>(upgrades, "Limp") };
+		upgrades.Cars[0].Name = "Rally";
+		upgrades.Cars[1].Name = "Limp";
+		upgrades.gameObject.SetActive(true);
+		foreach (System.Reflection.FieldInfo f in typeof(H2HSetups).GetFields()) {
+			GameObject part = Child(tgm, f.Name);
+			f.SetValue(tgm._H2HSetups, f.FieldType == typeof(GameObject) ? (object)part : part.AddComponent(f.FieldType));
+		}
+		tgm.H2HTrans = Child(tgm, "H2HPanel").transform;
+		Fill(tgm._GarageCameraController);
+		GarageJobsTests.Shots(tgm._GarageCameraController, Vector3.zero, Vector3.forward);
+		tgm._GarageCameraController.gameObject.SetActive(true);
+		// The scene's input manager starts after the career manager, which skips the career in head-to-head.
+		GameObject input = Inactive("InputMgr");
+		input.AddComponent<InputMgr>().KeyBoardInput = Prefab<InputKeyBoard>("KeyBoardInput");
+		input.SetActive(true);
+	}
+
+	// J63-J64 from the main menu's H2H button: the garage opens on the head-to-head panel and spin camera with the
+	// welcome; player 1 keeps the shown Rally and takes Brazil, player 2 takes the next car, Limp, and Italy (Brazil
+	// refused); a pitch, a 30 s timer and the Beach ball; play loads the pitch's match with both cars human on even
+	// upgrades, the flags as the teams, the length and the ball; a goal and full time give round 1 in the rounds
+	// table, and the retry plays the next round.
+	[Fact]
+	public void H2HSetupFromTheMainMenuPlaysRoundsOfTheChosenMatch() {
+		Application.levels.AddRange(new string[] { "Boot", "FirstScene", "Empty", "Menus_Main", "Menu_TournamentView" });
+		Resources.Register("Car_Limp_SR2", Engine.Prefab("Car_Limp_SR2"));
+		Texture2D brazil = new Texture2D(2, 2);
+		Texture2D italy = new Texture2D(2, 2);
+		Resources.Register("Flags/Brazil", brazil);
+		Resources.Register("Flags/Italy", italy);
+		Engine.Scenes["Menu_TournamentView"] = () => StoreTests.PaintGarage(H2HGarage);
+		MatchPlayTests.Scene s = null;
+		Engine.Scenes["MatchScene_Stadium_Dock_Night"] = () => {
+			s = MatchPlayTests.MatchScene(0, true);
+			Rounds(s.gui);
+		};
+		Program.BuildLoadingScreen();
+		GameObject root = Inactive("MainMenuMgr");
+		MenuTests.Menu(root);
+		root.SetActive(true);
+		Engine.Run(1f);
+		root.SendMessage("H2H");
+		Engine.Run(6f);
+
+		TournamentGarageMgr garage = TournamentGarageMgr.instance;
+		H2HSetups setup = garage._H2HSetups;
+		Assert.Equal(TournamentGarageMgr.MenuState.H2HMain, garage._MenuState);
+		Assert.Equal(Vector3.zero, garage.H2HTrans.localPosition);
+		Assert.Same(garage._GarageCameraController.SpinCamHookH2H, garage._GarageCameraController.mainCamera.transform.parent);
+		Assert.EndsWith("WELCOME", garage._MultiMessage.ButtonTitleField.text);
+		Assert.Equal(1, PlayerPrefs.GetInt("H2HSetup"));
+		garage._MultiMessage.SendMessage("Next");
+		Action<string, GameObject> send = (function, go) => {
+			garage.gameObject.SendMessage(function, go);
+			Engine.Run(1f);
+		};
+		Action<string> flag = name => {
+			PaintMgr.instance.ColorMenuHook.Find(name).gameObject.SendMessage("OnClick");
+			Engine.Run(0.1f);
+		};
+		send("H2HSelectCar", setup.Player1Select);
+		Assert.Equal(TournamentGarageMgr.MenuState.H2HSelectPaint1Car, garage._MenuState);
+		flag("Brazil");
+		garage.BackButtonCallBack();
+		Engine.Run(1f);
+		send("H2HSelectCar", setup.Player2Select);
+		garage.gameObject.SendMessage("H2HNextCar");
+		Engine.Run(1f);
+		flag("Brazil");
+		Assert.Equal("", PlayerPrefs.GetString("H2H_p2_Team"));
+		flag("Italy");
+		garage.BackButtonCallBack();
+		Engine.Run(1f);
+		Assert.Equal(TournamentGarageMgr.MenuState.H2HMain, garage._MenuState);
+		Assert.Equal(new[] { "Rally", "Limp" }, new[] { setup.player1CarLable.text, setup.player2CarLable.text });
+		Assert.StartsWith("Car_Limp_SR2", garage.CarHook.GetChild(0).name);
+		Assert.Equal(new object[] { 1, "Brazil", 1, "Italy" }, new object[] { PlayerPrefs.GetInt("H2H_p1_SetInter"), PlayerPrefs.GetString("H2H_p1_SpName"),
+			PlayerPrefs.GetInt("H2H_p2_SetInter"), PlayerPrefs.GetString("H2H_p2_SpName") });
+		Assert.Same(brazil, garage._MatchFlags.flagBig1.mainTexture);
+		Assert.Same(italy, garage._MatchFlags.flagBig2.mainTexture);
+		send("SelectPitch", new GameObject("Dock_Night"));
+		send("SelectTimer", new GameObject("30"));
+		send("SelectBall", new GameObject("1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("H2HballNumber"));
+		garage.gameObject.SendMessage("H2HPlay");
+		Engine.Run(12f);
+
+		MatchMgr match = s.match;
+		Assert.Equal(-1, match.matchType);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, match._state);
+		Assert.False(match.car1Input.AI || match.car2Input.AI);
+		Assert.Equal(new[] { 1800f, 1350f }, new[] { match.car1Transform.rigidbody.mass, match.car2Transform.rigidbody.mass });
+		Assert.Equal(new[] { "Brazil", "Italy" }, new[] { MatchSettings.team1NameLongFlag, MatchSettings.team2NameLongFlag });
+		Assert.Equal("Italy", MatchGUIMgr.instance._H2HScoreBoard.Team2Label.text);
+		Assert.Equal(30f, match.matchLength);
+		Assert.StartsWith("Beach", match.ball.renderer.material.name);
+		match.ball.rigidbody.velocity = new Vector3(60f, 0f, 0f);
+		Engine.Run(45f, 0.05f);
+		H2HResult result = GameObject.Find("H2HResultsMgr").GetComponentInChildren<H2HResult>();
+		Assert.Equal(new object[] { "Brazil", "Italy", 1, 0, 1 }, new object[] { result.team1, result.team2, result.team1Score, result.team2Score, result.round });
+		Assert.Equal("1", MatchGUIMgr.instance._H2HMatchWinScreen.Team1Total.text);
+
+		MatchGUIMgr.instance.H2HRetry();
+		Engine.Run(12f);
+		Assert.NotSame(match, s.match);
+		Assert.Equal(MatchMgr.GameStateID.inPlay, s.match._state);
+		Assert.Equal(0, s.match.matchScoreTeam1);
+		Assert.Equal(1, GameObject.Find("H2HResultsMgr").transform.childCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Back from the head-to-head panel leaves the garage for the main menu.
+	[Fact]
+	public void BackFromTheH2HPanelReturnsToTheMainMenu() {
+		PlayerPrefs.SetInt("H2HMode", 1);
+		List<string> loads = BootTests.Record("Empty", "Menus_Main");
+		Program.BuildLoadingScreen();
+		StoreTests.PaintGarage(H2HGarage);
+		Engine.Run(1f);
+		TournamentGarageMgr.instance.BackButtonCallBack();
+		Engine.Run(6f);
+		Assert.Equal(new[] { "Empty", "Menus_Main" }, loads);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -237,8 +237,8 @@ public class StoreTests : GameTest {
 		Resources.Register(path, design);
 	}
 
-	// The garage scene with its paint shop, car painter, player's flag and tournaments.
-	static void PaintGarage() {
+	// The garage scene with its paint shop, car painter, player's flag and tournaments, and the parts that set adds.
+	internal static void PaintGarage(System.Action<TournamentGarageMgr> set = null) {
 		PaintShop();
 		GarageTests.Garage(tgm => {
 			tgm._CashButton = Hud();
@@ -248,7 +248,12 @@ public class StoreTests : GameTest {
 			tgm._MatchFlags = Panel<MatchFlags>("MatchFlags", flags => {
 				flags.garageMode = true;
 				flags.flag1 = new Material((Shader)null);
+				flags.flagBig1 = new Material((Shader)null);
+				flags.flagBig2 = new Material((Shader)null);
 			});
+			if (set != null) {
+				set(tgm);
+			}
 		});
 		Panel<TournamentMgr>("TournamentMgr");
 	}
@@ -271,7 +276,7 @@ public class StoreTests : GameTest {
 		Design("PaintDesignes/Rally/Camo");
 		Texture2D brazil = new Texture2D(2, 2);
 		Resources.Register("Flags/Brazil", brazil);
-		Engine.Scenes["Menu_TournamentView"] = PaintGarage;
+		Engine.Scenes["Menu_TournamentView"] = () => PaintGarage();
 		PaintGarage();
 		TournamentGarageMgr tgm = TournamentGarageMgr.instance;
 		PaintMgr paint = PaintMgr.instance;
