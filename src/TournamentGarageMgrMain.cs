@@ -306,6 +306,17 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Slides one panel out to the left and the next one in, as the menu enters state.
+	/// </summary>
+	private void SlideMenu(Transform from, Transform to, MenuState state)
+	{
+		_MenuState = state;
+		HOTween.To(from, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
+		HOTween.To(to, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+		StartCoroutine(menuBusyFor(0.8f, true));
+	}
+
+	/// <summary>
 	/// The select button starts the challenge picked in the challenge menu, makes the car shown in
 	/// MyCars the player's car, or closes the trophy screen once the prize is collected.
 	/// </summary>
@@ -559,12 +570,9 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	private void PaintMenu()
 	{
 		if(MenuBusy || _MenuState != MenuState.CarsMenuOpen) return;
-		_MenuState = MenuState.PaintOpen;
-		HOTween.To(CarMenuTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
-		HOTween.To(PaintTrans, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
+		SlideMenu(CarMenuTrans, PaintTrans, MenuState.PaintOpen);
 		PaintMgr.instance.AddDecalMenu(currentCarNumber);
 		ColorMenu();
-		StartCoroutine(menuBusyFor(0.8f, true));
 	}
 
 	/// <summary>
@@ -800,7 +808,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 	private void H2HSelectCar(GameObject go)
 	{
 		if(MenuBusy || _MenuState != MenuState.H2HMain) return;
-		H2HSlide(H2HTrans, PaintTrans, go == _H2HSetups.Player1Select ? MenuState.H2HSelectPaint1Car : MenuState.H2HSelectPaint2Car);
+		SlideMenu(H2HTrans, PaintTrans, go == _H2HSetups.Player1Select ? MenuState.H2HSelectPaint1Car : MenuState.H2HSelectPaint2Car);
 		swapCarNumber = h2hPlayer == 1 ? CarSetupSettings.car1_Type : CarSetupSettings.car2_Type;
 		destroy = true;
 		swapAfterFade();
@@ -883,15 +891,7 @@ public partial class TournamentGarageMgr : MonoBehaviour
 		if(_MenuState == MenuState.H2HMain)
 			LoadingScreen.instance.LoadNewLevel("Menus_Main");
 		else
-			H2HSlide(PaintTrans, H2HTrans, MenuState.H2HMain);
-	}
-
-	private void H2HSlide(Transform from, Transform to, MenuState state)
-	{
-		_MenuState = state;
-		HOTween.To(from, 0.4f, new TweenParms().Prop("localPosition", Vector3.left * RightOffSet).Ease(EaseType.EaseInExpo));
-		HOTween.To(to, 0.4f, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseOutExpo).Delay(0.4f));
-		StartCoroutine(menuBusyFor(0.8f, true));
+			SlideMenu(PaintTrans, H2HTrans, MenuState.H2HMain);
 	}
 	#endregion
 
