@@ -247,6 +247,7 @@ public class PaintMgr : MonoBehaviour
 					go.transform.localScale = Vector3.one;
 					go.name = decal.catagory.ToString();
 					DecalCatagoryButton DecalCatagoryButton = go.GetComponent<DecalCatagoryButton>();
+					DecalCatagoryButton.menuButton._MenuButtonMessage.target = TournamentGarageMgr.instanceGameObject;
 					if (DData.GetInt(decal.name) == 1)
 					{
 						DecalCatagoryButton.purcasedCount ++;

@@ -265,15 +265,18 @@ public class StoreTests : GameTest {
 
 	// J20-J21 from the garage's paint button: Rally's "add layer" slot is bought and takes the owned Flame (not the
 	// unowned Tiger) in red, the base turns red, the special Camo and the flag Brazil are picked and TEAM1_TEXTURE is
-	// drawn from them; the swap to Limp repaints it, and Limp buys a layer until the coins fall short; back closes the
-	// paint panel; the reloaded garage keeps it all and paints the car with it.
+	// drawn from them; the swap to Limp repaints it, and Limp buys a layer, puts on Skull, the one decal of the Roof's
+	// Skulls, and buys until the coins fall short; back closes the paint panel; the reloaded garage keeps it all and
+	// paints the car with it.
 	[Fact]
 	public void PaintShopPaintsTheShownCarAndTheGarageKeepsIt() {
 		PlayerPrefs.SetInt("Flame", 1);
+		PlayerPrefs.SetInt("Skull", 1);
 		CashMgr.addCash(2500, false);
 		Resources.Register("Car_Limp_SR2", Engine.Prefab("Car_Limp_SR2"));
 		Design("PaintDesignes/Rally/Decals/Flame");
 		Design("PaintDesignes/Rally/Camo");
+		Design("PaintDesignes/Limp/Decals/Skull");
 		Texture2D brazil = new Texture2D(2, 2);
 		Resources.Register("Flags/Brazil", brazil);
 		Engine.Scenes["Menu_TournamentView"] = () => PaintGarage();
@@ -322,6 +325,10 @@ public class StoreTests : GameTest {
 		send("PaintMenu");
 		Click(paint.PaintDecalLayerHook, "2");
 		Assert.Equal(new[] { "Side", "Roof" }, Names(paint.LocationsHook));
+		Click(paint.LocationsHook, "Roof");
+		Click(paint.Catagorys2Hook, "Skulls");
+		Click(paint.DecalMenuHook, "Skull");
+		Assert.Equal("Skull", maker.carLayers[2].layerName);
 		Click(paint.PaintDecalLayerHook, "3");
 		Assert.Equal(500, CashMgr.getTotalCash());
 		Assert.False(paint.CarPaints[1].layers[3].purcased);
