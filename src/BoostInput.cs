@@ -181,7 +181,10 @@ public class BoostInput : MonoBehaviour
 				// reset to 0 at the end wipes that build-up anyway.
 				coolDown = -1f;
 				// BoostCount--
-				if(!AIBoostInput)
+				if(MatchSettings.unlimitedBoost)
+				{
+				}
+				else if(!AIBoostInput)
 				{
 					// The saved count goes down and is written at once, so a spent boost stays
 					// spent if the match is left.
@@ -193,7 +196,7 @@ public class BoostInput : MonoBehaviour
 				}
 				
 				
-				MatchSettings.SAVE();
+				if(!MatchSettings.unlimitedBoost)MatchSettings.SAVE();
 				
 				if(!AIBoostInput)
 				{
