@@ -65,7 +65,7 @@ public class CaptureButtons : MonoBehaviour {
 			TournamentGarageMgr.instance.HideMainBarExtra(0f, 0.5f);
 		}else{
 			showButtons = false;
-			buttonsTrans.localPosition = Vector3.right*100f;
+			buttonsTrans.localPosition = left ? Vector3.left*200f : Vector3.right*100f;
 			TournamentGarageMgr.instance.ShowMainBarExtra(0f, 0.5f);
 		}
 	}
