@@ -308,7 +308,7 @@ public class CaptureScreen : MonoBehaviour {
 
 		if(_captureTwitter == true){
 			if(shareWinDontRender == false){
-				logo.SetActive(true);
+				if(logo) logo.SetActive(true);
 				image = new Texture2D(Screen.width,Screen.height,TextureFormat.RGB24, false);
 				image.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
 				image.Apply();
@@ -319,7 +319,7 @@ public class CaptureScreen : MonoBehaviour {
 
 		if(_captureFB == true){
 			if(shareWinDontRender == false){
-				logo.SetActive(true);
+				if(logo) logo.SetActive(true);
 				image = new Texture2D(Screen.width,Screen.height,TextureFormat.RGB24, false);
 				image.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
 				image.Apply();
@@ -335,7 +335,7 @@ public class CaptureScreen : MonoBehaviour {
 		if(_captureWebo == true){
 
 			if(shareWinDontRender == false){
-				logo.SetActive(true);
+				if(logo) logo.SetActive(true);
 				image = new Texture2D(Screen.width,Screen.height,TextureFormat.RGB24, false);
 				image.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
 				image.Apply();
