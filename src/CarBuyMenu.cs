@@ -158,7 +158,11 @@ public class CarBuyMenu : MonoBehaviour {
 		while(_state != state.Closed){
 			yield return null;
 		}
-		Show();
+		if(offerLabel.enabled){
+			ShowNoArrows();
+		}else{
+			Show();
+		}
 	}
 
 	void Update(){
