@@ -43,8 +43,7 @@ public class CarInfoPanel : MonoBehaviour
             new TweenParms()
                 .Prop( "localPosition", Vector3.zero )
                 .Ease( EaseType.EaseInOutExpo ) 
-                .OnComplete( setOpen )
-                .OnRewinded( setClosed ))); 
+                .OnComplete( setOpen ))); 
 	
 		// Hides only the children; the panel object itself stays active so coroutines can run.
 		OnOff(gameObject,false);
