@@ -67,8 +67,8 @@ public class CarStatsPanel : MonoBehaviour
 		PowerBar.UpdateBarNew(InitialTopSpeed, InitialTopSpeed, false);
 		TransBar.UpdateBarNew(InitialZeroToSixty, InitialZeroToSixty, true);
 		MassBar.UpdateBarNew(InitialWeight, InitialWeight, true);
-		GripBar.UpdateBarNew(InitialBreakingDistance, InitialBreakingDistance, true);
-		BrakesBar.UpdateBarNew(InitialGrip, InitialGrip, false);
+		GripBar.UpdateBarNew(InitialGrip, InitialGrip, false);
+		BrakesBar.UpdateBarNew(InitialBreakingDistance, InitialBreakingDistance, true);
 	}
 
 	/// <summary>
@@ -111,8 +111,8 @@ public class CarStatsPanel : MonoBehaviour
 		PowerBar.UpdateBarNew(InitialTopSpeed, CurrentTopSpeed, false);
 		TransBar.UpdateBarNew(InitialZeroToSixty, CurrentZeroToSixty, true);
 		MassBar.UpdateBarNew(InitialWeight, Currentweight, true);
-		GripBar.UpdateBarNew(InitialBreakingDistance, CurrentBreakingDistance, true);
-		BrakesBar.UpdateBarNew(InitialGrip, CurrentGrip, false);
+		GripBar.UpdateBarNew(InitialGrip, CurrentGrip, false);
+		BrakesBar.UpdateBarNew(InitialBreakingDistance, CurrentBreakingDistance, true);
 	}
 
 	/// <summary>

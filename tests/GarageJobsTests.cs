@@ -384,7 +384,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Equal(155f, power.amountFloat, 3);
 		Assert.Equal(0.75f, power.TopBar.fillAmount, 3);
 		Assert.Equal(0.775f, power.ExtraBar.fillAmount, 3);
-		Assert.Equal(40f, mgr._CarStatsPanel.GripBar.amountFloat, 3);
+		Assert.Equal(40f, mgr._CarStatsPanel.BrakesBar.amountFloat, 3);
 		Assert.Empty(Engine.Errors);
 	}
 
