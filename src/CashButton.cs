@@ -163,7 +163,7 @@ public class CashButton : MonoBehaviour {
 	public void ChangeTotalCash(bool CashUpdate, bool cashUp, bool BallsUpdate, bool BallsUp, float Delay){
 		DDebugger.LogError("ChangeTotalCash ChangeTotalCash ChangeTotalCash");
 
-			if(showBalls)
+			if(showBalls || CashMgr.getTotalBalls() > 0)
 			{
 				BallSpriteTrans.gameObject.SetActive(true);
 				BallLabelTrans.gameObject.SetActive(true);
