@@ -110,7 +110,7 @@ public class CashMessage : MonoBehaviour {
 			HOTween.To (tempTrans, 0.5f, new TweenParms().Prop("localScale", Vector3.one * 30f).Ease(EaseType.Linear));
 			HOTween.To (_sprite, 0.05f, new TweenParms().Prop("color", Color.white).Ease(EaseType.Linear));
 			// Fades out by the end of the 0.5s move, at arrival.
-			HOTween.To (_sprite, 0.05f, new TweenParms().Prop("color", Color.clear).Ease(EaseType.Linear).Delay(0.45f));
+			HOTween.To (_sprite, 0.05f, new TweenParms().Prop("color", Color.clear).Ease(EaseType.Linear).Delay(0.45f).OnComplete(() => Destroy(Go)));
 		}
 	}
 

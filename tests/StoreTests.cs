@@ -347,7 +347,8 @@ public class StoreTests : GameTest {
 	}
 
 	// J22: coins and golden balls are kept by the billing ledger ("silver", "gold"), coins doubled for owners of the
-	// coin doubler; the HUD counts its labels up to the balances; a reward pop-up banks its amount with fly-in copies.
+	// coin doubler; the HUD counts its labels up to the balances; a reward pop-up banks its amount with fly-in copies,
+	// gone once they land.
 	[Fact]
 	public void WalletKeepsCoinsAndBallsAndTheHudCountsUpToThem() {
 		PlayerPrefs.SetInt("showCoins", 1);
@@ -379,10 +380,11 @@ public class StoreTests : GameTest {
 		message.amount = 3;
 		go.SetActive(true);
 		message.Bank();
-		Engine.Run(1.2f);
-		Assert.Equal("x0", message.label.text);
-		Assert.Equal(3, message.targetHook.childCount);
+		Engine.Run(0.3f);
 		Assert.Equal("CoinBig_Blur", message.targetHook.GetChild(0).GetComponent<UISprite>().spriteName);
+		Engine.Run(0.9f);
+		Assert.Equal("x0", message.label.text);
+		Assert.Equal(0, message.targetHook.childCount);
 		Assert.Empty(Engine.Errors);
 	}
 
