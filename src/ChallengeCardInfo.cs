@@ -133,7 +133,10 @@ public class ChallengeCardInfo : MonoBehaviour
 		if(_state == ChallengeCardInfo.state.Closed)
 		{
 			_state = ChallengeCardInfo.state.Moving;
-			sequence.PlayForward();
+			if(sequence == null)
+				ReOpen();
+			else
+				sequence.PlayForward();
 		}
 		if(_state == ChallengeCardInfo.state.Open)
 		{
@@ -146,7 +149,8 @@ public class ChallengeCardInfo : MonoBehaviour
 	
 	public void Hide()
 	{
-		sequence.PlayBackwards();
+		if(sequence != null)
+			sequence.PlayBackwards();
 	}
 	
 	/// <summary>
