@@ -316,6 +316,11 @@ public class CodeChecker : MonoBehaviour
 
     public void addNewsItems()
     {
+        if (NewsDoc == null)
+        {
+            return;
+        }
+
         ProcessNews(NewsDoc.SelectNodes("NewsPosts/post"));
     }
 

@@ -73,10 +73,12 @@ public class LoadXML : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Rebuilds the posts from the last downloaded document; NewsDoc stays null until a news
-	/// download succeeds.
+	/// Rebuilds the posts from the last downloaded document; does nothing until a news download
+	/// succeeds.
 	/// </summary>
 	public void addNewsItems(){
+		if(NewsDoc == null)
+			return;
 		ProcessNews(NewsDoc.SelectNodes ("NewsPosts/post"));
 	}
 	
