@@ -46,11 +46,11 @@ public class FollowInZone : MonoBehaviour
             if (zone)
                 position = zone.keepInZoneVect3(position);
 
-            temp.x = Mathf.SmoothDamp(thisTransform.position.x, position.x, ref velocity.x, smoothTime) / targetTranforms.Length;
-            temp.y = Mathf.SmoothDamp(thisTransform.position.y, position.y, ref velocity.y, smoothTime) / targetTranforms.Length;
-            temp.z = Mathf.SmoothDamp(thisTransform.position.z, position.z, ref velocity.z, smoothTime) / targetTranforms.Length;
+            temp.x = Mathf.SmoothDamp(thisTransform.position.x, position.x, ref velocity.x, smoothTime);
+            temp.y = Mathf.SmoothDamp(thisTransform.position.y, position.y, ref velocity.y, smoothTime);
+            temp.z = Mathf.SmoothDamp(thisTransform.position.z, position.z, ref velocity.z, smoothTime);
 
-            thisTransform.position = position;
+            thisTransform.position = temp;
         }
         else
         {

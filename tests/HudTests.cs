@@ -649,8 +649,9 @@ public class HudTests : GameTest {
 		Engine.Run(4f, 0.02f);
 		Assert.True(car.transform.position.z > 20f);
 		Assert.Equal(15f, follower.transform.position.z, 1);
-		Assert.Equal((ball.transform.position.x + car.transform.position.x - 12f) / 3f, wide.transform.position.x, 3);
-		Assert.Equal(Mathf.Min(15f, (car.transform.position.z + 3f) / 3f), wide.transform.position.z, 3);
+		// Smoothed: the ball's 1 m/s, a third of it in the middle, keeps the wide camera smoothTime behind.
+		Assert.Equal((ball.transform.position.x + car.transform.position.x - 12f) / 3f - wide.smoothTime / 3f, wide.transform.position.x, 2);
+		Assert.Equal(Mathf.Min(15f, (car.transform.position.z + 3f) / 3f), wide.transform.position.z, 1);
 		Assert.InRange(ballCamera.transform.position.x, ball.transform.position.x + 0.5f, ball.transform.position.x + 1f);
 		Assert.Equal(10f, ballCamera.transform.position.y);
 		Assert.InRange(car.transform.position.z - chase.transform.position.z, 0f, 15f);
