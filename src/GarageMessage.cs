@@ -178,14 +178,14 @@ public class GarageMessage : MonoBehaviour
         }
         if (this._state != GarageMessage.state.Open)
             return;
-        this._state = GarageMessage.state.Moving;
         this.Hide();
+        this._state = GarageMessage.state.Moving;
         this.StartCoroutine(this.ReShow());
     }
 
     /// <summary>
-    /// Replays the last sequence instead of building a new one, so this needs ShowNow to have run
-    /// before. If that sequence has been auto-killed after finishing, the replay may not animate.
+    /// Builds a fresh show sequence through ShowNow, so it animates whether or not an earlier
+    /// sequence has finished and been auto-killed.
     /// </summary>
     public void Show()
     {
@@ -198,12 +198,12 @@ public class GarageMessage : MonoBehaviour
             this.updateInfo();
             this.OnOff(this.gameObject, true);
             this._state = GarageMessage.state.Moving;
-            this.sequence.PlayForward();
+            this.ShowNow();
         }
         if (this._state != GarageMessage.state.Open)
             return;
-        this._state = GarageMessage.state.Moving;
         this.Hide();
+        this._state = GarageMessage.state.Moving;
         this.StartCoroutine(this.ReShow());
     }
 

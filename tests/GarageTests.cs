@@ -94,6 +94,11 @@ public class GarageTests : GameTest {
 		tgm._Message.Show("Title", "Text");
 		Assert.True(tgm.GUIDisable.collider.enabled);
 		Engine.Run(1f);
+		// Shown again while open, it slides out and in again, touch still locked.
+		tgm._Message.Show();
+		Engine.Run(2f);
+		Assert.Equal(GarageMessage.state.Open, tgm._Message._state);
+		Assert.True(tgm.GUIDisable.collider.enabled);
 		tgm._Message.Hide();
 		Engine.Run(1f);
 		Assert.False(tgm.GUIDisable.collider.enabled);
