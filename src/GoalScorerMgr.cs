@@ -85,7 +85,7 @@ public class GoalScorerMgr : MonoBehaviour {
 	public void SpawnBall(GameObject ballGO, Transform _pos, Vector3 direction, float power){
 		ballGO.GetComponent<ballScript>().ShowBall(0.6f, Color.blue);
 		ballGO.transform.position = _pos.position;
-		ballGO.rigidbody.velocity = direction;
+		ballGO.rigidbody.velocity = direction * power;
 	}
 	public void hideBall(GameObject ballGO){
 		ballGO.GetComponent<ballScript>().hideBall(0.7f, Color.cyan);

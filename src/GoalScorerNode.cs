@@ -4,7 +4,7 @@ using UnityEngine;
 public class GoalScorerNode : MonoBehaviour 
 {			
 	/// <summary>
-	/// Assigned straight to the ball's velocity when this waypoint launches.
+	/// Times Power, the ball's velocity when this waypoint launches.
 	/// </summary>
 	public Vector3 Direction = new Vector3 ();
 	[Range(0, 100)]
