@@ -197,6 +197,7 @@ public class GoldenBallMgr : MonoBehaviour {
 			_ballScript.EndGoldenBall();
 			MatchMgr.instance.cameraLoose = 0;
 			goldenBallActive = false;
+			Timer = 0f;
 			BallTimer.instance.Hide();
 		}
 	}

@@ -433,6 +433,28 @@ public class MatchPlayTests : GameTest {
 		Engine.Run(2f);
 		Assert.Equal(BallTimer.state.Open, BallTimer.instance._state);
 		Assert.Equal("2xBall", BallTimer.instance.ballSprite.spriteName);
+
+		// Once ended, a golden ball and then a 2X ball brought in again each get their full time and the badge.
+		match.matchTime = 60f;
+		match._TwoXBallMgr.PictureNamesList._list.Add(new stringName { text = "TwoXBall" });
+		foreach (bool goldenBall in new[] { true, false }) {
+			for (int i = 0; i < 1200 && (golden.goldenBallActive || match._TwoXBallMgr.twoXBallActive); i++) {
+				Engine.Frame();
+			}
+			if (goldenBall) {
+				golden.triggerNow = true;
+			} else {
+				match._TwoXBallMgr.triggerNow = true;
+			}
+			Engine.Run(3f);
+			Input.SetKey("space", true);
+			Engine.Frame();
+			Input.SetKey("space", false);
+			Engine.Run(5f);
+			Assert.True(goldenBall ? golden.goldenBallActive : match._TwoXBallMgr.twoXBallActive);
+			Assert.Equal(BallTimer.state.Open, BallTimer.instance._state);
+			Assert.Equal(goldenBall ? "goldenBall" : "2xBall", BallTimer.instance.ballSprite.spriteName);
+		}
 		Assert.Empty(Engine.Errors);
 	}
 
