@@ -93,10 +93,17 @@ public class GoldenGoalText : MonoBehaviour {
   /// </summary>
   public bool play;
 	/// <summary>
-	/// True from Play until the sequence's last line. It guards against starting a second run at
-	/// the same time.
+	/// True from Play until the sequence's last line, or until the object is disabled. It guards
+	/// against starting a second run at the same time.
 	/// </summary>
 	private bool playing;
+
+	/// <summary>
+	/// Disabling stops the running coroutine, so the guard is released here for later runs.
+	/// </summary>
+	void OnDisable () {
+		playing = false;
+	}
 
 	/// <summary>
 	/// Lets the animation be triggered by setting the flag from the Inspector or another script.
@@ -126,6 +133,7 @@ public class GoldenGoalText : MonoBehaviour {
 	public void Play () {
 		if (!playing) {
 			playing = true;
+			DisableAll();
 			StartCoroutine(GoalSequence());
 		}
 	}
@@ -484,7 +492,7 @@ public class GoldenGoalText : MonoBehaviour {
 		// on from outside during the run.
 		DisableAll();
 		// Cleared only here, after the last frame, so Play stays blocked for the whole sequence.
-		// If the coroutine never reaches this line, later Play calls do nothing.
+		// OnDisable also clears it, since disabling stops the coroutine before this line.
 		playing = false;
 	}
 }
