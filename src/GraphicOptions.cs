@@ -259,11 +259,13 @@ public class GraphicOptions : MonoBehaviour
 		
 		if(ShadowsOff == 1)
 		{
-			DData.SetInt("GO_SO", 0);	
+			ShadowsOff = 0;
+			DData.SetInt("GO_SO", ShadowsOff);	
 		}
 		else
 		{
-			DData.SetInt("GO_SO", 1);	
+			ShadowsOff = 1;
+			DData.SetInt("GO_SO", ShadowsOff);	
 		}
 		
 	}
