@@ -83,19 +83,19 @@ public class LauncherMgr : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns the first unfired target for either cannon, ignoring the cannon argument; with
+	/// Returns the first unfired target belonging to the given cannon; with
 	/// shouldSet false it only peeks. Returns null once every target is fired.
 	/// </summary>
 	public LaucherTarget getNextTarget(int cannon, bool shouldSet){
 		for(int i = 0; i < targets.Length; i++){
 			LaucherTarget _LaucherTarget = targets[i].GetComponent<LaucherTarget>();
-			if(_LaucherTarget.GetFireFrom() == 1){
+			if(_LaucherTarget.GetFireFrom() == 1 && cannon == 1){
 				if(_LaucherTarget.fired == false){
 					if(shouldSet)_LaucherTarget.fired = true;
 					return _LaucherTarget;
 				}
 			}
-			if(_LaucherTarget.GetFireFrom() == 2){
+			if(_LaucherTarget.GetFireFrom() == 2 && cannon == 2){
 				if(_LaucherTarget.fired == false){
 					if(shouldSet)_LaucherTarget.fired = true;
 					return _LaucherTarget;
