@@ -335,8 +335,9 @@ public class Match_AI : MonoBehaviour
         bool boostAllowed = hasPassedBall
             && CAR.rotation.eulerAngles.y < 300
             && CAR.rotation.eulerAngles.y > 240;
-        // This runs even when no CarInput was found above, and then it dereferences null.
-        _CarInput.AIBoostCan = boostAllowed;
+        // This is skipped when no CarInput was found above.
+        if (_CarInput)
+            _CarInput.AIBoostCan = boostAllowed;
 
         //add randomness on new waypoints only
         waypoint += new Vector3(Random.Range(-1.0f  * FuckUpAmount, 1.0f * FuckUpAmount), 0f, Random.Range(-1.0f * FuckUpAmount, 1.0f * FuckUpAmount));
