@@ -385,14 +385,17 @@ public class MenuButton : MonoBehaviour
 
 
         // Only a press that starts with several touches marks the press bad; any other press
-        // clears the flag.
+        // start clears the flag, so the release keeps it for the click that follows.
         if (isPressed && Input.touchCount > 1)
         {
             badPress = true;
             return;
         }
 
-        badPress = false;
+        if (isPressed)
+        {
+            badPress = false;
+        }
 
         if (!Disabled)
         {
