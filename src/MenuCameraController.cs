@@ -36,7 +36,7 @@ public class MenuCameraController : MonoBehaviour
 		_state=state.animating;
 		clearBlack = new Color(0f,0f,0f,0f);
 		SequenceParms seqParams = new SequenceParms();
-		seqParams.Loops(-1);
+		seqParams.Loops(ShouldLoop ? -1 : 1);
 		sequence = new Sequence(seqParams);
 		int n=0;
 		float dynamicTime = 1f;
