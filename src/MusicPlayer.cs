@@ -257,6 +257,7 @@ public class MusicPlayer : MonoBehaviour
 		MusicMgr.instance.SkipTrack();
 		if(PlayistCount > 0)
 		{
+			dontUpdate = false;
 		}
 		else
 		{
