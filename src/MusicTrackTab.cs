@@ -37,13 +37,13 @@ public class MusicTrackTab : MonoBehaviour {
 		_state = state.Closed;
 	}
 	public void Show(){
-		// The first branch sets Moving, so the Open branch cannot also run on the same call.
+		// The branches are exclusive, so the Open branch cannot also run on the same call.
 		if(_state == state.Closed){
 			updateInfo ();
-			_state = state.Moving;
+			setOpen();
 		}
 		
-		if(_state == state.Open){
+		else if(_state == state.Open){
 			_state = state.Moving;
 			Hide();
 		}
