@@ -22,7 +22,7 @@ public class NewsPost : MonoBehaviour
 	void Awake()
 	{
 		// Not auto-killed, so it can be replayed forward and backward on every toggle.
-		sequence = new Sequence(new SequenceParms().AutoKill(false));
+		sequence = new Sequence(new SequenceParms().AutoKill(false).OnComplete(setOpen).OnRewinded(setClosed));
 	}
 	
 	private void setOpen()

@@ -71,6 +71,7 @@ namespace Holoville.HOTween {
 		internal int loops = 1;
 		internal LoopType loopType;
 		internal bool autoKill = true;
+		internal TweenDelegate.TweenCallback onComplete, onRewinded;
 
 		public SequenceParms Loops(int loops) {
 			return Loops(loops, LoopType.Restart);
@@ -85,6 +86,16 @@ namespace Holoville.HOTween {
 
 		public SequenceParms AutoKill(bool active) {
 			autoKill = active;
+			return this;
+		}
+
+		public SequenceParms OnComplete(TweenDelegate.TweenCallback function) {
+			onComplete = function;
+			return this;
+		}
+
+		public SequenceParms OnRewinded(TweenDelegate.TweenCallback function) {
+			onRewinded = function;
 			return this;
 		}
 	}

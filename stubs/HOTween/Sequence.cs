@@ -14,6 +14,8 @@ namespace Holoville.HOTween {
 			loops = parms.loops;
 			loopType = parms.loopType;
 			autoKill = parms.autoKill;
+			onComplete = parms.onComplete;
+			onRewinded = parms.onRewinded;
 			Pause();
 			HOTween.Add(this);
 		}
