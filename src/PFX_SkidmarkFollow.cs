@@ -51,14 +51,12 @@ public class PFX_SkidmarkFollow : MonoBehaviour {
 						if (_BoostInput.timer > 0.8f)
 						{
 							pfxs[i].emissionRate = 0;
-							// Returns out of the whole loop, so later systems keep their last
-							// rate.
-							return;
+							continue;
 						}
 					}else
 					{
 						pfxs[i].emissionRate = 0;
-						return;
+						continue;
 					}
 				}
 
