@@ -25,7 +25,7 @@ public class PerFrameRaycast : MonoBehaviour {
 		Ray ray = new Ray(tr.position, tr.forward);
 		// Casts every frame from this transform along its forward axis; GetHitInfo returns the
 		// last result.
-		Physics.Raycast(tr.position, tr.forward, out hitInfo);
+		Physics.Raycast(ray, out hitInfo, Mathf.Infinity, layermask);
 		
 		
 	}

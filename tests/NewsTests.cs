@@ -393,8 +393,8 @@ public class NewsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// The runtime debug tools in their test scenes: a grid of copies, nudges, a ray's hit, the triangle angles
-	// printed, a tracker between the ball and a line end, particles at the locators, swapped materials, and the
+	// The runtime debug tools in their test scenes: a grid of copies, nudges, a ray's hit on its layer, the triangle
+	// angles printed, a tracker between the ball and a line end, particles at the locators, swapped materials, and the
 	// alert button (clicked with the mouse) popping the Android alert; the memory checker and audio trigger only
 	// log through DDebugger, which this build (no UNITY_EDITOR/UNITY_DEBUG) keeps silent, so they only run.
 	[Fact]
@@ -409,6 +409,7 @@ public class NewsTests : GameTest {
 		stress.SetActive(true);
 		NudgeMe nudge = new GameObject("Nudged").AddComponent<NudgeMe>();
 		GameObject wall = new GameObject("Wall", typeof(BoxCollider));
+		wall.layer = 15;
 		wall.transform.position = Vector3.forward * 5f;
 		PerFrameRaycast ray = new GameObject("Ray").AddComponent<PerFrameRaycast>();
 		GameObject triangle = Inactive("Triangle");

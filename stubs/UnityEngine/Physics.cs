@@ -18,10 +18,6 @@ namespace UnityEngine {
 			public int step;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) {
-			return Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
-		}
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
 			return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers);
 		}
