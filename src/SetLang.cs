@@ -78,7 +78,7 @@ public class SetLang : MonoBehaviour
                              Language.SwitchLanguage(LanguageCode.ZH_Hans);
 							NeedDynamic = true;
                             break;
-                        case "zh-Hant":
+                        case "ChineseTraditional":
                             DDebugger.Log("Set " + lang);
                             Language.SwitchLanguage(LanguageCode.ZH_Hant);
 							NeedDynamic = true;
