@@ -763,10 +763,10 @@ public class Store : MonoBehaviour
 				board.ReShow();
 				challenge = true;
 				
-				// In the challenge branch the fade has no OnStart, so EnableOtherCameras is not
-				// called here.
+				// In the challenge branch the fade also calls EnableOtherCameras on start.
 				sequence.Insert(0.5f, HOTween.To(coversPanel, 0.75f, new TweenParms()
 				                                                     .Prop("alpha", 0f)
+				                                                     .OnStart(EnableOtherCameras)
 				                                                     .OnComplete(SetClosed)
 				                                                     ));
 			}
