@@ -194,6 +194,7 @@ public class SwapCarMessageBox : MonoBehaviour
 		
 	 	ChallengeMgr.instance._ChallengeCardMgr.tempGO = null;
 	 	ChallengeMgr.instance._ChallengeCardMgr.tempCard = null;
+		_state = state.Moving;
 
 		Hide();
 		
