@@ -267,8 +267,8 @@ public class TextureMaker : MonoBehaviour
 	
 	public void updateCar2Texture()
 	{
-		RenderTexture.active = target_Team1_1X;
-		textureTeam2.ReadPixels(new Rect(0,0,target_Team1_1X.width,target_Team1_1X.height),0,0);
+		RenderTexture.active = target_Team2_1X;
+		textureTeam2.ReadPixels(new Rect(0,0,target_Team2_1X.width,target_Team2_1X.height),0,0);
 		textureTeam2.Apply(false);
 		targetMaterial_car2.mainTexture = textureTeam2;
 	}
