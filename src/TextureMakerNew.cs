@@ -480,8 +480,8 @@ public class TextureMakerNew : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This draws car 1 and flags car 2. When the car 1 pass ends, shouldRenderCar2 is still set
-	/// and busy is still true, so LateUpdate moves straight into the car 2 branch.
+	/// This draws car 1 and flags car 2. When the car 1 pass ends, car 2 is placed and
+	/// shouldRenderCar2 is still set, so LateUpdate moves straight into the car 2 branch.
 	/// </summary>
 	public void RenderBothCars(){
 		RenderCar(1);
@@ -508,8 +508,8 @@ public class TextureMakerNew : MonoBehaviour {
 		if(RenderCar2Now){
 				RenderCar2Now=false; RenderCar(2);		}
 
-		// This joint branch writes into target_Team1_1X and deliberately leaves busy true, so that
-		// the car 2 branch follows without letting a new RenderCar call in between.
+		// This joint branch writes into target_Team1_1X and then places car 2 in the same step, so
+		// that the car 2 branch follows without letting a new RenderCar call in between.
 		if(shouldRenderCar1 && shouldRenderCar2){
 
 			switch(frameCount){
@@ -544,6 +544,8 @@ public class TextureMakerNew : MonoBehaviour {
 
 				frameCount=0;
 				shouldRenderCar1=false;
+				busy=false;
+				RenderCar(2);
 
 				break;
 
