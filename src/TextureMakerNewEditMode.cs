@@ -545,10 +545,12 @@ public class TextureMakerNewEditMode : MonoBehaviour
 					{
 						DestroyChildren(tl.layerTranform.gameObject);
 					}
-					// busy is not cleared here; with both flags set only car 1's flag drops, and
+					// busy is cleared only so car 2 can be staged; RenderCar sets it again, and
 					// the car 2 branch clears busy on its later frame 3.
 					frameCount = 0;
 					shouldRenderCar1 = false;
+					busy = false;
+					RenderCar(2);
 					break;
 				}
 			}
@@ -669,6 +671,7 @@ public class TextureMakerNewEditMode : MonoBehaviour
 		RenderTexture.active = target_Team1_1X;
 		Texture2D newTexture = new Texture2D(1024, 1024, TextureFormat.ARGB32, false);
 		newTexture.ReadPixels(new Rect(0f, 0f, 1024f, 1024f), 0, 0);
+		newTexture.Apply(false);
 		targetMat.mainTexture = newTexture;
 	}
 
