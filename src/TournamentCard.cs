@@ -152,6 +152,7 @@ public class TournamentCard : MonoBehaviour {
 		if(TournamentMgr.instance.match == null){
 			DData.SetInt("TournamentStarted",0);
 			DDebugger.LogError("FUCK MATCH MISSING");
+			_state = state.Closed;
 			return;
 		}
 		
