@@ -86,8 +86,8 @@ public class TournamentCardInfo : MonoBehaviour
     public void Close()
     {
         _state = state.Moving;
-        // The sequence is replaced without killing the previous one, so a running Open sequence
-        // keeps playing alongside this one.
+        // Kill the previous sequence so a running Open sequence cannot fight this one.
+        if (sequence != null) sequence.Kill();
         sequence = new Sequence(new SequenceParms().AutoKill(true));
         sequence.Insert(0, HOTween.To(this, .01f, new TweenParms().Prop("tempEnd", 1).Ease(EaseType.Linear).OnRewinded(setClosed)));
         sequence.Insert(0, HOTween.To(transform, .8f, new TweenParms().Prop("localPosition", new Vector3(-700, 0, 0)).Ease(EaseType.Linear)));
@@ -174,22 +174,25 @@ public class TournamentCardInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// From Closed, replays the existing sequence forward; from Open, rewinds it and reopens once
-    /// the rewind reaches Closed. While Moving nothing happens.
+    /// From Closed, replays the existing sequence forward, or opens afresh if it was killed; from
+    /// Open, rewinds it (or closes afresh if it was killed) and reopens once Closed is reached.
+    /// While Moving nothing happens.
     /// </summary>
     public void Show()
     {
-        // Assumes a sequence was built earlier and still exists.
+        // Assumes a sequence was built earlier.
         if (_state == state.Closed)
         {
             _state = state.Moving;
-            sequence.PlayForward();
+            if (sequence.destroyed) Open();
+            else sequence.PlayForward();
         }
 
         if (_state == state.Open)
         {
             _state = state.Moving;
-            Hide();
+            if (sequence.destroyed) Close();
+            else Hide();
             StartCoroutine(ReShow());
         }
     }

@@ -28,6 +28,8 @@ namespace Holoville.HOTween.Core {
 		public float timeScale = 1f;
 		public bool isPaused { get { return paused || killed; } }
 		public bool isComplete { get { return complete; } }
+		// Killed, or auto-killed at its end.
+		public bool destroyed { get { return killed; } }
 
 		internal float fullDuration { get { return loops < 0 ? float.PositiveInfinity : _duration * loops; } }
 
