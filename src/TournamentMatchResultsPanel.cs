@@ -100,7 +100,7 @@ public class TournamentMatchResultsPanel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// ReShow calls Show, so a reopen always comes back with knockout off.
+	/// ReShow reopens in the mode given by the knockout flag when the panel has closed.
 	/// </summary>
 	IEnumerator ReShow()
 	{
@@ -108,7 +108,14 @@ public class TournamentMatchResultsPanel : MonoBehaviour {
 		{
 			yield return null;
 		}
-		Show();
+		if(knockout)
+		{
+			ShowKnockout();
+		}
+		else
+		{
+			Show();
+		}
 	}
 
 
