@@ -151,9 +151,12 @@ public class TournamentOverViewMenu : MonoBehaviour {
 				if (_TournamentOverviewMenuButton.isGroup == true) {
 					_MenuState                                           = MenuState.GroupOpen;
 					// Going from fixtures to a group hides the fixtures card and shows the group
-					// card without assigning title, stage or groupID, so the group card keeps
-					// whatever it was last given.
+					// card with the title, stage and groupID of the pressed group.
 					TournamentMgr.instance.HideOverViewMenuCard(0f);
+					TournamentMgr.instance.Setup._GroupCard.TitleLable   = _TournamentOverviewMenuButton.LableName.text;
+					TournamentMgr.instance.Setup._GroupCard.__Tournament = TournamentMgr.instance.SelectedTournament;
+					TournamentMgr.instance.Setup._GroupCard.stage        = TournamentMgr.instance.TournamentStage;
+					TournamentMgr.instance.Setup._GroupCard.groupID      = _TournamentOverviewMenuButton.GroupID;
 					TournamentMgr.instance.ShowOverViewMenuCardGroup(0.8f);
 				} else {
 					// do nothing is already open
