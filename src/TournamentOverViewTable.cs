@@ -71,8 +71,8 @@ public class TournamentOverViewTable : MonoBehaviour {
 						// check to see if we show either team in this match or not
 						bool _checkTeams  = true;
 
-						if (_TournamentMatch.Team1 == null) {
-							// A match with no Team1 has not been decided yet, so both names are
+						if (_TournamentMatch.Team1 == null || _TournamentMatch.Team2 == null) {
+							// A match missing a team has not been decided yet, so both names are
 							// shown as "??".
 							_checkTeams  = false;
 						}
@@ -85,8 +85,7 @@ public class TournamentOverViewTable : MonoBehaviour {
 
 						// _checkTeams set to false, then hide all matches
 						if (_checkTeams == true) {
-							// Team2 is not checked for null; only Team1 being set is taken to mean
-							// the match is decided.
+							// Both Team1 and Team2 being set is taken to mean the match is decided.
 							if (_TournamentMatch.Team1.playersTeam == true) {
 								if (TournamentMgr.instance.SelectedTournament.isWC == false) {
 									tabPanel.Team1Lable.text = TournamentMgr.instance.customPlayersTeamName;
