@@ -45,9 +45,10 @@ public class TournamentSetInfo : MonoBehaviour
 	
 	void ReOpen()
 	{
-		// AutoKill(true) means the sequence is disposed when done, so Show and Hide must only be
-		// called while it still exists.
-		sequence = new Sequence(new SequenceParms().AutoKill(true));
+		// AutoKill(false) keeps the sequence alive after it finishes, so Show and Hide can still
+		// play it; the previous one is killed before a new one is made.
+		if(sequence != null) sequence.Kill();
+		sequence = new Sequence(new SequenceParms().AutoKill(false));
 		sequence.Insert(0 ,HOTween.To(this, 0.01f, new TweenParms().Prop("tempEnd", 1).Ease(EaseType.EaseInQuad).OnRewinded(setClosed)));
 		sequence.Insert(0 ,HOTween.To(transform, 0.8f, new TweenParms().Prop("localPosition", new Vector3(-600, 0 , 0)).Ease(EaseType.EaseInQuad)));
 		// updateInfo runs when the panel is fully out at 0.8s, so the text changes while it is
