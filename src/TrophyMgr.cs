@@ -42,6 +42,13 @@ public class TrophyMgr : MonoBehaviour
 	/// </summary>
 	public void Show(int trophyID)
 	{
+		if(sequenceHide != null && !sequenceHide.isComplete)
+		{
+			sequenceHide.Kill();
+			DisableCamera();
+		}
+		sequenceHide = null;
+		
 		trophyNew = Instantiate(trophys[trophyID].TrophyPrefab) as GameObject;
 		
 		Transform _newTransform = trophyNew.transform;
