@@ -170,6 +170,7 @@ public class TrophyScreen : MonoBehaviour
 		// restart it.
 		if(_state == state.Closed)
 		{
+			sequence.Rewind();
 			_state = state.Moving;
 			sequence.PlayForward();
 		}
@@ -178,7 +179,11 @@ public class TrophyScreen : MonoBehaviour
 		// With no ball prize the ball group is hidden and the outer table is laid out again
 		// without padding.
 		if(_BallMessage.amount > 0)
+		{
+			DontUpdateBall = false;
+			BallGo.SetActive(true);
 			ballTable.repositionNow = true;
+		}
 		else
 		{
 			DontUpdateBall = true;

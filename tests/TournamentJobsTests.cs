@@ -690,6 +690,13 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal(TournamentGarageMgr.MenuState.Main, tgm._MenuState);
 		Assert.False(tgm._TrophyMgr.trophyCam.enabled);
 		Assert.Equal(5000, CashMgr.getTotalCash());
+
+		// Shown again later, with a ball prize, the screen opens once more with its balls.
+		screen._BallMessage.amount = 2;
+		screen.Show();
+		Engine.Run(6f);
+		Assert.Equal(TrophyScreen.state.Open, screen._state);
+		Assert.True(screen.BallGo.activeSelf);
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
