@@ -89,8 +89,8 @@ public class TutorialMgr : MonoBehaviour
         PlayersCar = MatchMgr.instance.car1Transform.gameObject;
         PlayersCar.rigidbody.velocity = Vector3.zero;
         PlayersCar.rigidbody.angularVelocity = Vector3.zero;
-        // Stage 0 needs a carSpawn; it uses world position here, while a failed stage is reset
-        // with local position.
+        // Stage 0 needs a carSpawn; it uses world position here, as does the reset of a failed
+        // stage.
         PlayersCar.transform.position = stages[currentStage].carSpawn.position;
         PlayersCar.transform.rotation = stages[currentStage].carSpawn.rotation;
         StartCoroutine(WaitForIntroEnd());
@@ -143,8 +143,8 @@ public class TutorialMgr : MonoBehaviour
 
         PlayersCar.rigidbody.velocity = Vector3.zero;
         PlayersCar.rigidbody.angularVelocity = Vector3.zero;
-        PlayersCar.transform.localPosition = stages[currentStage].carSpawn.localPosition ;
-        PlayersCar.transform.localRotation = stages[currentStage].carSpawn.localRotation;
+        PlayersCar.transform.position = stages[currentStage].carSpawn.position ;
+        PlayersCar.transform.rotation = stages[currentStage].carSpawn.rotation;
 
         StartCoroutine(WaitForMessageEnd());
     }
