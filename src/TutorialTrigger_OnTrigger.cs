@@ -58,7 +58,10 @@ public class TutorialTrigger_OnTrigger : MonoBehaviour
 
         // Eases the stage progress toward the target; setting the target to 1.1 lets the value
         // pass 1 in finite time.
-        _stage.progress = Mathf.Lerp(_stage.progress, progress, Time.deltaTime * 10);
+        if (progress > 0)
+        {
+            _stage.progress = Mathf.Lerp(_stage.progress, progress, Time.deltaTime * 10);
+        }
     }
 
     void Trigger()
