@@ -189,6 +189,7 @@ public class TwoXBallMgr : MonoBehaviour
 		MatchMgr.instance.cameraLoose = 0;
 		
 		twoXBallActive = false;
+		Timer = 0f;
 		BallTimer.instance.Hide();
 	
 	}
