@@ -23,8 +23,9 @@ public class WheelSetup : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Disables itself on start, so in play mode wheel positions are not rewritten.
-		enabled = false;
+		// Disables itself on start in play mode, so wheel positions are not rewritten there.
+		if (Application.isPlaying)
+			enabled = false;
 	}
 	
 	// Update is called once per frame
