@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J01 boot and J02 loading screen.
+// The boot and the loading screen.
 public class BootTests : GameTest {
 	// Records the scenes loaded, in order.
 	public static List<string> Record(params string[] scenes) {
@@ -14,7 +14,7 @@ public class BootTests : GameTest {
 		return loads;
 	}
 
-	// J01: boot scene → FirstScene → "Menus_Main" behind the loading screen; pause handling lives on.
+	// Boot scene → FirstScene → "Menus_Main" behind the loading screen; pause handling lives on.
 	[Fact]
 	public void BootReachesTheMainMenuThroughTheLoadingScreen() {
 		List<string> loads = Record("Empty", "Menus_Main");
@@ -56,7 +56,7 @@ public class BootTests : GameTest {
 		Assert.Equal(new[] { "Empty", "Empty" }, loads);
 	}
 
-	// J02: the cover and a tip come up, "Empty" then the scene load, the cover goes and the tip advances. A
+	// The cover and a tip come up, "Empty" then the scene load, the cover goes and the tip advances. A
 	// second call while loading is a mistake the screen checks for: it is only logged.
 	[Fact]
 	public void LoadNewLevelLoadsEmptyThenTheSceneBehindTheCover() {

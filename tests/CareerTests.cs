@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J08-J11: career progression on each garage load, the career pop-up's rewards and steps, the tutorial match and
+// Career progression on each garage load, the career pop-up's rewards and steps, the tutorial match and
 // its explainer slides, the profile card and lifetime stats.
 public class CareerTests : GameTest {
 	// A one-page pop-up whose button reads its own name (a missing text key reads "Missing: <key>").
@@ -176,7 +176,7 @@ public class CareerTests : GameTest {
 		}
 	}
 
-	// J08: at stage 1 (back from the first race) the garage load shows the coins and pays 12000 with the tutorial
+	// At stage 1 (back from the first race) the garage load shows the coins and pays 12000 with the tutorial
 	// complete pop-up; its step (2) moves the career to stage 3 and opens the shop on the first car of the list.
 	// Not in head-to-head.
 	[Fact]
@@ -367,7 +367,7 @@ public class CareerTests : GameTest {
 		CarSetupSettings.car2_Type = 0;
 	}
 
-	// J09: a pop-up page's coin entry shows its amount; Next banks it (the cell counts down, the HUD counts up to
+	// A pop-up page's coin entry shows its amount; Next banks it (the cell counts down, the HUD counts up to
 	// the wallet) and brings the next page in after the fade; a second tap while it fades does not skip the page.
 	// The last page closes the pop-up and gives the garage touch back.
 	[Fact]
@@ -471,7 +471,7 @@ public class CareerTests : GameTest {
 		return car;
 	}
 
-	// J10: the tutorial race: stage 1's objective shows and the lights go green; holding the throttle passes it (the
+	// The tutorial race: stage 1's objective shows and the lights go green; holding the throttle passes it (the
 	// car stops and is moved to stage 2's spawn with its objective); holding the brake passes the last stage; its
 	// message closed, the career is saved at stage 11 with three boosts and the garage loads.
 	[Fact]
@@ -565,7 +565,7 @@ public class CareerTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	// J10 slides: a challenge that shows its tutorial pictures: the match GUI opens the slides titled by the match
+	// Tutorial slides: a challenge that shows its tutorial pictures: the match GUI opens the slides titled by the match
 	// type; space (or a tap) steps through the pictures and, after the last, fades them out and marks them done.
 	// A key before a slide is in is ignored.
 	[Fact]
@@ -615,7 +615,7 @@ public class CareerTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	// J11: lifetime stats are kept by the game's own setters (match results, goals, wallet). In the garage the stats
+	// Lifetime stats are kept by the game's own setters (match results, goals, wallet). In the garage the stats
 	// button slides the profile card in: team name, trophies of the first set, academy and medal totals, cars owned,
 	// overall percentages, and a bar for every stat with its saved value.
 	[Fact]

@@ -195,7 +195,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J29: the car drives through the checkpoints in name order; a cone it knocks adds 2 s; the last one ends it.
+	// The car drives through the checkpoints in name order; a cone it knocks adds 2 s; the last one ends it.
 	[Fact]
 	public void CheckpointTrialCountsNodesInOrderAndEndsAtTheLast() {
 		GameObject setup = Engine.Prefab("C1S1N1_SetupBaked");
@@ -246,7 +246,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J35: a first run inside the gold time stores the best and every medal, and the board banks all three
+	// A first run inside the gold time stores the best and every medal, and the board banks all three
 	// prizes once it shows; Continue leaves for the garage.
 	[Fact]
 	public void ChallengeEndStoresBestAndMedalsAndBanksNewPrizes() {
@@ -279,7 +279,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J30: two balls take turns from the nodes; each goal the player shoots counts, fills the medal rings and puts
+	// Two balls take turns from the nodes; each goal the player shoots counts, fills the medal rings and puts
 	// the other ball on the next node, as a miss does without the count; the time limit ends the run with the
 	// score as its result.
 	[Fact]
@@ -335,7 +335,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J31: after the intro the cannon reloads, aims its laser at each target in turn, warns and fires; a shot that
+	// After the intro the cannon reloads, aims its laser at each target in turn, warns and fires; a shot that
 	// hits the board is missed, one that hits nothing for 3.5 s is saved, and the last shot ends the defence.
 	[Fact]
 	public void CannonShotsHittingTheBoardAreMissedOthersSavedAndTheLastEndsIt() {
@@ -382,7 +382,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J32: the AI match starts from the challenge's score and counts down its time; a lead at the end wins gold,
+	// The AI match starts from the challenge's score and counts down its time; a lead at the end wins gold,
 	// and the goal difference is the best kept.
 	[Fact]
 	public void AIChallengeMatchWonAtFullTimeTakesGold() {
@@ -424,7 +424,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J33: a ball waits on each node; the clock runs up and drains the medal rings, and each ball that goes in
+	// A ball waits on each node; the clock runs up and drains the medal rings, and each ball that goes in
 	// ticks its tab; the last one ends the run.
 	[Fact]
 	public void MultiBallTicksEachBallInAndEndsAtTheLast() {
@@ -456,7 +456,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J34: red and blue balls wait on their spawns with the match ball and goals off; a ball counts only in the
+	// Red and blue balls wait on their spawns with the match ball and goals off; a ball counts only in the
 	// target of its colour, pausing freezes the balls and resuming gives them back their speed, and the last
 	// ball sorted ends the run.
 	[Fact]
@@ -508,7 +508,7 @@ public class ChallengeTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J28: the match scene hosts the node the garage picked: the node loads its baked setup and lightmaps, flies
+	// The match scene hosts the node the garage picked: the node loads its baked setup and lightmaps, flies
 	// the intro through its camera set, puts the car on its spawn and registers with the match.
 	[Fact]
 	public void MatchSceneHostsTheChallengeNode() {
@@ -618,7 +618,7 @@ public class ChallengeTests : GameTest {
 		PlayerPrefs.SetInt(code + "played", 1);
 	}
 
-	// J27: a card for each group shows its medal share; opening one goes to the first stage not yet cleared;
+	// A card for each group shows its medal share; opening one goes to the first stage not yet cleared;
 	// a stage opens once the stage before has a bronze on each challenge, else a message tells what is
 	// missing; picking a challenge shows its best, targets, prizes and medals.
 	[Fact]

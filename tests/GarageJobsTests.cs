@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J12-J19: the garage camera, the car dealer and buying a car, the wrong-car dialog, the spec grade and approval
+// The garage camera, the car dealer and buying a car, the wrong-car dialog, the spec grade and approval
 // pop-up, the garage screenshot, browsing, buying and applying upgrades.
 public class GarageJobsTests : GameTest {
 	// The camera rig's fly-through: one shot per pair of poses, each a start and an end position.
@@ -110,7 +110,7 @@ public class GarageJobsTests : GameTest {
 		card.transform.Find("BuyButton").gameObject.SendMessage("OnClick");
 	}
 
-	// J12: the fly-through ends on the last shot's end pose; "o" swaps to the spin view around the car, and the
+	// The fly-through ends on the last shot's end pose; "o" swaps to the spin view around the car, and the
 	// garage can switch back to the fly-through.
 	[Fact]
 	public void GarageCameraFliesThroughItsShotsAndSpinsOnO() {
@@ -136,7 +136,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J13: the dealer lists the picked maker's cars on the turntable and in the buy panel, whose info toggle turns
+	// The dealer lists the picked maker's cars on the turntable and in the buy panel, whose info toggle turns
 	// the camera to the car's details; buying one debits the wallet, marks it bought under the key the unlock codes
 	// write, and makes it the player's car.
 	[Fact]
@@ -232,7 +232,7 @@ public class GarageJobsTests : GameTest {
 		return card;
 	}
 
-	// J14: a card needing another car asks for one of its cars; picking an owned one swaps and saves it, and the
+	// A card needing another car asks for one of its cars; picking an owned one swaps and saves it, and the
 	// card is opened again.
 	[Fact]
 	public void WrongCarDialogSwapsToAnOwnedCarAndReopensTheCard() {
@@ -270,7 +270,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J13/J14: the car menu's MyCars browses the owned cars in the buy panel; the select button makes the one shown
+	// The car menu's MyCars browses the owned cars in the buy panel; the select button makes the one shown
 	// the player's car, which back leaves on the turntable and the next match plays with.
 	[Fact]
 	public void MyCarsPicksAnOwnedCarForTheNextMatch() {
@@ -300,7 +300,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J15: buying the last F part lifts the car to grade E: the spec bar swaps its grade and the FIA approval plays
+	// Buying the last F part lifts the car to grade E: the spec bar swaps its grade and the FIA approval plays
 	// until a tap; taps while it closes are ignored, so its emitters end where they started.
 	[Fact]
 	public void GradeRisePlaysOnTheSpecBarAndTheApprovalWaitsForATap() {
@@ -332,7 +332,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J16: from the garage's main menu, a signed-in player's Facebook capture grabs the frame with the logo and no
+	// From the garage's main menu, a signed-in player's Facebook capture grabs the frame with the logo and no
 	// GUI, posts it (the stand-in's post fails) and alerts; a signed-out press only asks to sign in.
 	[Fact]
 	public void GarageScreenshotIsPostedToFacebook() {
@@ -363,7 +363,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J17: the car menu's upgrade button lists the parts of the car's grade with their prices and stat icons, the
+	// The car menu's upgrade button lists the parts of the car's grade with their prices and stat icons, the
 	// stats show the car as bought; centring a card previews its part on the rings.
 	[Fact]
 	public void UpgradeCarListsTheGradesPartsAndCentringOnePreviewsIt() {
@@ -407,7 +407,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: buying a card's part debits the wallet, saves the part under its car, grade and title, and the cards
+	// Buying a card's part debits the wallet, saves the part under its car, grade and title, and the cards
 	// and stats show it bought; the grade stays until every F part is bought.
 	[Fact]
 	public void BuyingAnUpgradePaysForItAndSavesIt() {
@@ -454,7 +454,7 @@ public class GarageJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J19: a car gets its base values plus the bought parts' effects (the tiers baked from the car's prefab); the
+	// A car gets its base values plus the bought parts' effects (the tiers baked from the car's prefab); the
 	// AI's car is blended from the base car toward its highest grade in use.
 	[Fact]
 	public void BoughtAndBlendedUpgradesAreAppliedToCars() {

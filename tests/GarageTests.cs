@@ -120,7 +120,7 @@ public class GarageTests : GameTest {
 		Assert.StartsWith("Car_Muscle_SR2", tgm.CarHook.GetChild(0).name);
 	}
 
-	// J28: the challenge menu's start button picks the node and the garage sets up the match and loads the stadium.
+	// The challenge menu's start button picks the node and the garage sets up the match and loads the stadium.
 	[Fact]
 	public void StartChallengeLoadsItsStadium() {
 		List<string> loads = BootTests.Record("Empty", "MatchScene_Stadium_Dock_Night");

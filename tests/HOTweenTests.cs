@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class HOTweenTests : GameTest {
-	// J60: the pop-up slides in after its delay, and Done is ignored until the slide's OnComplete.
+	// The pop-up slides in after its delay, and Done is ignored until the slide's OnComplete.
 	[Fact]
 	public void WhatsNewPopUpSavesItsCountOnlyAfterSlidingIn() {
 		GameObject go = Inactive("WhatsNew");

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J51-J59: the match HUD, AI and race, input, touch options, driving, boost, camera, effects and music.
+// The match HUD, AI and race, input, touch options, driving, boost, camera, effects and music.
 public class HudTests : GameTest {
 	// The boost gauge prefab with its six charge nodes.
 	static GameObject Gauge() {
@@ -66,7 +66,7 @@ public class HudTests : GameTest {
 		return gui;
 	}
 
-	// J51: an AI match's HUD: the team board, goal, gold and full-time banners, boost gauge and ball timer; a banner
+	// An AI match's HUD: the team board, goal, gold and full-time banners, boost gauge and ball timer; a banner
 	// flips its frames one at a time; the screen cover fades in and out.
 	[Fact]
 	public void AiMatchHudShowsTheTeamsBannersAndCover() {
@@ -115,7 +115,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J51: the cannon challenge's HUD: medal banners, the quick retry button and the cannon score board, no team board.
+	// The cannon challenge's HUD: medal banners, the quick retry button and the cannon score board, no team board.
 	[Fact]
 	public void CannonChallengeHudShowsMedalBannersRetryAndItsBoard() {
 		MatchSettings.ResetSetting();
@@ -162,7 +162,7 @@ public class HudTests : GameTest {
 		return input;
 	}
 
-	// J51: a match HUD in a scene without a match manager builds only its cash top bar and switches itself off.
+	// A match HUD in a scene without a match manager builds only its cash top bar and switches itself off.
 	[Fact]
 	public void HudWithoutAMatchOnlyBuildsTheTopBar() {
 		MatchGUIMgr gui = Inactive("GameGUI").AddComponent<MatchGUIMgr>();
@@ -177,7 +177,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J53: on a desktop the keyboard drives both cars: WSAD and E for car 1, the arrows for car 2.
+	// On a desktop the keyboard drives both cars: WSAD and E for car 1, the arrows for car 2.
 	[Fact]
 	public void KeyboardDrivesBothCars() {
 		InputMgr input = Inputs();
@@ -201,7 +201,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J53: the tournament garage scene's input manager ends head-to-head mode (keeping it for its own two-player flag);
+	// The tournament garage scene's input manager ends head-to-head mode (keeping it for its own two-player flag);
 	// a key bound to a button presses it when released.
 	[Fact]
 	public void GarageEndsHeadToHeadAndKeysPressButtons() {
@@ -234,7 +234,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J53: on a phone in head-to-head each player's touch buttons drive their own car once the controls are shown;
+	// On a phone in head-to-head each player's touch buttons drive their own car once the controls are shown;
 	// car 1, held at the kick-off, turns its wheels by the buttons in button mode.
 	[Fact]
 	public void TwoPlayerTouchButtonsDriveTheirOwnCars() {
@@ -314,7 +314,7 @@ public class HudTests : GameTest {
 		return car;
 	}
 
-	// J55: a player's car drives on the keys: it speeds off on W with 45 degrees of steering lock, turns right on D,
+	// A player's car drives on the keys: it speeds off on W with 45 degrees of steering lock, turns right on D,
 	// brakes with extra drag on S, then backs off with 50 degrees of lock; the speedo gauge follows the speed.
 	[Fact]
 	public void CarDrivesTurnsBrakesAndReverses() {
@@ -353,7 +353,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J55: a wall pushes a car that touches it away; a barrier puts a car that hits it back at the centre, 5 m up.
+	// A wall pushes a car that touches it away; a barrier puts a car that hits it back at the centre, 5 m up.
 	[Fact]
 	public void WallsPushCarsAwayAndBarriersPutThemBack() {
 		GameObject wall = new GameObject("Wall");
@@ -381,7 +381,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J56: with the cooldown charged in play, E spends one of the player's saved boosts: 20 times the engine's power
+	// With the cooldown charged in play, E spends one of the player's saved boosts: 20 times the engine's power
 	// for a second, with time slowed; the gauge's last ready node empties and the count left is saved.
 	[Fact]
 	public void BoostSpendsASavedCharge() {
@@ -423,7 +423,7 @@ public class HudTests : GameTest {
 		return go.AddComponent<Zone>();
 	}
 
-	// J52: the AI car lined up behind the ball drives straight at it through the strike point, at the easy-mode
+	// The AI car lined up behind the ball drives straight at it through the strike point, at the easy-mode
 	// throttle cap, and boosts inside the boost zone with the ball and the goal ahead; a 2-goal lead lifts the cap.
 	[Fact]
 	public void AiCarDrivesAtTheBallAndBoosts() {
@@ -482,7 +482,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J52: an AI car with a wall right ahead is stuck: it backs off with the brake until 5 m away, then drives at
+	// An AI car with a wall right ahead is stuck: it backs off with the brake until 5 m away, then drives at
 	// its target again and brakes when its turn laser finds the wall close ahead at speed.
 	[Fact]
 	public void AiCarBacksAwayFromAWallAndBrakesBeforeIt() {
@@ -518,7 +518,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J52: a nav-mesh agent sent after the point that leads the ball by its velocity, kept inside the pitch zone.
+	// A nav-mesh agent sent after the point that leads the ball by its velocity, kept inside the pitch zone.
 	[Fact]
 	public void AgentRunsToTheBallsLeadInsideTheZone() {
 		GameObject ball = new GameObject("Ball");
@@ -543,7 +543,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J52, the nav-mesh race: the race manager numbers the waypoints in name order; each AI car spawns a rabbit on the
+	// The nav-mesh race: the race manager numbers the waypoints in name order; each AI car spawns a rabbit on the
 	// nav mesh that runs to the car's next waypoint and is kept near the car, and the car chases it; crossing the
 	// waypoint it expects sends the rabbit on to the next one, round the lap and back to the first.
 	[Fact]
@@ -607,7 +607,7 @@ public class HudTests : GameTest {
 		return follower;
 	}
 
-	// J57: the match cameras: the follow camera chases car 1's speedo gauge (which runs ahead of the car with its speed)
+	// The match cameras: the follow camera chases car 1's speedo gauge (which runs ahead of the car with its speed)
 	// inside the camera zone and stops at the zone's edge; the wide camera keeps to the middle of the ball and both
 	// cars; the ball camera leads the ball by its velocity at its own height; a pinch zooms the camera in.
 	[Fact]
@@ -676,7 +676,7 @@ public class HudTests : GameTest {
 		return audio;
 	}
 
-	// J58: a match car's effects: at the shader quality the game forces only the boost rigs are made, one per wheel,
+	// A match car's effects: at the shader quality the game forces only the boost rigs are made, one per wheel,
 	// kept at the wheel's foot and emitting only in a boost's first 0.8 s; the shadow follows the car on the floor;
 	// a glint light hangs under the lens-dirt hook; brake lights show while braking; the ball entering the ball-sound
 	// trigger plays its sound, pitched to the time scale.
@@ -782,7 +782,7 @@ public class HudTests : GameTest {
 		return ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<ControlOptionsIOS>();
 	}
 
-	// J54: on a phone the pause menu's control options choose the single player's steering: the wheel to start with,
+	// On a phone the pause menu's control options choose the single player's steering: the wheel to start with,
 	// then the slider (fixed or free), the guide, the buttons, each saved at once; the slider steers once the controls
 	// are shown; the car's wheel guide goes with the wheel and guide choice. The layout editor saves the moved
 	// buttons on Done, and Cancel, the next edit and the next match bring back the saved layout.
@@ -872,7 +872,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J54, head-to-head: player 2's options save that player's wheel choice; player 2's layout edit slides in that
+	// Head-to-head: player 2's options save that player's wheel choice; player 2's layout edit slides in that
 	// player's editor and brings the buttons back; Done saves the layout and slides the editor away.
 	[Fact]
 	public void PlayerTwoChoosesTheWheelAndEditsTheLayout() {
@@ -911,7 +911,7 @@ public class HudTests : GameTest {
 		NoErrors();
 	}
 
-	// J59: the persistent music manager starts the first track, at half the music volume, when the first scene loads,
+	// The persistent music manager starts the first track, at half the music volume, when the first scene loads,
 	// and the banner shows it; a track left out of the playlist from its tab is skipped by the player's skip; the
 	// options slider sets and saves the music volume. The next track to play is what is saved for the next launch.
 	[Fact]

@@ -251,7 +251,7 @@ public class MatchPlayTests : GameTest {
 		return s;
 	}
 
-	// J43: the match scene loads the match ball, spawns and paints both cars at their team's spawn with
+	// The match scene loads the match ball, spawns and paints both cars at their team's spawn with
 	// their upgrades, and hands the cars to the players after the intro and the GO light.
 	[Fact]
 	public void MatchSetupSpawnsBothCarsAndStartsPlayAfterTheGoLight() {
@@ -283,7 +283,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J44: at full time a 2:0 win pays 200 for the win, 25 a goal and 150 for the clean sheet, records the
+	// At full time a 2:0 win pays 200 for the win, 25 a goal and 150 for the clean sheet, records the
 	// win and the tournament result, clears the resume save and shows the podium with the score.
 	[Fact]
 	public void FullTimeWinPaysTheResultsCardAndShowsThePodium() {
@@ -334,7 +334,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J45: a goal counts for the scorer and freezes scoring; behind the screen cover the cars go back to their
+	// A goal counts for the scorer and freezes scoring; behind the screen cover the cars go back to their
 	// spawns and the ball to the conceding side, and play restarts after the GO light.
 	[Fact]
 	public void GoalResetsCarsAndBallAndRestartsAfterTheGoLight() {
@@ -390,7 +390,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J46: from career stage 11 a golden ball comes in a set window of the match while the ball is in the
+	// From career stage 11 a golden ball comes in a set window of the match while the ball is in the
 	// zone: the ball's look, the timer and, the first time, a tutorial that pauses play until it is tapped
 	// away. It ends after its time; a 2X ball coming while the timer badge slides out gets the badge back.
 	[Fact]
@@ -458,7 +458,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J46: in an AI match a cash pickup drops at a drop point after a while; the player's car driving
+	// In an AI match a cash pickup drops at a drop point after a while; the player's car driving
 	// through it collects 50, 100 or 150 for the results card.
 	[Fact]
 	public void CashPickupPaysThePlayersCarThatDrivesThroughIt() {
@@ -477,7 +477,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J47: the pause button freezes the bodies and keeps their motion for the resume, which comes after the
+	// The pause button freezes the bodies and keeps their motion for the resume, which comes after the
 	// GO light; quitting from the pause menu (or backgrounding the app) saves the AI match, and the next AI
 	// match resumes from it.
 	[Fact]
@@ -523,7 +523,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J48: in a time-attack challenge the quick retry button (open once the play has started) rebuilds the
+	// In a time-attack challenge the quick retry button (open once the play has started) rebuilds the
 	// challenge, its setup and the score board under the cover, and the match manager starts the run again.
 	[Fact]
 	public void QuickRetryRestartsTheChallengeUnderTheCover() {
@@ -556,7 +556,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J49: after a match the rematch box charges the rematch cost in golden balls, or plays a video when
+	// After a match the rematch box charges the rematch cost in golden balls, or plays a video when
 	// one is ready, and the rematch clears the stored result and plays the scene again.
 	[Fact]
 	public void RematchPaidWithGoldenBallsPlaysTheSceneAgain() {
@@ -600,7 +600,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J50: the player's car hitting the ball in a shooting area bounces it off the bumper and, with the
+	// The player's car hitting the ball in a shooting area bounces it off the bumper and, with the
 	// player's assist, pushes it toward the goal target by the assist times the car's speed.
 	[Fact]
 	public void ShotAssistPushesTheBallTowardTheGoalTarget() {

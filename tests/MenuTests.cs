@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J03-J07: the main menu, its panels and extras, the graphics and language options, deleting save data.
+// The main menu, its panels and extras, the graphics and language options, deleting save data.
 public class MenuTests : GameTest {
 	// A menu button as the scenes hold it (no colour or scale targets), under an inactive parent.
 	static MenuButton Button(GameObject parent, string name) {
@@ -54,7 +54,7 @@ public class MenuTests : GameTest {
 		Input.SetKey("space", false);
 	}
 
-	// J03: first launch, tap to start, then head-to-head.
+	// First launch, tap to start, then head-to-head.
 	[Fact]
 	public void TapToStartThenH2HSetsTheModeAndLoadsTheGarage() {
 		PlayerPrefs.SetInt("H2HSetup", 2);
@@ -83,7 +83,7 @@ public class MenuTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J04 and J07: a panel opens behind the cover, which then hides the menu scene, and back shows the menu again;
+	// A panel opens behind the cover, which then hides the menu scene, and back shows the menu again;
 	// back from the delete panel returns to the options (also after the credits were seen), and so does deleting.
 	[Fact]
 	public void PanelsOpenBehindTheCoverAndBackRestoresTheMenu() {
@@ -132,7 +132,7 @@ public class MenuTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J04 extras: music waits for the menu bar to stop sliding; the plus button shows an interstitial; the
+	// Menu extras: music waits for the menu bar to stop sliding; the plus button shows an interstitial; the
 	// team links and the cross-promotion card open their addresses.
 	[Fact]
 	public void ExtrasOpenMusicTheAdAndTheLinks() {
@@ -171,7 +171,7 @@ public class MenuTests : GameTest {
 		return new GameObject(name);
 	}
 
-	// J05: the option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size, the car
+	// The option buttons (named "0", "1") save the settings; anti-aliasing, the paint texture size, the car
 	// shader and the shadows follow them.
 	[Fact]
 	public void GraphicsOptionsSaveAndApplyAntiAliasingTexturesAndShaders() {
@@ -212,7 +212,7 @@ public class MenuTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J06: a language button switches the text, swaps in the dynamic font and relabels; the next start keeps it.
+	// A language button switches the text, swaps in the dynamic font and relabels; the next start keeps it.
 	[Fact]
 	public void ChosenLanguageSwapsFontsRelabelsAndIsKeptForTheNextStart() {
 		Application.systemLanguage = SystemLanguage.English;

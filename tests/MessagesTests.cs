@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class MessagesTests : GameTest {
-	// J09: a career pop-up shown with a one-page MessageSet and step 19; a click on its button
+	// A career pop-up shown with a one-page MessageSet and step 19; a click on its button
 	// sends Next, which closes it and runs the step: two free boosts, saved.
 	[Fact]
 	public void CareerPopUpClosedByItsButtonRunsItsStep() {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J60-J65: news, remote settings, promo codes, head-to-head and the debug and test tools.
+// News, remote settings, promo codes, head-to-head and the debug and test tools.
 public class NewsTests : GameTest {
 	// Runs frames until done holds, or 10 s of real time have passed.
 	static void Until(Func<bool> done) {
@@ -20,7 +20,7 @@ public class NewsTests : GameTest {
 		"<RemoteSettings><title>BD</title><value>75</value></RemoteSettings>" +
 		"</RemoteSettings>";
 
-	// J60: the menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
+	// The menu opens; the remote news count is newer than the saved one, so the news tab slides in and the
 	// news XML becomes posts (an empty post is skipped) with their texts and images, a PNG's size and pixels. Its count
 	// is saved, so the next launch with the same count fetches none.
 	[Fact]
@@ -101,7 +101,7 @@ public class NewsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J61: the boot scene's persistent settings: a saved value stands where the download has none, downloaded ones
+	// The boot scene's persistent settings: a saved value stands where the download has none, downloaded ones
 	// replace the defaults and are saved; the legal switch's XML sends the game to the "legal" scene.
 	[Fact]
 	public void RemoteSettingsAreSavedAndTheLegalSwitchLoadsItsScene() {
@@ -158,7 +158,7 @@ public class NewsTests : GameTest {
 		return menu.CodeEnterTitle.text;
 	}
 
-	// J62: with the lists fetched, the e-mail (the caret '|' the field may leave is dropped) and then the code
+	// With the lists fetched, the e-mail (the caret '|' the field may leave is dropped) and then the code
 	// are accepted; the code's coins, balls, car and server key are given once.
 	[Fact]
 	public void PromoCodeIsCheckedAfterTheEmailAndGivenOnce() {
@@ -214,7 +214,7 @@ public class NewsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J63: in the H2H paint menus each player's flag list disables the team that the other player chose, and the
+	// In the H2H paint menus each player's flag list disables the team that the other player chose, and the
 	// car's special paints are listed; in the match scene the teams' flags come from Flags/<name> and the music
 	// banner sits at the bottom.
 	[Fact]
@@ -319,7 +319,7 @@ public class NewsTests : GameTest {
 		return slider;
 	}
 
-	// J65: the debug sliders start from their saved values (a ball drag of 0 counts as unset) and a move saves
+	// The debug sliders start from their saved values (a ball drag of 0 counts as unset) and a move saves
 	// the value and sets the tuning static; the test-scene override takes the match type and cars from the
 	// scene's challenge; the handling tester times a car to 100 km/h and back to a stop.
 	[Fact]
@@ -582,7 +582,7 @@ public class NewsTests : GameTest {
 		rounds.SetActive(true);
 	}
 
-	// J64: a head-to-head match is the AI match type turned local: 0-0 with a running clock, then at full time
+	// A head-to-head match is the AI match type turned local: 0-0 with a running clock, then at full time
 	// the end screen lists the round in the rounds table (team 2 won 1:2) and the retry button plays the same
 	// stadium again, where a draw at full time goes to extra time and the table keeps round 1.
 	[Fact]
@@ -665,7 +665,7 @@ public class NewsTests : GameTest {
 		input.SetActive(true);
 	}
 
-	// J63-J64 from the main menu's H2H button: the garage opens on the head-to-head panel and spin camera with the
+	// From the main menu's H2H button: the garage opens on the head-to-head panel and spin camera with the
 	// welcome; player 1 keeps the shown Rally and takes Brazil, player 2 takes the next car, Limp, and Italy (Brazil
 	// refused); a pitch, a 30 s timer and the Beach ball; play loads the pitch's match with both cars human on even
 	// upgrades, the flags as the teams, the length and the ball; a goal and full time give round 1 in the rounds

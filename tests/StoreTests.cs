@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J20-J26: paint-shop menus and the decal grant, car paint textures, wallet and cash HUD, the store, purchases,
+// Paint-shop menus and the decal grant, car paint textures, wallet and cash HUD, the store, purchases,
 // rewarded videos and offer walls, boost charges bought with golden balls.
 public class StoreTests : GameTest {
 	const string Boost1 = "com.nordefen.SoccerRally2.Boost1";
@@ -127,7 +127,7 @@ public class StoreTests : GameTest {
 		return paint;
 	}
 
-	// J20: the layer slots end at the first unbought one; locations, categories (owned/total) and decals follow the
+	// The layer slots end at the first unbought one; locations, categories (owned/total) and decals follow the
 	// owned decals; the colour buttons are named by hue, saturation and brightness; the daily deal grants a new decal.
 	[Fact]
 	public void PaintShopMenusShowOwnedDecalsAndTheDealGrantsAnUnownedOne() {
@@ -190,7 +190,7 @@ public class StoreTests : GameTest {
 		return maker;
 	}
 
-	// J21: a render asked for while another runs is dropped; car 2 is staged in its colour and drawn into
+	// A render asked for while another runs is dropped; car 2 is staged in its colour and drawn into
 	// TEAM2_TEXTURE; on resume both cars are redrawn from their backups, car 1 then car 2.
 	[Fact]
 	public void SecondCarRendersToTeam2AndResumeRedrawsBothCars() {
@@ -263,7 +263,7 @@ public class StoreTests : GameTest {
 		Engine.Run(0.1f);
 	}
 
-	// J20-J21 from the garage's paint button: Rally's "add layer" slot is bought and takes the owned Flame (not the
+	// From the garage's paint button: Rally's "add layer" slot is bought and takes the owned Flame (not the
 	// unowned Tiger) in red, the base turns red, the special Camo and the flag Brazil are picked and TEAM1_TEXTURE is
 	// drawn from them; the swap to Limp repaints it, and Limp buys a layer, puts on Skull, the one decal of the Roof's
 	// Skulls, and buys until the coins fall short; back closes the paint panel; the reloaded garage keeps it all and
@@ -346,7 +346,7 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J22: coins and golden balls are kept by the billing ledger ("silver", "gold"), coins doubled for owners of the
+	// Coins and golden balls are kept by the billing ledger ("silver", "gold"), coins doubled for owners of the
 	// coin doubler; the HUD counts its labels up to the balances; a reward pop-up banks its amount with fly-in copies,
 	// gone once they land.
 	[Fact]
@@ -388,7 +388,7 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J23: the shop button opens the store on the golden-ball list: its rows are the billing inventory's items that
+	// The shop button opens the store on the golden-ball list: its rows are the billing inventory's items that
 	// the list names, in the inventory's order, with their prices; the cover hides the main camera and garage touch.
 	// A second tab click while the list swaps is ignored; closing slides the store out and gives both back.
 	[Fact]
@@ -426,7 +426,7 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J24 (with J26's button for more slots): buying an item that the billing service charges (a test marks it
+	// With the button for more slots: buying an item that the billing service charges (a test marks it
 	// paid) sets IAPDONE, gives the boost gauge its extra slot and rebuilds the list, where the owned
 	// non-consumable reads PURCHASED with its buy button disabled; the menu lock lifts. A coin pack's coins,
 	// credited by the billing inventory, reach the HUD.
@@ -499,7 +499,7 @@ public class StoreTests : GameTest {
 		return ads;
 	}
 
-	// J25: the store's free row sends its function: a ready video plays with the music down, and once it has been
+	// The store's free row sends its function: a ready video plays with the music down, and once it has been
 	// shown it pays what the row shows, here 5 golden balls, and the HUD counts them. The offer-wall row opens a
 	// ready wall.
 	[Fact]
@@ -570,7 +570,7 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J26: with 4 golden balls at 3 a charge, one charge spends 3 balls, is saved, and the rest are priced at the
+	// With 4 golden balls at 3 a charge, one charge spends 3 balls, is saved, and the rest are priced at the
 	// remote discount; short of balls, buying all is refused with the garage's message; buying all fills to MAX
 	// and offers more slots.
 	[Fact]

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J36-J42: browsing and entering tournaments, the tournament card, results, tables and the prize.
+// Browsing and entering tournaments, the tournament card, results, tables and the prize.
 public class TournamentJobsTests : GameTest {
 	// A tournament as its prefab holds it: its groups, then one object a round with a fixture a pair
 	// of names ("" for a place the draw fills), the end node last. The first groupRounds rounds carry
@@ -197,7 +197,7 @@ public class TournamentJobsTests : GameTest {
 		team.maxGoals = goals + 1;
 	}
 
-	// J36: a set card opens on its first tournament; a tournament button previews another.
+	// A set card opens on its first tournament; a tournament button previews another.
 	[Fact]
 	public void SetCardPreviewsItsTournaments() {
 		Tournament league = Cup("League", 1, new[] { Teams("Rockets", "Owls", "Bears", "Cats") }, new[] { "Rockets", "Owls", "Bears", "Cats" });
@@ -258,7 +258,7 @@ public class TournamentJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J37: the tabs slide in centred on the first tournament not won yet; entering asks for the car
+	// The tabs slide in centred on the first tournament not won yet; entering asks for the car
 	// grade the tournament needs, then starts it and the tabs fly out.
 	[Fact]
 	public void TabEntersATournamentWithACarOfItsGrade() {
@@ -332,7 +332,7 @@ public class TournamentJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J38: back in the garage with a league under way and a match left unfinished, the card opens on
+	// Back in the garage with a league under way and a match left unfinished, the card opens on
 	// the next match with the team name entered before the garage was loaded again, shows the
 	// opponent's car, and its kick-off loads the round's venue with the player's own car.
 	[Fact]
@@ -394,7 +394,7 @@ public class TournamentJobsTests : GameTest {
 		CarSetupSettings.car1_Type = CarSetupSettings.car2_Type = 0;
 	}
 
-	// J39: the match scene stores the player's semi-final, a rematch clears it and the replay's
+	// The match scene stores the player's semi-final, a rematch clears it and the replay's
 	// result stands; back in the garage the other semi-final is played out with no draw and the two
 	// winners meet in the final.
 	[Fact]
@@ -455,7 +455,7 @@ public class TournamentJobsTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	// J40: back from the last group round, the garage shows the round's results, then the group
+	// Back from the last group round, the garage shows the round's results, then the group
 	// table moving from the standings before the round to those after it: the rows re-sort after
 	// 6 s, the teams out turn red and the player's name green; then the card shows the knockout match.
 	[Fact]
@@ -560,7 +560,7 @@ public class TournamentJobsTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	// J41: with the quarter-finals played, the card's Results tab lists them, the losers in red and
+	// With the quarter-finals played, the card's Results tab lists them, the losers in red and
 	// the player in green; its Fixtures tab has a page a round with "??" for the places still open
 	// and scores once played; the overview menu lists the fixtures and the group, and its fixtures
 	// card lists every round.
@@ -635,7 +635,7 @@ public class TournamentJobsTests : GameTest {
 		MatchSettings.ResetSetting();
 	}
 
-	// J42: the final won, the garage pays the prize (golden balls with the first win only), shows
+	// The final won, the garage pays the prize (golden balls with the first win only), shows
 	// the results and the win message; its button brings the spinning trophy and the prize; a tap
 	// banks it and the garage returns to its main menu.
 	[Theory]
