@@ -183,6 +183,7 @@ public class BoostInput : MonoBehaviour
 				// BoostCount--
 				if(MatchSettings.unlimitedBoost)
 				{
+					// Unlimited boosts spend none of the saved ones.
 				}
 				else if(!AIBoostInput)
 				{
