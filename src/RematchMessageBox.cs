@@ -195,6 +195,7 @@ public class RematchMessageBox : MonoBehaviour {
 
         print("Yes");
 
+        _state = state.Moving;
         Hide();
 
         if (string.IsNullOrEmpty(YesFunction))
@@ -219,6 +220,7 @@ public class RematchMessageBox : MonoBehaviour {
             return;
 
         print("No");
+        _state = state.Moving;
         Hide();
 
         if (string.IsNullOrEmpty(NoFunction))
@@ -286,6 +288,7 @@ public class RematchMessageBox : MonoBehaviour {
     {
         if (_state != state.Open)
             return;
+        _state = state.Moving;
 
         // The cost is RemoteSettings.RematchCost balls. Below it, the store opens instead.
         if(CashMgr.getTotalBalls() < RemoteSettings.RematchCost)

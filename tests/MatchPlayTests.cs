@@ -556,7 +556,7 @@ public class MatchPlayTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
-	// After a match the rematch box charges the rematch cost in golden balls, or plays a video when
+	// After a match the rematch box charges the rematch cost in golden balls once, or plays a video when
 	// one is ready, and the rematch clears the stored result and plays the scene again.
 	[Fact]
 	public void RematchPaidWithGoldenBallsPlaysTheSceneAgain() {
@@ -565,7 +565,7 @@ public class MatchPlayTests : GameTest {
 		Application.LoadLevel("MatchScene_City_Day");
 		Engine.Run(5f);
 		MatchMgr match = s.match;
-		CashMgr.addBall(12, false);
+		CashMgr.addBall(20, false);
 		match.matchScoreTeam1 = 1;
 		match.matchTime = 0.01f;
 		Engine.Run(1f);
@@ -583,14 +583,15 @@ public class MatchPlayTests : GameTest {
 		AdColony.TestFinishVideo(false);
 		Assert.Equal(1f, MusicMgr.instance.adVolumeTarget);
 		Assert.Equal(1, PlayerPrefs.GetInt("Results_team1"));
-		// The remote settings set the cost.
+		// The remote settings set the cost, paid once however quickly the button is pressed again.
 		RemoteSettings.RematchCost = 8;
 		try {
+			box.SendMessage("UseGoldenBalls");
 			box.SendMessage("UseGoldenBalls");
 		} finally {
 			RemoteSettings.RematchCost = 10;
 		}
-		Assert.Equal(4, CashMgr.getTotalBalls());
+		Assert.Equal(12, CashMgr.getTotalBalls());
 		Engine.Run(0.6f);
 		Assert.Equal(0, PlayerPrefs.GetInt("Results_team1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Results_NeedsProcessing"));
