@@ -169,7 +169,7 @@ public class RematchMessageBox : MonoBehaviour {
 			yield return null;
 		}
 		
-        Show(YesTarget, NoTarget);
+        if (singleButton.activeSelf) ShowOneOption(YesTarget, NoTarget); else Show(YesTarget, NoTarget);
     }
 
 	public void 		updateInfo  ()

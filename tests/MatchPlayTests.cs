@@ -577,6 +577,12 @@ public class MatchPlayTests : GameTest {
 		RematchMessageBox box = RematchMessageBox.instance;
 		Assert.Equal(RematchMessageBox.state.Open, box._state);
 		Assert.False(box.CarMenuButton1.Disabled);
+		// Asked again while open, the box closes and opens again with its single button.
+		s.gui.SendMessage("Rematch");
+		Engine.Run(2.5f);
+		Assert.Equal(RematchMessageBox.state.Open, box._state);
+		Assert.True(box.singleButton.activeSelf);
+		Assert.False(box.bothButtons.activeSelf);
 		// A video that was not shown to the end gives no rematch.
 		box.SendMessage("WatchVideo");
 		Assert.Equal(0f, MusicMgr.instance.adVolumeTarget);
