@@ -240,6 +240,8 @@ public class ButtonLayoutMenu : MonoBehaviour {
 		if(!_InputTouchMultiplayer) {
 			sequence.PlayBackwards();
 		} else {
+			foreach (ResizableButton b in buttonP1) b.EditMode = false;
+			foreach (ResizableButton b in buttonP2) b.EditMode = false;
 			if(sequenceP1 != null) sequenceP1.PlayBackwards();
 			if(sequenceP2 != null) sequenceP2.PlayBackwards();
 		}

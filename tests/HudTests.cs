@@ -873,7 +873,8 @@ public class HudTests : GameTest {
 	}
 
 	// Head-to-head: player 2's options save that player's wheel choice; player 2's layout edit slides in that
-	// player's editor and brings the buttons back; Done saves the layout and slides the editor away.
+	// player's editor and brings the buttons back; Done saves the layout, slides the editor away and ends the
+	// buttons' edit mode.
 	[Fact]
 	public void PlayerTwoChoosesTheWheelAndEditsTheLayout() {
 		Application.platform = RuntimePlatform.Android;
@@ -897,17 +898,20 @@ public class HudTests : GameTest {
 		options.SendMessage("WheelSelect");
 		Assert.Equal(1, PlayerPrefs.GetInt("TouchInputMultiWheelMode_P2"));
 		Assert.Equal(0, PlayerPrefs.GetInt("TouchInputMultiWheelMode_P1"));
+		ButtonLayoutMenu menu = touch._ButtonLayoutMenu;
+		menu.buttonP2 = new[] { Inactive("ButtonP2").AddComponent<ResizableButton>() };
 		options.SendMessage("EditButtons");
 		Engine.Run(2f);
-		ButtonLayoutMenu menu = touch._ButtonLayoutMenu;
 		Assert.Equal(ButtonLayoutMenu.state.Open, menu._state);
 		Assert.Equal(Vector3.zero, menu.mainTransP2.localPosition);
+		Assert.True(menu.buttonP2[0].EditMode);
 		Assert.True(touch.go2.gameObject.activeSelf);
 		touch.transformSavers[0].transform.localPosition = Vector3.right * 30f;
 		menu.SendMessage("Done");
 		Engine.Run(2f);
 		Assert.Equal(30f, PlayerPrefs.GetFloat("Go2transX"));
 		Assert.Equal(Vector3.down * 500f, menu.mainTransP2.localPosition);
+		Assert.False(menu.buttonP2[0].EditMode);
 		NoErrors();
 	}
 
