@@ -72,7 +72,7 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 		}
 		
 		// Opening while already open first closes the panel. ReShow then opens it again once the
-		// rewind sets Closed, and it runs Show again so that knockout is reset to false.
+		// rewind sets Closed, the same way, with or without the knockout.
 		if(_state == state.Open)
 		{
 			_state = state.Moving;
@@ -112,7 +112,7 @@ public class TournamentGroupResultsPanel : MonoBehaviour
 		{
 			yield return null;
 		}
-		Show();
+		if(knockout) ShowWithKnockOut(); else Show();
 	}
 	
 	public void updateInfo()

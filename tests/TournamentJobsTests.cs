@@ -457,7 +457,8 @@ public class TournamentJobsTests : GameTest {
 
 	// Back from the last group round, the garage shows the round's results, then the group
 	// table moving from the standings before the round to those after it: the rows re-sort after
-	// 6 s, the teams out turn red and the player's name green; then the card shows the knockout match.
+	// 6 s, the teams out turn red and the player's name green; then the card shows the knockout match. The
+	// table shown again while open keeps the teams out marked.
 	[Fact]
 	public void GroupTableMovesToTheNewStandings() {
 		PlayerPrefs.SetString("TeamName", "Rockets");
@@ -501,6 +502,13 @@ public class TournamentJobsTests : GameTest {
 		Assert.Equal(TournamentGarageMgr.MenuState.TournamentsCardOpen, tgm._MenuState);
 		Assert.Equal(TournamentCard.state.Open, card._state);
 		Assert.Equal("Rockets VS Foxes", card.TeamLabel.text);
+		// Shown again with the knockout while open, the table opens anew with the teams out still marked.
+		Assert.Equal(TournamentGroupResultsPanel.state.Open, mgr.GroupResultsPanel._state);
+		mgr.GroupResultsPanel.ShowWithKnockOut();
+		Engine.Run(9f);
+		rows = Rows(mgr.GroupResultsPanel);
+		Assert.Equal(TournamentGroupResultsPanel.state.Open, mgr.GroupResultsPanel._state);
+		Assert.Equal(new Color(0.5f, 0.1f, 0.1f).ToString(), rows[3].teamName.GetComponent<UIColorAnimator>().color.ToString());
 		Assert.Empty(Engine.Errors);
 		MatchSettings.ResetSetting();
 	}
