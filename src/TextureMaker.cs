@@ -195,15 +195,16 @@ public class TextureMaker : MonoBehaviour
 	/// <summary>
 	/// A four-frame state machine. Frame 0 points the camera at the target and enables it, frame 1
 	/// lets it render, frame 2 disables it and reads the pixels, and frame 3 hides the car again.
+	/// With both cars flagged, car 1 is captured first, then car 2.
 	/// </summary>
 	void LateUpdate()
 	{
-		if(shouldRenderCar1)
+		if(shouldRenderCar1 || shouldRenderCar2)
 		{
 			switch(frameCount)
 			{
 			case 0:
-					_camera.targetTexture = target_Team1_1X;
+					_camera.targetTexture = shouldRenderCar1 ? target_Team1_1X : target_Team2_1X;
 					_camera.enabled = true;
 					frameCount++;
 				break;
@@ -214,7 +215,7 @@ public class TextureMaker : MonoBehaviour
 					// The readback happens one full frame after enabling, so the render texture
 					// already holds the car.
 					_camera.enabled = false;
-					updateCar1Texture();
+					if(shouldRenderCar1) updateCar1Texture(); else updateCar2Texture();
 					frameCount++;
 				break;
 			case 3:
@@ -223,7 +224,7 @@ public class TextureMaker : MonoBehaviour
 				// Resetting to 0 lets a later RenderCar1 capture again. Setting shouldRenderCar1
 				// mid-capture continues the current sequence.
 				frameCount = 0;
-				shouldRenderCar1 = false;
+				if(shouldRenderCar1) shouldRenderCar1 = false; else shouldRenderCar2 = false;
 				break;
 			}
 		}

@@ -229,6 +229,28 @@ public class StoreTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The older painter, asked for both cars, captures car 1 into its texture and then car 2 into its own.
+	[Fact]
+	public void OlderPainterCapturesCar1ThenCar2() {
+		GameObject go = Inactive("TextureMaker");
+		TextureMaker maker = Fill(go.AddComponent<TextureMaker>());
+		maker.target_Team1_1X = new RenderTexture(8, 8, 24);
+		maker.target_Team2_1X = new RenderTexture(8, 8, 24);
+		maker.targetMaterial_car1 = new Material((Shader)null);
+		maker.targetMaterial_car2 = new Material((Shader)null);
+		go.SetActive(true);
+
+		maker.renderBothCars();
+		Engine.Frames(4);
+		Assert.Same(maker.textureTeam1, maker.targetMaterial_car1.mainTexture);
+		Assert.Null(maker.targetMaterial_car2.mainTexture);
+		Engine.Frames(4);
+		Assert.Same(maker.target_Team2_1X, maker._camera.targetTexture);
+		Assert.Same(maker.textureTeam2, maker.targetMaterial_car2.mainTexture);
+		Assert.False(maker.shouldRenderCar2);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// A paint design's prefab: one tinted mesh, named after the end of its path.
 	static void Design(string path) {
 		GameObject design = Engine.Prefab(path.Substring(path.LastIndexOf('/') + 1));
